@@ -1,0 +1,15 @@
+namespace EtherCAT.Description
+{
+    /// <summary>
+    /// The member names are pairs of state letters.
+    /// </summary>
+    public enum Transition
+    {
+        PS,
+        SO,
+        SP,
+        OP,
+        OS,
+    };
+
+}

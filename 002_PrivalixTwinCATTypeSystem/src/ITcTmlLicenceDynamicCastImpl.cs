@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+namespace Privalix.TwinCAT.TypeSystem
+{
+    /// <summary>
+    /// Dynamic-cast implementation of ITcTmlLicence. It works only on objects that are HandleOwner
+    /// instances, because every member casts "this" to that type.
+    /// </summary>
+    [DynamicInterfaceCastableImplementation]
+    internal interface ITcTmlLicenceDynamicCastImpl : ITcTmlLicence, IDynamicCastable, System.IDisposable
+    {
+        /// <summary>
+        /// All members here are read-only. This view has no setters, so values cannot be changed
+        /// through it.
+        /// </summary>
+        System.Guid ITcTmlLicence.LicenceId
+        {
+            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().LicenceId;
+        }
+        System.Guid ITcTmlLicence.OemId
+        {
+            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().OemId;
+        }
+        bool ITcTmlLicence.NoTrialLicense
+        {
+            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().NoTrialLicense;
+        }
+        Privalix.TwinCAT.TypeSystem.ITcLangTxt ITcTmlLicence.Comment
+        {
+            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().Comment;
+        }
+        string ITcTmlLicence.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().ToXmlString();
+    }
+}

@@ -1,0 +1,17 @@
+namespace Privalix.TwinCAT.TypeSystem
+{
+	/// <summary>
+	/// Plain kinds of context, not flags; exactly one value applies.
+	/// </summary>
+	public enum TcContextType : uint
+	{
+		TC_CONTEXT_MANUALCONFIG = 0x00000000,
+		TC_CONTEXT_OBJECTSELECTION = 0x00000001,
+		TC_CONTEXT_PARENTOBJECT = 0x00000002,
+		TC_CONTEXT_DATAAREA = 0x00000003,
+		TC_CONTEXT_INTERFACEPOINTER = 0x00000004,
+		TC_CONTEXT_DATAPOINTER = 0x00000005,
+		TC_CONTEXT_TASKPROPERTIES = 0x00000006,
+		TC_CONTEXT_FIXEDCONFIG = 0x00000007
+	}
+}

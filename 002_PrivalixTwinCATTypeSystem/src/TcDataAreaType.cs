@@ -1,0 +1,18 @@
+namespace Privalix.TwinCAT.TypeSystem
+{
+	/// <summary>
+	/// Kind of data area; sequential values, not flags, so they must not be ORed.
+	/// </summary>
+	public enum TcDataAreaType : uint
+	{
+		TC_DATAAREA_TYPE_STANDARD = 0x00000000,
+		TC_DATAAREA_TYPE_INPUTSRC = 0x00000001,
+		TC_DATAAREA_TYPE_INPUTDST = 0x00000002,
+		TC_DATAAREA_TYPE_OUTPUTSRC = 0x00000003,
+		TC_DATAAREA_TYPE_OUTPUTDST = 0x00000004,
+		TC_DATAAREA_TYPE_INTERNAL = 0x00000005,
+		TC_DATAAREA_TYPE_MAREA = 0x00000006,
+		TC_DATAAREA_TYPE_RETAINSRC = 0x00000007,
+		TC_DATAAREA_TYPE_RETAINDST = 0x00000008
+	}
+}

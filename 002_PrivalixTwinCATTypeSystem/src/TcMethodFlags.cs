@@ -1,0 +1,19 @@
+namespace Privalix.TwinCAT.TypeSystem
+{
+	/// <summary>
+	/// Method bit flags; each value is a single bit, so several may be set at once.
+	/// </summary>
+	public enum TcMethodFlags : uint
+	{
+		TC_METHOD_FLAG_UNDEFINED = 0x00000000,
+		TC_METHOD_FLAG_RPC_RET = 0x00000001,
+		TC_METHOD_FLAG_RPC_CPP = 0x00000002,
+		TC_METHOD_FLAG_RPC_PLC = 0x00000004,
+		TC_METHOD_FLAG_SETTER = 0x00000008,
+		TC_METHOD_FLAG_GETTER = 0x00000010,
+		TC_METHOD_FLAG_ARRAY_SETTER = 0x00000020,
+		TC_METHOD_FLAG_ARRAY_GETTER = 0x00000040,
+		TC_METHOD_FLAG_VTABLE_VALUE = 0x00000080,
+		TC_METHOD_FLAG_RPC_CALLUNLOCKED = 0x00000100
+	}
+}

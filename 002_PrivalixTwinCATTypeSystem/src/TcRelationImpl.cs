@@ -1,0 +1,142 @@
+using System;
+
+namespace Privalix.TwinCAT.TypeSystem
+{
+    /// <summary>
+    /// Wraps a relation to another type, identified by both the GUID and the name of the related
+    /// type.
+    /// </summary>
+    internal class TcRelationImpl : HandleOwner, ITcRelation
+    {
+        internal TcRelationImpl(IntPtr h) : base(h) { } 
+        public Guid RelatedTypeId { 
+            get
+            {
+                Guid RelatedTypeId;
+                {
+                    int __result__ = Native.ITcRelation_get_RelatedTypeId(GetHandle(), out RelatedTypeId);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                }
+                return RelatedTypeId;
+            }
+            }
+        public string RelatedTypeName { 
+            get
+            {
+                using (StringWrapper RelatedTypeName = new StringWrapper())
+                {
+                    int __result__ = Native.ITcRelation_get_RelatedTypeName(GetHandle(), out RelatedTypeName.m_str);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                    return RelatedTypeName.ToString();
+                }
+            }
+            }
+        public uint Priority { 
+            get
+            {
+                uint Priority;
+                {
+                    int __result__ = Native.ITcRelation_get_Priority(GetHandle(), out Priority);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                }
+                return Priority;
+            }
+            }
+        public Privalix.TwinCAT.TypeSystem.TcRelationFlags Flags { 
+            get
+            {
+                TcRelationFlags flags;
+                {
+                    int __result__ = Native.ITcRelation_get_Flags(GetHandle(), out flags);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                }
+                return flags;
+            }
+            }
+        /// <summary>
+        /// Names and MappedNames are read by separate native calls; nothing here checks that their
+        /// lengths match.
+        /// </summary>
+        public string[] Names { 
+            get
+            {
+                using (ArrayWrapper Names = new ArrayWrapper())
+                {
+                    int __result__ = Native.ITcRelation_get_Names(GetHandle(), out Names.m_psa);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                    return Names.ToStringArray();
+                }
+            }
+            }
+        public string[] MappedNames { 
+            get
+            {
+                using (ArrayWrapper MappedNames = new ArrayWrapper())
+                {
+                    int __result__ = Native.ITcRelation_get_MappedNames(GetHandle(), out MappedNames.m_psa);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                    return MappedNames.ToStringArray();
+                }
+            }
+            }
+        public Privalix.TwinCAT.TypeSystem.ITcRelationMapEntryCollection RelationMap { 
+            get
+            {
+                using (SharedHandle RelationMap = new SharedHandle())
+                {
+                    int __result__ = Native.ITcRelation_get_RelationMap(GetHandle(), out RelationMap.Ptr);
+                    if (__result__ < 0)
+                    {
+                        NativeException.Throw(__result__);
+                    }
+                    // When there is no map, the result is null rather than an empty collection.
+                    return RelationMap ? new TcRelationMapEntryCollection(RelationMap.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcRelationMapEntryCollection)null;
+                }
+            }
+            }
+        
+        /// <summary>
+        /// Exports the Relation as an xml string
+        ///         </summary>
+        /// <remarks>
+        /// 
+        ///         This schema of this xml string is not public!
+        ///         Thus parsing the xml string is not recommend. Please use the
+        ///         interface functions instead. 
+        ///        
+        ///         </remarks>
+        public string ToXmlString()
+        {
+            {
+                using (StringWrapper __result = new StringWrapper())
+                {
+                    int __hr = Native.ITcRelation_ToXmlString(GetHandle(),out __result.m_str);
+
+                    if (__hr < 0)
+                    {
+                        NativeException.Throw(__hr);
+                    }
+                    return __result.ToString();
+                }
+            }
+        }
+    }
+}
