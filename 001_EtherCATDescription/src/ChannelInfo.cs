@@ -16,7 +16,7 @@ public class ChannelInfo
 	internal const String XML_ROOT = "ChannelInfo";
 	const String XML_CHANNELCOUNT = "ChannelCount";
 	const String XML_CHANNELINFO = "ChannelInfo";
-	const String XML_OVERWRITTEN_ATTRIBUTE = "OverWrittenByModule";
+	const String XML_OVERWRITTEN_ATTRIBUTE = "OverwrittenByModule";
 	const String XML_PROFILENO = "ProfileNo";
 	const String XML_ADDINFO = "AddInfo";
 	const String XML_DISPLAYNAME = "DisplayName";

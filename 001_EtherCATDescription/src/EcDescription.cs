@@ -96,7 +96,7 @@ namespace EtherCAT.Description
 		// Reads the description xml content
 		private void deserialize(XmlReader reader)
 		{
-			if (reader.NodeType != XmlNodeType.Element && reader.Name != XML_ROOT)
+			if (reader.NodeType != XmlNodeType.Element || reader.Name != XML_ROOT)
 				throw new XmlException();
 
 			// extract version attribute

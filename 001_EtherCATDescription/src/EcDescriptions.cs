@@ -243,7 +243,7 @@ namespace EtherCAT.Description
 		/// </summary>
 		/// <exception cref="ObjectDisposedException"/>
 		/// <exception cref="DirectoryNotFoundException"/>
-		private string DescriptionsFolder
+		internal string DescriptionsFolder
 		{
 			get { return _descriptionsFolder; }
 			set

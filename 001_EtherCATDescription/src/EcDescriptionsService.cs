@@ -21,6 +21,7 @@ namespace EtherCAT.Description
     public class EcDescriptionsService : SingletonPlugIn<EcDescriptionsService>
     {
         public const string ServiceName = "TwinCAT.EtherCAT.DeviceDescriptionsService";
+        public const string DescriptionsFolderVariable = "ETHERCAT_ESI_FOLDER";
         bool _loading;
         private LoadEcDescriptionsCommand _runningLoadCommand;
         private EcDescriptions _descriptions;
@@ -69,7 +70,8 @@ namespace EtherCAT.Description
                         throw new ErrorException("Already loading");
                     }
 
-                    string folder = null;
+                    // The host's ESI folder setting.
+                    string folder = Environment.GetEnvironmentVariable(DescriptionsFolderVariable);
                     if (!String.IsNullOrEmpty(folder))
                     {
                         // The completion handler is attached before the task starts, so a fast

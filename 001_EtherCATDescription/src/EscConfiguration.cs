@@ -15,7 +15,7 @@ namespace EtherCAT.Description
         private const string XML_REG0400 = "Reg0400";
         private const string XML_REG0410 = "Reg0410";
         private const string XML_REG0420 = "Reg0420";
-        private const string XML_VENDORSPECIFIC = "VENDORSPECIFIC";
+        private const string XML_VENDORSPECIFIC = "VendorSpecific";
 
         private int _reg0108;
         private int _reg0400;

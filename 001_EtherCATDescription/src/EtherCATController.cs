@@ -5,8 +5,7 @@ using TwinCAT.Utilities.Xml;
 namespace EtherCAT.Description
 {
     /// <summary>
-    /// Holds DPRAM size, sync manager count and FMMU count. The constructor reads nothing, so all
-    /// three stay 0.
+    /// Holds DPRAM size, sync manager count and FMMU count; a missing child stays 0.
     /// </summary>
     public class EtherCATController
     {
@@ -20,10 +19,41 @@ namespace EtherCAT.Description
         private int _fmmuCount;
 
         /// <summary>
-        /// The reader is not advanced here, so a caller must move past the element itself.
+        /// Reads the element and leaves the reader on the next content node after it.
         /// </summary>
         internal EtherCATController(XmlReader reader)
         {
+            if (reader.NodeType != XmlNodeType.Element || reader.Name != XML_ROOT)
+                throw new XmlException();
+
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                reader.MoveToContent();
+                return;
+            }
+            reader.ReadStartElement();
+            reader.MoveToContent();
+
+            while (reader.NodeType != XmlNodeType.EndElement)
+            {
+                if (reader.EOF)
+                    throw new XmlException();
+
+                if (reader.NodeType != XmlNodeType.Element)
+                    reader.Read();
+                else if (reader.Name == XML_DPRAMSIZE)
+                    _dpramSize = XmlUtil.ReadHexIntValue(reader.ReadElementString());
+                else if (reader.Name == XML_SMCOUNT)
+                    _smCount = XmlUtil.ReadHexIntValue(reader.ReadElementString());
+                else if (reader.Name == XML_FMMUCOUNT)
+                    _fmmuCount = XmlUtil.ReadHexIntValue(reader.ReadElementString());
+                else
+                    reader.Skip();
+                reader.MoveToContent();
+            }
+            reader.ReadEndElement();
+            reader.MoveToContent();
         }
 
         public int DpramSize

@@ -725,7 +725,7 @@ namespace EtherCAT.Description
 
             this._dictProductCode.Remove(item.Type.ProductCode);
             this._dictProductRevision.Remove(item.FullRevisionString);
-            this._dictSlaveIdentity.Remove(new TwinCAT.ProductIdentity(item.Type.ProductCode, item.Type.RevisionCode, item.Type.RevisionCode, item.Vendor.ID));
+            this._dictSlaveIdentity.Remove(new TwinCAT.ProductIdentity(item.Type.ProductCode, item.Type.RevisionCode, item.Type.SerialNumber, item.Vendor.ID));
             return this._list.Remove(item);
         }
 

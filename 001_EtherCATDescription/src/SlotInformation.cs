@@ -39,6 +39,7 @@ namespace EtherCAT.Description
 			// reader past the start tag and the flag is lost.
 			bool isEmpty = reader.IsEmptyElement;
 			string strMaxSlotCount = reader.GetAttribute(XML_MAXSLOTCOUNT_ATTRIBUTE);
+			string strMaxSlotGroupCount = reader.GetAttribute(XML_MAXSLOTGROUPCOUNT_ATTRIBUTE);
 			string strSlotPdoIncrement = reader.GetAttribute(XML_SLOTPDOINCREMENT_ATTRIBUTE);
 			string strSlotGroupPdoIncrement = reader.GetAttribute(XML_SLOTGROUPPDOINCREMENT_ATTRIBUTE);
 			string strSlotIndexIncrement = reader.GetAttribute(XML_SLOTINDEXINCREMENT_ATTRIBUTE);
@@ -48,6 +49,8 @@ namespace EtherCAT.Description
 			// Int32.Parse takes decimal only, so a hex value here throws.
 			if (strMaxSlotCount != null)
 				_maxSlotCount = Int32.Parse(strMaxSlotCount);
+			if (strMaxSlotGroupCount != null)
+				_maxSlotGroupCount = Int32.Parse(strMaxSlotGroupCount);
 			if (strSlotPdoIncrement != null)
 				_slotPdoIncrement = Int32.Parse(strSlotPdoIncrement);
 			if (strSlotGroupPdoIncrement != null)

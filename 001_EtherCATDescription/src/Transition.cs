@@ -10,6 +10,15 @@ namespace EtherCAT.Description
         SP,
         OP,
         OS,
+        IP,
+        PI,
+        SI,
+        OI,
+        IB,
+        BI,
+        II,
+        PP,
+        SS,
     };
 
 }

@@ -15,6 +15,20 @@ namespace Privalix.TwinCAT.TypeSystem
         }
 
         /// <summary>
+        /// The native handle of an object of an add-on library, from the first library that knows
+        /// it; zero when none does.
+        /// </summary>
+        internal static IntPtr GetHandlePtr(object o)
+        {
+            foreach (var delegateEntry in DependentLibraryConnect.ImplDelegates.Values)
+            {
+                var h = delegateEntry.GetHandle != null ? delegateEntry.GetHandle(o) : IntPtr.Zero;
+                if (h != IntPtr.Zero) return h;
+            }
+            return IntPtr.Zero;
+        }
+
+        /// <summary>
         /// Maps a native interface type to the managed class that implements it. The match is by
         /// exact type equality, so a derived or related interface does not pick up the entry of its
         /// base; each interface needs its own case. Known interfaces are checked first, so an
@@ -86,7 +100,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 }
                 case Type type when type == typeof(ITcTypedBuffer):
                 {
-                    return typeof(TcTypedBufferImpl);
+                    return typeof(TcTypedBuffer);
                 }
                 case Type type when type == typeof(ITcTmlType):
                 {
@@ -124,7 +138,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 }
                 case Type type when type == typeof(ITcBuffer):
                 {
-                    return typeof(TcBufferImpl);
+                    return typeof(TcBuffer);
                 }
                 // ITcModuleClassManager maps to TcModuleManager. The two names differ, so
                 // searching by name alone will not find this pair.

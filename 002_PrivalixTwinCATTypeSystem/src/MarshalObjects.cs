@@ -281,6 +281,7 @@ namespace Privalix.TwinCAT.TypeSystem
         }
     }
 
+#if false // TcBuffer.cs is built instead: the same members plus the OnValueChanged event
     /// <summary>
     /// Wraps a native data buffer. Data, ByteSize and the bit-addressed accessors all read and
     /// write the native storage directly rather than a managed cache.
@@ -411,6 +412,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 NativeException.Throw(nativeResult);
         }
     }
+#endif
 
     /// <summary>
     /// Forwards a value-changed notification to the native event sink. A null sender is passed as
@@ -431,6 +433,7 @@ namespace Privalix.TwinCAT.TypeSystem
         }
     }
 
+#if false // TcTypedBuffer.cs is built instead: the same members plus the OnValueChanged event
     /// <summary>
     /// A buffer that also knows its element type and target. The element accessors address the data
     /// by element index rather than by bit offset.
@@ -513,6 +516,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 NativeException.Throw(nativeResult);
         }
     }
+#endif
 
     /// <summary>
     /// Wraps a native module interface described by an IID and a type reference. Setters write

@@ -82,7 +82,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 HRESULT hr = Native.ITcConfiguration_get_ImageData(GetHandle(), out array.m_psa);
                 if (hr.Failed)
                     NativeException.Throw(hr);
-                array.ToArray(out var data);
+                array.ToArray(out byte[] data);
                 return data;
             }
             set

@@ -8,9 +8,9 @@ namespace Privalix.TwinCAT.TypeSystem
 	#endregion
 
 	/// <summary>
-	/// Wraps a data pointer value; buffer handling comes from TcTypedBufferImpl.
+	/// Wraps a data pointer value; buffer handling comes from TcTypedBuffer.
 	/// </summary>
-	internal class TcDataPtrValueImpl : TcTypedBufferImpl, ITcDataPtrValue
+	internal class TcDataPtrValueImpl : TcTypedBuffer, ITcDataPtrValue
 	{
 	   #region ctor
 

@@ -99,7 +99,7 @@ namespace Privalix.TwinCAT.TypeSystem
             HRESULT hr = Native.ITcGroupInfo_GetImageData(GetHandle(), x14, out array.m_psa);
             if (hr.Failed)
                 NativeException.Throw(hr);
-            array.ToArray(out var data);
+            array.ToArray(out byte[] data);
             return data;
         }
     }
@@ -218,7 +218,7 @@ namespace Privalix.TwinCAT.TypeSystem
             HRESULT hr = Native.ITcGroup_GetImageData(GetHandle(), x14, out array.m_psa);
             if (hr.Failed)
                 NativeException.Throw(hr);
-            array.ToArray(out var data);
+            array.ToArray(out byte[] data);
             return data;
         }
 

@@ -8,9 +8,9 @@ namespace Privalix.TwinCAT.TypeSystem
 	#endregion
 
 	/// <summary>
-	/// Wraps an interface pointer value; buffer handling comes from TcTypedBufferImpl.
+	/// Wraps an interface pointer value; buffer handling comes from TcTypedBuffer.
 	/// </summary>
-	internal class TcInterfacePtrValueImpl : TcTypedBufferImpl, ITcInterfacePtrValue
+	internal class TcInterfacePtrValueImpl : TcTypedBuffer, ITcInterfacePtrValue
 	{
 	   #region ctor
 

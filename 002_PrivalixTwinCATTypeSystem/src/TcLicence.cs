@@ -85,7 +85,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     NativeException.Throw(hr);
                 // The returned array is a managed copy, so changing it does not alter the native
                 // image data.
-                array.ToArray(out var data);
+                array.ToArray(out byte[] data);
                 return data;
             }
         }
@@ -255,7 +255,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 HRESULT hr = Native.ITcLicence_get_ImageData(GetHandle(), out array.m_psa);
                 if (hr.Failed)
                     NativeException.Throw(hr);
-                array.ToArray(out var data);
+                array.ToArray(out byte[] data);
                 return data;
             }
             set

@@ -144,7 +144,7 @@ namespace Privalix.TwinCAT.TypeSystem
 				if (hr < 0) NativeException.Throw(hr);
 				// The returned bytes are copied out of the native array before the wrapper is
 				// disposed at the end of the using block.
-				wrapper.ToArray(out var pDat);
+				wrapper.ToArray(out byte[] pDat);
 				return pDat ;
 			}
 		} 
@@ -212,7 +212,7 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				var hr = Native.ITcModuleInst_SymbolInfoOfPort(GetHandle(), Port, Version, Content, out wrapper.m_psa);
 				if (hr < 0) NativeException.Throw(hr);
-				wrapper.ToArray(out var pDat);
+				wrapper.ToArray(out byte[] pDat);
 				return pDat ;
 			}
 		} 
@@ -223,7 +223,7 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				var hr = Native.ITcModuleInst_GetDataPtrData(GetHandle(), Pid, out wrapper.m_psa);
 				if (hr < 0) NativeException.Throw(hr);
-				wrapper.ToArray(out var pDat);
+				wrapper.ToArray(out byte[] pDat);
 				return pDat ;
 			}
 		} 
@@ -293,7 +293,7 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				var hr = Native.ITcModuleInst_CreateInitStream(GetHandle(), out wrapper.m_psa);
 				if (hr < 0) NativeException.Throw(hr);
-				wrapper.ToArray(out var pDat);
+				wrapper.ToArray(out byte[] pDat);
 				return pDat ;
 			}
 		} 

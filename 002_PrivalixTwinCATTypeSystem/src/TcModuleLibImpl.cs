@@ -128,7 +128,7 @@ namespace Privalix.TwinCAT.TypeSystem
 				{
 					var hr = Native.ITcModuleLib_get_ImageData(GetHandle(), out wrapper.m_psa);
 					if (hr < 0) NativeException.Throw(hr);
-					wrapper.ToArray(out var pDat);
+					wrapper.ToArray(out byte[] pDat);
 					return pDat ;
 				}
 			} 

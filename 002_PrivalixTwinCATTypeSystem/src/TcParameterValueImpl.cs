@@ -8,10 +8,10 @@ namespace Privalix.TwinCAT.TypeSystem
 	#endregion
 
 	/// <summary>
-	/// Wraps a parameter value; buffer handling comes from TcTypedBufferImpl, and Name and
+	/// Wraps a parameter value; buffer handling comes from TcTypedBuffer, and Name and
 	/// Parameter are read-only.
 	/// </summary>
-	internal class TcParameterValueImpl : TcTypedBufferImpl, ITcParameterValue
+	internal class TcParameterValueImpl : TcTypedBuffer, ITcParameterValue
 	{
 	   #region ctor
 

@@ -386,7 +386,7 @@ namespace Privalix.TwinCAT.TypeSystem {
 				// using it after the symbol lets go of it.
 				var hr = Native.ITcSymbol_DetachBuffer( this.GetHandle(), Id, out ptr_r.Ptr );
 				if( hr < 0 ) { NativeException.Throw( hr ); }
-				return ptr_r ? new TcTypedBufferImpl( ptr_r.Ptr ) : null;
+				return ptr_r ? new TcTypedBuffer( ptr_r.Ptr ) : null;
 			}
 		}
 		/// <summary>
@@ -421,7 +421,7 @@ namespace Privalix.TwinCAT.TypeSystem {
 			using( var ptr_r = new SharedHandle() ) {
 				var hr = Native.ITcSymbol_GetBuffer( this.GetHandle(), Id, out ptr_r.Ptr );
 				if( hr < 0 ) { NativeException.Throw( hr ); }
-				return ptr_r ? new TcTypedBufferImpl( ptr_r.Ptr ) : null;
+				return ptr_r ? new TcTypedBuffer( ptr_r.Ptr ) : null;
 			}
 		}
 		/// <summary>

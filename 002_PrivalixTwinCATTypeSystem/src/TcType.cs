@@ -339,7 +339,7 @@ namespace Privalix.TwinCAT.TypeSystem
             var ret = Native.ITcType_GetAdsSymbolInfo(base.GetHandle(), Version, out wrapper.m_psa);
             if (ret < 0)
                 NativeException.Throw(ret);
-            wrapper.ToArray(out var retVal);
+            wrapper.ToArray(out byte[] retVal);
             return retVal;
         }
 
@@ -737,7 +737,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 NativeException.Throw(ret);
             // The result comes back in the wrapper's m_psa and is copied out with ToArray before
             // the using scope disposes the wrapper.
-            wrapper.ToArray(out var retVal);
+            wrapper.ToArray(out byte[] retVal);
             return retVal;
         }
 
@@ -759,7 +759,7 @@ namespace Privalix.TwinCAT.TypeSystem
             var ret = Native.ITcType_MapDataFromBuffer(base.GetHandle(), SrcPlatform, pSrcBuffer != null ? HandleOwner.GetHandlePtr(pSrcBuffer) : IntPtr.Zero, pDstType != null ? HandleOwner.GetHandlePtr(pDstType) : IntPtr.Zero, DstPlatform, out wrapper.m_psa);
             if (ret < 0)
                 NativeException.Throw(ret);
-            wrapper.ToArray(out var retVal);
+            wrapper.ToArray(out byte[] retVal);
             return retVal;
         }
 

@@ -44,7 +44,7 @@ namespace Privalix.TwinCAT.TypeSystem
                         // never share one TcTypeSystem instance.
                         using (var cbTypeSys = new SharedHandle())
                         {
-                            cbTypeSys.Ptr = pTypeSys;
+                            cbTypeSys.Ptr = SharedHandle.Borrow(pTypeSys);
                             // A null entry is skipped; the using block still disposes the
                             // SharedHandle on continue.
                             if (x == null) continue;
@@ -66,10 +66,10 @@ namespace Privalix.TwinCAT.TypeSystem
                     {
                         using (var cbTypeSys = new SharedHandle())
                         {
-                            cbTypeSys.Ptr = pTypeSys;
+                            cbTypeSys.Ptr = SharedHandle.Borrow(pTypeSys);
                             using (var cbType = new SharedHandle())
                             {
-                                cbType.Ptr = pType;
+                                cbType.Ptr = SharedHandle.Borrow(pType);
                                 if (x == null) continue;
                                 // Each argument is wrapped only when its handle converts to true;
                                 // otherwise that argument is null.
@@ -88,7 +88,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     {
                         using (var cbTypeSys = new SharedHandle())
                         {
-                            cbTypeSys.Ptr = pTypeSys;
+                            cbTypeSys.Ptr = SharedHandle.Borrow(pTypeSys);
                             if (x == null) continue;
                             x((bool)cbTypeSys ? new TcTypeSystem(cbTypeSys.Ptr) : null, Privalix.TwinCAT.TypeSystem.StringWrapper.ToString(Id));
                         }

@@ -132,7 +132,7 @@ namespace Privalix.TwinCAT.TypeSystem
 					NativeException.Throw(__ret);
 				}
 			}
-			return (bool)__p7 ? new TcBufferImpl(__p7.Ptr) : null; // wrapper return value
+			return (bool)__p7 ? new TcBuffer(__p7.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateNvp method creates an instance of TcNvp.

@@ -42,6 +42,7 @@ namespace EtherCAT.Description.Commands
         protected override bool OnExecute(IProgressProvider progress)
         {
             var descriptions = new EcDescriptions();
+            descriptions.DescriptionsFolder = _descriptionsFolder;
             descriptions.loadDescriptions(progress);
 
             this.SetSucceeded(true);
@@ -58,6 +59,7 @@ namespace EtherCAT.Description.Commands
             try
             {
                 var descriptions = new EcDescriptions();
+                descriptions.DescriptionsFolder = _descriptionsFolder;
                 descriptions.loadDescriptions(progress);
 
                 this.SetSucceeded(true);
