@@ -286,6 +286,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     return typeof(TcEventInfoImpl);
                 }
+                case Type type when type == typeof(ITcEnumInfoValue):
+                {
+                    return typeof(TcEnumInfoValue);
+                }
                 case Type type when type == typeof(ITcSubItem):
                 {
                     return typeof(TcSubItemImpl);

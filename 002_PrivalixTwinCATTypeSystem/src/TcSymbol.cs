@@ -5,7 +5,7 @@ namespace Privalix.TwinCAT.TypeSystem {
 	/// <summary>
 	/// <para>Describes the symbol, type and offset of a type element. A symbol type can have sub-symbols.</para>
 	/// </summary>
-	public class TcSymbol : HandleOwner, ITcSymbol {
+	public class TcSymbol : HandleOwner, ITcSymbol, ITcSymbolEvents {
 		/// <summary>
 		/// Created on first use, as for the type system, so a symbol whose events are never
 		/// subscribed never builds a native event sink.

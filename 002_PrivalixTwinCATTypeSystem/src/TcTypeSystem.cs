@@ -9,7 +9,7 @@ namespace Privalix.TwinCAT.TypeSystem {
 	/// <para>This class implements the ITcTypeSystem interface.</para>
 	/// <para>The object supports reconstruction in order to restore it in a stateful context (C++ only as for now).</para>
 	/// </summary>
-	public class TcTypeSystem : HandleOwner, ITcTypeSystemEx {
+	public class TcTypeSystem : HandleOwner, ITcTypeSystemEx, ITcTypeSystemEvents {
 		/// <summary>
 		/// Created on first use so a type system whose events are never subscribed never builds a
 		/// native event sink; the getter below owns that creation.

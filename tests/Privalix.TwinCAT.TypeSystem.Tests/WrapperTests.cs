@@ -77,20 +77,21 @@ namespace Privalix.TwinCAT.TypeSystem.Tests
         public void ReportLogReachesTheHandlerUntilItIsRemoved()
         {
             using var provider = new TcTypeSystemProvider();
-            using var typeSystem = (TcTypeSystem)provider.CreateTypeSystem(TcTarget.TC_TARGET_64, "Events");
+            using var typeSystem = provider.CreateTypeSystem(TcTarget.TC_TARGET_64, "Events");
+            var events = typeSystem.As<ITcTypeSystemEvents>();
             var messages = new List<string>();
             ITcTypeSystemEvents_OnReportLogEventHandler handler = (sender, mask, message) => messages.Add($"{sender.Name}/{mask}: {message}");
 
-            typeSystem.OnReportLog += handler;
+            events.OnReportLog += handler;
             Assert.Throws<NativeException>(() => typeSystem.LoadTypesFromXmlFile("First.xml"));
-            typeSystem.OnReportLog -= handler;
+            events.OnReportLog -= handler;
             Assert.Throws<NativeException>(() => typeSystem.LoadTypesFromXmlFile("Second.xml"));
 
             var log = Assert.Single(messages);
             Assert.StartsWith("Events/3: ITcTypeSystemEx_LoadTypesFromXmlFile:", log);
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            Assert.Equal(1, Refs(typeSystem.GetHandle()));
+            Assert.Equal(1, Refs(((HandleOwner)typeSystem).GetHandle()));
         }
     }
 
