@@ -35,11 +35,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            if (Handle.ToInt64() != 0)
-            {
-                Native.TcTypeSystemLib_ReleaseHandle(Handle);
-                Handle = IntPtr.Zero;
-            }
+            UnsubscribeEvents();
             ParentHandle = IntPtr.Zero;
         }
 

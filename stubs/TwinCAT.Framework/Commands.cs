@@ -18,15 +18,13 @@ namespace TwinCAT.Core
 
     public class CommandRunningException : ErrorException
     {
-        public CommandRunningException(AsyncCommand command) : base($"Command '{command.Name}' is running") { Command = command; }
-        public AsyncCommand Command { get; }
+        public CommandRunningException(AsyncCommand command) : base($"Command '{command.Name}' is running") { }
     }
 
     public class NoProcessingResultException : ErrorException
     {
         public NoProcessingResultException(AsyncCommand command)
-            : base($"Command '{command.Name}' has no result (ended with {command.ProcessingResult})") { Command = command; }
-        public AsyncCommand Command { get; }
+            : base($"Command '{command.Name}' has no result (ended with {command.ProcessingResult})") { }
     }
 
     /// <summary>
@@ -39,10 +37,9 @@ namespace TwinCAT.Core
         private readonly object _sync = new object();
         private bool _disposed;
 
-        protected AsyncCommand(string name, CommandContext context) { Name = name; Context = context; }
+        protected AsyncCommand(string name, CommandContext context) { Name = name; }
 
         public string Name { get; }
-        public CommandContext Context { get; }
         public bool IsRunning { get; private set; }
         public CommandResult ProcessingResult { get; private set; }
         public bool IsSucceeded => ProcessingResult == CommandResult.Succeeded;

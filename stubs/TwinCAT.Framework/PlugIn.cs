@@ -7,26 +7,15 @@ namespace TwinCAT.PlugInFramework
     /// <summary>The host's service container handed to a plug-in on connection.</summary>
     public interface IServiceContainer { }
 
-    public enum ConnectReason { Startup, AfterStartup }
+    public enum ConnectReason { Startup }
 
-    /// <summary>Plug-in base keeping name, GUID and version; the latest created instance is Instance.</summary>
+    /// <summary>Plug-in base: the lifecycle calls the host makes; each completes the progress it is given.</summary>
     public abstract class SingletonPlugIn<T> where T : SingletonPlugIn<T>
     {
         /// <summary>Whether the plug-in registers itself with the host; false leaves registration to the host.</summary>
         protected bool selfRegistering = true;
 
-        protected SingletonPlugIn(string name, Guid guid, Version version)
-        {
-            Name = name;
-            Guid = guid;
-            Version = version;
-            Instance = (T)this;
-        }
-
-        public static T Instance { get; private set; }
-        public string Name { get; }
-        public Guid Guid { get; }
-        public Version Version { get; }
+        protected SingletonPlugIn(string name, Guid guid, Version version) { }
 
         public virtual void OnConnection(IServiceContainer container, ConnectReason reason, IProgressProvider progress) => Done(progress);
         public virtual void OnDisconnection(IProgressProvider progress) => Done(progress);
