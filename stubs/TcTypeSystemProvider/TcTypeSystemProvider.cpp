@@ -1,13 +1,16 @@
 // Stand-in for the native TcTypeSystemProvider library behind Privalix.TwinCAT.TypeSystem: handles, strings, arrays,
 // variants, string/Guid collections and the provider's simple objects; the engine's own work answers E_NOTIMPL.
 #include <atomic>
+#include <cctype>
 #include <cstdint>
+#include <cstdio>
 #include <cstdlib>
 #include <cstring>
 #include <string>
 #include <vector>
 
 typedef int32_t HR;
+HR notImplemented(const char *fn); // also answers every declared function this file leaves out (Unmodelled.cpp)
 namespace { // everything but the extern "C" functions stays internal
 enum : HR { S_OK = 0, E_NOTIMPL = (HR)0x80004001, E_NOINTERFACE = (HR)0x80004002, E_POINTER = (HR)0x80004003,
             E_FAIL = (HR)0x80004005, E_INVALIDARG = (HR)0x80070057, E_OUTOFMEMORY = (HR)0x8007000E };
@@ -227,16 +230,70 @@ static HR range(int i, size_t n)
 // engine work: refused, and reported to the type system's OnReportLog listeners
 static HR refuse(TypeSystem *ts, const char *fn)
 {
-    std::string msg = std::string(fn) + ": engine work that the TcTypeSystemProvider stand-in does not implement";
-    char *m = newStr(msg);
+    HR hr = notImplemented(fn);
+    char *m = newStr(lastMsg);
     std::vector<std::pair<void *, OnReportLog>> cs; // a handler may unsubscribe while it runs
     for (auto c : ts->conns) cs.emplace_back(c->ctx, c->log);
     for (auto &c : cs) if (c.second) c.second(c.first, ts, 3 /* TC_EVENT_SEVERITY_ERROR */, m);
     freeStr(m);
-    return fail(E_NOTIMPL, msg);
+    return hr;
+}
+
+// string and Guid collections: an item range lBound..uBound counts both ends
+static HR itemRange(int lb, int ub, size_t n)
+{
+    if (lb >= 0 && lb <= ub && (size_t)ub < n) return S_OK;
+    return fail(E_INVALIDARG, "range " + std::to_string(lb) + ".." + std::to_string(ub) + " is outside the collection (size " + std::to_string(n) + ")");
+}
+template <class T> static HR setItem(Collection *c, std::vector<T> Collection::*items, int i, const T &v)
+{
+    HR hr = range(i, (c->*items).size());
+    if (hr == S_OK) (c->*items)[i] = v;
+    return hr;
+}
+template <class T> static HR getRange(Collection *c, std::vector<T> Collection::*items, int lb, int ub, void **o)
+{
+    *o = nullptr;
+    HR hr = itemRange(lb, ub, (c->*items).size());
+    if (hr < 0) return hr;
+    Collection *r = new Collection(c->iid);
+    (r->*items).assign((c->*items).begin() + lb, (c->*items).begin() + ub + 1);
+    return out(o, r);
+}
+template <class T> static HR removeRange(Collection *c, std::vector<T> Collection::*items, int lb, int ub)
+{
+    HR hr = itemRange(lb, ub, (c->*items).size());
+    if (hr == S_OK) (c->*items).erase((c->*items).begin() + lb, (c->*items).begin() + ub + 1);
+    return hr;
+}
+static std::string lower(std::string s) { for (auto &ch : s) ch = (char)tolower((unsigned char)ch); return s; }
+static std::string guidText(const Guid &g) // {XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}
+{
+    const uint8_t *b = g.b;
+    char t[39];
+    snprintf(t, sizeof t, "{%02X%02X%02X%02X-%02X%02X-%02X%02X-%02X%02X-%02X%02X%02X%02X%02X%02X}", b[3], b[2], b[1], b[0], b[5], b[4],
+             b[7], b[6], b[8], b[9], b[10], b[11], b[12], b[13], b[14], b[15]);
+    return t;
+}
+
+// index ranges: a flat index counts the elements in row-major order (the last dimension varies fastest)
+static HR indexIn(IndexRange *r, Obj *o, Index **x)
+{
+    *x = dynamic_cast<Index *>(o);
+    if (!*x) return fail(o ? E_INVALIDARG : E_POINTER, "the argument is no index");
+    if ((*x)->idx.size() != r->lb.size()) return fail(E_INVALIDARG, "the index has " + std::to_string((*x)->idx.size()) + " dimensions, the range " + std::to_string(r->lb.size()));
+    return S_OK;
+}
+static bool inBounds(IndexRange *r, const std::vector<int64_t> &idx)
+{
+    for (size_t i = 0; i < idx.size(); i++)
+        if (idx[i] < r->lb[i] || idx[i] > r->ub[i]) return false;
+    return true;
 }
 
 } // namespace
+
+HR notImplemented(const char *fn) { return fail(E_NOTIMPL, std::string(fn) + ": engine work that the TcTypeSystemProvider stand-in does not implement"); }
 
 extern "C" {
 // handles
@@ -389,6 +446,18 @@ HR ITcStringCollection_RemoveItem(Collection *c, const char *s)
     return fail(E_INVALIDARG, "RemoveItem: '" + str(s) + "' is not in the collection");
 }
 HR ITcStringCollection_Clone(Collection *c, void **o) { return out(o, c->clone()); }
+HR ITcStringCollection_SetItem(Collection *c, int32_t i, const char *s) { return setItem(c, &Collection::strs, i, str(s)); }
+HR ITcStringCollection_LookupItem(Collection *c, const char *key, char **s) // matched without regard to case
+{
+    *s = nullptr;
+    for (auto &item : c->strs)
+        if (lower(item) == lower(str(key))) { *s = newStr(item); return S_OK; }
+    return fail(E_INVALIDARG, "LookupItem: '" + str(key) + "' is not in the collection");
+}
+HR ITcStringCollection_RemoveAll(Collection *c) { c->strs.clear(); return S_OK; }
+HR ITcStringCollection_RemoveItemRange(Collection *c, int32_t lb, int32_t ub) { return removeRange(c, &Collection::strs, lb, ub); }
+HR ITcStringCollection_GetItemRange(Collection *c, int32_t lb, int32_t ub, void **o) { return getRange(c, &Collection::strs, lb, ub, o); }
+HR ITcStringCollection_ToStringArray(Collection *c, char **a) { *a = toArr(c->strs); return S_OK; }
 HR ITcGuidCollection_get_Size(Collection *c, int32_t *n) { *n = (int32_t)c->guids.size(); return S_OK; }
 HR ITcGuidCollection_get_Item(Collection *c, int32_t i, Guid *g)
 {
@@ -398,10 +467,58 @@ HR ITcGuidCollection_get_Item(Collection *c, int32_t i, Guid *g)
 }
 HR ITcGuidCollection_AddItem(Collection *c, Guid g) { c->guids.push_back(g); return S_OK; }
 HR ITcGuidCollection_Clone(Collection *c, void **o) { return out(o, c->clone()); }
+HR ITcGuidCollection_SetItem(Collection *c, int32_t i, Guid g) { return setItem(c, &Collection::guids, i, g); }
+HR ITcGuidCollection_LookupItem(Collection *c, Guid g, Guid *r)
+{
+    for (auto &item : c->guids)
+        if (item == g) { *r = item; return S_OK; }
+    *r = Guid{};
+    return fail(E_INVALIDARG, "LookupItem: " + guidText(g) + " is not in the collection");
+}
+HR ITcGuidCollection_RemoveItem(Collection *c, Guid g)
+{
+    for (size_t i = 0; i < c->guids.size(); i++)
+        if (c->guids[i] == g) { c->guids.erase(c->guids.begin() + i); return S_OK; }
+    return fail(E_INVALIDARG, "RemoveItem: " + guidText(g) + " is not in the collection");
+}
+HR ITcGuidCollection_RemoveAll(Collection *c) { c->guids.clear(); return S_OK; }
+HR ITcGuidCollection_RemoveItemRange(Collection *c, int32_t lb, int32_t ub) { return removeRange(c, &Collection::guids, lb, ub); }
+HR ITcGuidCollection_GetItemRange(Collection *c, int32_t lb, int32_t ub, void **o) { return getRange(c, &Collection::guids, lb, ub, o); }
+HR ITcGuidCollection_ToStringArray(Collection *c, char **a)
+{
+    std::vector<std::string> t;
+    for (auto &g : c->guids) t.push_back(guidText(g));
+    *a = toArr(t);
+    return S_OK;
+}
 
 // index, index range, language text, name-value pair
 HR ITcIndex_get_Dimension(Index *x, int32_t *d) { *d = (int32_t)x->idx.size(); return S_OK; }
 HR ITcIndex_get_Indices(Index *x, char **a) { *a = toArr(VT_I8, x->idx); return S_OK; }
+HR ITcIndex_put_Indices(Index *x, const int64_t *idx, int32_t n)
+{
+    if ((size_t)n != x->idx.size()) return fail(E_INVALIDARG, "put_Indices: " + std::to_string(n) + " indices for dimension " + std::to_string(x->idx.size()));
+    x->idx.assign(idx, idx + n);
+    return S_OK;
+}
+HR ITcIndex_GetIndexAt(Index *x, int32_t dim, int64_t *v)
+{
+    HR hr = range(dim, x->idx.size());
+    *v = hr == S_OK ? x->idx[dim] : 0;
+    return hr;
+}
+HR ITcIndex_SetIndexAt(Index *x, int32_t dim, int64_t v)
+{
+    HR hr = range(dim, x->idx.size());
+    if (hr == S_OK) x->idx[dim] = v;
+    return hr;
+}
+HR ITcIndex_Clone(Index *x, void **o)
+{
+    Index *c = new Index();
+    c->idx = x->idx;
+    return out(o, c);
+}
 HR ITcIndexRange_get_Dimension(IndexRange *r, int32_t *d) { *d = (int32_t)r->lb.size(); return S_OK; }
 HR ITcIndexRange_get_lBound(IndexRange *r, char **a) { *a = toArr(VT_I8, r->lb); return S_OK; }
 HR ITcIndexRange_get_uBound(IndexRange *r, char **a) { *a = toArr(VT_I8, r->ub); return S_OK; }
@@ -411,11 +528,82 @@ HR ITcIndexRange_get_ElementCount(IndexRange *r, int64_t *n)
     for (size_t i = 0; i < r->lb.size(); i++) *n *= r->ub[i] - r->lb[i] + 1;
     return S_OK;
 }
+HR ITcIndexRange_get_Extent(IndexRange *r, char **a)
+{
+    std::vector<int64_t> e;
+    for (size_t i = 0; i < r->lb.size(); i++) e.push_back(r->ub[i] - r->lb[i] + 1);
+    *a = toArr(VT_I8, e);
+    return S_OK;
+}
+HR ITcIndexRange_GetIndex(IndexRange *r, int64_t flat, void **o)
+{
+    *o = nullptr;
+    int64_t n;
+    ITcIndexRange_get_ElementCount(r, &n);
+    if (flat < 0 || flat >= n) return fail(E_INVALIDARG, "GetIndex: flat index " + std::to_string(flat) + " is outside the range (" + std::to_string(n) + " elements)");
+    Index *x = new Index();
+    x->idx.resize(r->lb.size());
+    for (size_t i = r->lb.size(); i-- > 0;) {
+        int64_t extent = r->ub[i] - r->lb[i] + 1;
+        x->idx[i] = r->lb[i] + flat % extent;
+        flat /= extent;
+    }
+    return out(o, x);
+}
+HR ITcIndexRange_ToFlatIndex(IndexRange *r, Obj *o, int64_t *flat)
+{
+    *flat = 0;
+    Index *x;
+    HR hr = indexIn(r, o, &x);
+    if (hr < 0) return hr;
+    if (!inBounds(r, x->idx)) return fail(E_INVALIDARG, "ToFlatIndex: the index lies outside the range");
+    for (size_t i = 0; i < x->idx.size(); i++) *flat = *flat * (r->ub[i] - r->lb[i] + 1) + x->idx[i] - r->lb[i];
+    return S_OK;
+}
+HR ITcIndexRange_CheckBoundsIndex(IndexRange *r, Obj *o, int32_t *in)
+{
+    *in = 0;
+    Index *x;
+    HR hr = indexIn(r, o, &x);
+    if (hr == S_OK) *in = inBounds(r, x->idx);
+    return hr;
+}
+HR ITcIndexRange_CheckBoundsRange(IndexRange *r, Obj *o, int32_t *in)
+{
+    *in = 0;
+    IndexRange *s = dynamic_cast<IndexRange *>(o);
+    if (!s) return fail(o ? E_INVALIDARG : E_POINTER, "the argument is no index range");
+    if (s->lb.size() != r->lb.size()) return fail(E_INVALIDARG, "the ranges differ in dimension");
+    *in = inBounds(r, s->lb) && inBounds(r, s->ub);
+    return S_OK;
+}
+HR ITcIndexRange_Clone(IndexRange *r, void **o)
+{
+    IndexRange *c = new IndexRange();
+    c->lb = r->lb;
+    c->ub = r->ub;
+    return out(o, c);
+}
 HR ITcLangTxt_get_Text(LangTxt *l, char **s) { *s = newStr(l->text); return S_OK; }
 HR ITcLangTxt_get_TextId(LangTxt *l, char **s) { *s = newStr(l->id); return S_OK; }
 HR ITcLangTxt_get_Translations(LangTxt *l, char **a) { *a = toArr(l->trs); return S_OK; }
 HR ITcLangTxt_get_TranslationsLcIds(LangTxt *l, char **a) { *a = toArr(VT_UI4, l->lcids); return S_OK; }
+HR ITcLangTxt_GetTranslation(LangTxt *l, uint32_t lcid, char **s)
+{
+    *s = nullptr;
+    for (size_t i = 0; i < l->lcids.size(); i++)
+        if (l->lcids[i] == lcid) { *s = newStr(l->trs[i]); return S_OK; }
+    return fail(E_INVALIDARG, "GetTranslation: no translation for LcId " + std::to_string(lcid));
+}
+HR ITcLangTxt_get_MayBeTranslated(LangTxt *l, int32_t *v) { *v = !l->id.empty(); return S_OK; } // a text id names it for translation
 HR ITcNvp_get_Name(Nvp *n, char **s) { *s = newStr(n->name); return S_OK; }
 HR ITcNvp_get_Value(Nvp *n, Var *v) { copyVar(v, &n->value); return S_OK; }
 HR ITcNvp_put_Value(Nvp *n, const Var *v) { copyVar(&n->value, v); return S_OK; }
+HR ITcNvp_Clone(Nvp *n, void **o)
+{
+    Nvp *c = new Nvp();
+    c->name = n->name;
+    copyVar(&c->value, &n->value);
+    return out(o, c);
+}
 }
