@@ -251,6 +251,13 @@ template <class T> static HR setItem(Collection *c, std::vector<T> Collection::*
     if (hr == S_OK) (c->*items)[i] = v;
     return hr;
 }
+template <class T> static HR removeItem(Collection *c, std::vector<T> Collection::*items, const T &v, const std::string &shown)
+{
+    auto &list = c->*items;
+    for (size_t i = 0; i < list.size(); i++)
+        if (list[i] == v) { list.erase(list.begin() + i); return S_OK; }
+    return fail(E_INVALIDARG, "RemoveItem: " + shown + " is not in the collection");
+}
 template <class T> static HR getRange(Collection *c, std::vector<T> Collection::*items, int lb, int ub, void **o)
 {
     *o = nullptr;
@@ -284,6 +291,7 @@ static HR indexIn(IndexRange *r, Obj *o, Index **x)
     if ((*x)->idx.size() != r->lb.size()) return fail(E_INVALIDARG, "the index has " + std::to_string((*x)->idx.size()) + " dimensions, the range " + std::to_string(r->lb.size()));
     return S_OK;
 }
+static int64_t extent(const IndexRange *r, size_t i) { return r->ub[i] - r->lb[i] + 1; }
 static bool inBounds(IndexRange *r, const std::vector<int64_t> &idx)
 {
     for (size_t i = 0; i < idx.size(); i++)
@@ -439,19 +447,15 @@ HR ITcStringCollection_get_Item(Collection *c, int32_t i, char **s)
     return hr;
 }
 HR ITcStringCollection_AddItem(Collection *c, const char *s) { c->strs.push_back(str(s)); return S_OK; }
-HR ITcStringCollection_RemoveItem(Collection *c, const char *s)
-{
-    for (size_t i = 0; i < c->strs.size(); i++)
-        if (c->strs[i] == str(s)) { c->strs.erase(c->strs.begin() + i); return S_OK; }
-    return fail(E_INVALIDARG, "RemoveItem: '" + str(s) + "' is not in the collection");
-}
+HR ITcStringCollection_RemoveItem(Collection *c, const char *s) { return removeItem(c, &Collection::strs, str(s), "'" + str(s) + "'"); }
 HR ITcStringCollection_Clone(Collection *c, void **o) { return out(o, c->clone()); }
 HR ITcStringCollection_SetItem(Collection *c, int32_t i, const char *s) { return setItem(c, &Collection::strs, i, str(s)); }
 HR ITcStringCollection_LookupItem(Collection *c, const char *key, char **s) // matched without regard to case
 {
     *s = nullptr;
+    std::string k = lower(str(key));
     for (auto &item : c->strs)
-        if (lower(item) == lower(str(key))) { *s = newStr(item); return S_OK; }
+        if (lower(item) == k) { *s = newStr(item); return S_OK; }
     return fail(E_INVALIDARG, "LookupItem: '" + str(key) + "' is not in the collection");
 }
 HR ITcStringCollection_RemoveAll(Collection *c) { c->strs.clear(); return S_OK; }
@@ -475,12 +479,7 @@ HR ITcGuidCollection_LookupItem(Collection *c, Guid g, Guid *r)
     *r = Guid{};
     return fail(E_INVALIDARG, "LookupItem: " + guidText(g) + " is not in the collection");
 }
-HR ITcGuidCollection_RemoveItem(Collection *c, Guid g)
-{
-    for (size_t i = 0; i < c->guids.size(); i++)
-        if (c->guids[i] == g) { c->guids.erase(c->guids.begin() + i); return S_OK; }
-    return fail(E_INVALIDARG, "RemoveItem: " + guidText(g) + " is not in the collection");
-}
+HR ITcGuidCollection_RemoveItem(Collection *c, Guid g) { return removeItem(c, &Collection::guids, g, guidText(g)); }
 HR ITcGuidCollection_RemoveAll(Collection *c) { c->guids.clear(); return S_OK; }
 HR ITcGuidCollection_RemoveItemRange(Collection *c, int32_t lb, int32_t ub) { return removeRange(c, &Collection::guids, lb, ub); }
 HR ITcGuidCollection_GetItemRange(Collection *c, int32_t lb, int32_t ub, void **o) { return getRange(c, &Collection::guids, lb, ub, o); }
@@ -525,13 +524,13 @@ HR ITcIndexRange_get_uBound(IndexRange *r, char **a) { *a = toArr(VT_I8, r->ub);
 HR ITcIndexRange_get_ElementCount(IndexRange *r, int64_t *n)
 {
     *n = 1;
-    for (size_t i = 0; i < r->lb.size(); i++) *n *= r->ub[i] - r->lb[i] + 1;
+    for (size_t i = 0; i < r->lb.size(); i++) *n *= extent(r, i);
     return S_OK;
 }
 HR ITcIndexRange_get_Extent(IndexRange *r, char **a)
 {
     std::vector<int64_t> e;
-    for (size_t i = 0; i < r->lb.size(); i++) e.push_back(r->ub[i] - r->lb[i] + 1);
+    for (size_t i = 0; i < r->lb.size(); i++) e.push_back(extent(r, i));
     *a = toArr(VT_I8, e);
     return S_OK;
 }
@@ -544,9 +543,8 @@ HR ITcIndexRange_GetIndex(IndexRange *r, int64_t flat, void **o)
     Index *x = new Index();
     x->idx.resize(r->lb.size());
     for (size_t i = r->lb.size(); i-- > 0;) {
-        int64_t extent = r->ub[i] - r->lb[i] + 1;
-        x->idx[i] = r->lb[i] + flat % extent;
-        flat /= extent;
+        x->idx[i] = r->lb[i] + flat % extent(r, i);
+        flat /= extent(r, i);
     }
     return out(o, x);
 }
@@ -557,7 +555,7 @@ HR ITcIndexRange_ToFlatIndex(IndexRange *r, Obj *o, int64_t *flat)
     HR hr = indexIn(r, o, &x);
     if (hr < 0) return hr;
     if (!inBounds(r, x->idx)) return fail(E_INVALIDARG, "ToFlatIndex: the index lies outside the range");
-    for (size_t i = 0; i < x->idx.size(); i++) *flat = *flat * (r->ub[i] - r->lb[i] + 1) + x->idx[i] - r->lb[i];
+    for (size_t i = 0; i < x->idx.size(); i++) *flat = *flat * extent(r, i) + x->idx[i] - r->lb[i];
     return S_OK;
 }
 HR ITcIndexRange_CheckBoundsIndex(IndexRange *r, Obj *o, int32_t *in)
