@@ -3,6 +3,7 @@ namespace EtherCAT.Description;
 using System;
 using System.Xml;
 using System.Collections.Generic;
+using TwinCAT.Utilities.Xml;
 
 /// <summary>
 /// Named feature of a device with optional register ranges; unknown children are skipped.
@@ -188,7 +189,7 @@ public class DeviceFeatureCollection: ICollection<DeviceFeature>
 }
 
 /// <summary>
-/// A register range: start address, length and bit mask, all parsed as decimal integers.
+/// A register range: start address, length and bit mask, parsed as decimal or "#x" hex integers.
 /// </summary>
 public class Register
 {
@@ -227,20 +228,19 @@ public class Register
 			{
 				if(reader.Name == XML_STARTADDRESS) 
 				{
-					// int.Parse accepts only decimal text in the current culture, so a hex value
-					// such as "#x0100" throws FormatException.
-					_startAddress = int.Parse(reader.ReadElementString());
+					// Decimal text or a hex value such as "#x0100" is accepted.
+					_startAddress = XmlUtil.ReadHexIntValue(reader.ReadElementString());
 					reader.MoveToContent();
 				}
 				else if(reader.Name == XML_LENGTH) 
 				{
-					_length = int.Parse(reader.ReadElementString());
+					_length = XmlUtil.ReadHexIntValue(reader.ReadElementString());
 					reader.MoveToContent();
 				}
 				else if(reader.Name == XML_BITMASK) 
 				{
 					// A missing BitMask leaves 0, the same value an explicit zero mask gives.
-					_bitMask = int.Parse(reader.ReadElementString());
+					_bitMask = XmlUtil.ReadHexIntValue(reader.ReadElementString());
 					reader.MoveToContent();
 				}
 				else 
