@@ -113,14 +113,19 @@ namespace EtherCAT.Description
             if (reader.NodeType != XmlNodeType.Element || reader.Name != XML_ROOT)
                 throw new XmlException();
 
-            // An empty Object element is not handled separately here, so the loop expects a
-            // matching end tag.
+            // An empty Object element has no children and no end tag, so it is left at once;
+            // otherwise the loop expects a matching end tag.
+            bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement();
             reader.MoveToContent();
+            if (isEmpty)
+                return;
 
             // start to read child elements
             while (true)
             {
+                if (reader.EOF)
+                    throw new XmlException();
                 if (reader.NodeType == XmlNodeType.EndElement && reader.Name == XML_ROOT)
                 {
                     reader.ReadEndElement();
