@@ -128,8 +128,8 @@ namespace EtherCAT.Description
         #region Object Equals Support
 
         /// <summary>
-        /// Equality and the hash use the raw fields, so an instance whose code has not been rebuilt
-        /// yet compares with product code 0.
+        /// Equality and the hash read ProductCode first, so the code is rebuilt from the full
+        /// product name before comparing.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -138,7 +138,7 @@ namespace EtherCAT.Description
 
             EcSlaveRef other = (EcSlaveRef)obj;
 
-            if (this._productCode != other._productCode) return false;
+            if (this.ProductCode != other.ProductCode) return false;
             if (this.revCode != other.revCode) return false;
 
             return true;
@@ -162,7 +162,7 @@ namespace EtherCAT.Description
         {
             // Example: product code 1 with revision 2 hashes to 91 * (91 * 10 + 1) + 2 = 82903.
             int hash = 10;
-            hash = 91 * hash + this._productCode;
+            hash = 91 * hash + this.ProductCode;
             hash = 91 * hash + this.revCode;
 
             return hash;
