@@ -79,7 +79,7 @@ namespace Privalix.TwinCAT.TypeSystem
 
                 // Tells every assembly already known about the new one, so all registered
                 // assemblies end up knowing each other.
-                foreach (Assembly k in ImplDelegates.Keys)
+                foreach (Assembly k in ImplDelegates.Keys.ToList())
                     Announce(k, a, f, f1, f2);
             }
         }
