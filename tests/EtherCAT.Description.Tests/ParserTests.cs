@@ -81,6 +81,9 @@ public class ParserTests
         Assert.Equal((0x03F13052, 0x00200000), (alt.ProductCode, alt.RevisionCode));
         var named = Esi.ReadXml(Vendor2Doc).Descriptions.Devices.First();
         Assert.Equal((0x10, 3), (named.ProductCode, named.ProductRevisionNumber));
+        var byName = Esi.ReadXml(Esi.Tiny(Vendor, 1, "<HideType ProductRevision='" + ProductInfoConverter.Convert(0x20, 1, Vendor) +
+            "'/><HideType ProductRevision='" + ProductInfoConverter.Convert(0x30, 1, Vendor) + "'/>")).Descriptions.Devices.First().HideTypes;
+        Assert.NotEqual(byName.First(), byName.Last());
     }
 
     [Fact]
@@ -169,6 +172,9 @@ public class ParserTests
         Assert.Equal(("ro", ObjectFlagsCategory.m, ObjectFlagsPDOMapping.T, ObjectFlagsTransition.IP), (o.Flags.Access, o.Flags.Category, o.Flags.PdoMapping, o.Flags.Transition));
         Assert.Equal(DataTypeCategory.Struct, manager.LookupType("DT1018EX").Category);
         Assert.Equal(DataTypeCategory.Enum, manager.LookupType("DT0800EX").Category);
+        var objects = Esi.ReadXml(Esi.Tiny(Vendor, 1, "<Profile><Dictionary><Objects><Object/><Object><Index>#x2000</Index>" +
+            "<Name>Second</Name></Object></Objects></Dictionary></Profile>")).Descriptions.Devices.First().Profiles.First().Dictionary.OfflineObjects;
+        Assert.Equal(new[] { 0, 0x2000 }, objects.Select(x => x.Index));
     }
 
     [Fact]
