@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EtherCAT.Description.Tests;
 
-/// <summary>J1-J3: the service start, the command and EcDescriptions over a folder, with their rules and error paths.
+/// <summary>The service start, the command and EcDescriptions over a folder, with their rules and error paths.
 /// One collection: these tests set the folder variable and read standard error.</summary>
 [Collection("Host")]
 public class LoadTests
@@ -52,7 +52,7 @@ public class LoadTests
     }
 
     [Fact]
-    public void J1_ServiceComposedByMefLoadsTheFolderOnStartup()
+    public void ServiceComposedByMefLoadsTheFolderOnStartup()
     {
         using var dir = new TempFolder("ExampleAutomation.xml", "SecondVendor.xml");
         using var container = new CompositionContainer(new AssemblyCatalog(typeof(EcDescriptionsService).Assembly));
@@ -70,7 +70,7 @@ public class LoadTests
     }
 
     [Fact]
-    public void J1_StartWhileLoadingIsRefused_FailedLoadIsReportedAndAllowsANewStart()
+    public void StartWhileLoadingIsRefused_FailedLoadIsReportedAndAllowsANewStart()
     {
         using var dir = new TempFolder("SecondVendor.xml");
         var service = new EcDescriptionsService();
@@ -89,7 +89,7 @@ public class LoadTests
     }
 
     [Fact]
-    public async Task J2_CommandLoadsTheFolderSyncAndAsync()
+    public async Task CommandLoadsTheFolderSyncAndAsync()
     {
         using var dir = new TempFolder("ExampleAutomation.xml");
         using var sync = new LoadEcDescriptionsCommand(dir.Path, new CommandContext());
@@ -103,7 +103,7 @@ public class LoadTests
     }
 
     [Fact]
-    public async Task J2_MissingFolderFailsBothCommandPaths()
+    public async Task MissingFolderFailsBothCommandPaths()
     {
         Assert.Throws<DirectoryNotFoundException>(() => new EcDescriptions().DescriptionsFolder = Missing);
         using var sync = new LoadEcDescriptionsCommand(Missing, new CommandContext());
@@ -116,7 +116,7 @@ public class LoadTests
     }
 
     [Fact]
-    public void J3_LoadsEveryTopLevelEsiFileAndMergesThem()
+    public void LoadsEveryTopLevelEsiFileAndMergesThem()
     {
         using var dir = new TempFolder("ExampleAutomation.xml", "SecondVendor.xml");
         dir.Write("Privalix EtherCAT Terminals.xml", Esi.Tiny(0xABC, 0x99));
@@ -132,7 +132,7 @@ public class LoadTests
     }
 
     [Fact]
-    public void J3_NotLoadedBeforeAndAlreadyLoadedAfter()
+    public void NotLoadedBeforeAndAlreadyLoadedAfter()
     {
         var fresh = new EcDescriptions();
         Assert.Throws<DescriptionsNotLoadedException>(() => fresh.Devices);
@@ -146,7 +146,7 @@ public class LoadTests
     }
 
     [Fact]
-    public void J3_FirstFileWinsAndABrokenFileLeavesTheRestLoaded()
+    public void FirstFileWinsAndABrokenFileLeavesTheRestLoaded()
     {
         using var dir = new TempFolder("ExampleAutomation.xml", "Duplicate.xml", "Broken.xml", "SecondVendor.xml");
         EcDescriptions d = null;

@@ -14,7 +14,7 @@ public sealed class LoadedDescriptions : IDisposable
     public void Dispose() => _dir.Dispose();
 }
 
-/// <summary>J7: finding a device by product code and revision, and the collections' keys.</summary>
+/// <summary>Finding a device by product code and revision, and the collections' keys.</summary>
 public class LookupTests : IClassFixture<LoadedDescriptions>
 {
     const int Vendor = 0xE51, Code = 0x03F03052;
@@ -22,7 +22,7 @@ public class LookupTests : IClassFixture<LoadedDescriptions>
     public LookupTests(LoadedDescriptions loaded) => D = loaded.D;
 
     [Fact]
-    public void J7_GetDeviceDescriptionExactOrAnotherRevision()
+    public void GetDeviceDescriptionExactOrAnotherRevision()
     {
         Assert.Equal(0x00110000, D.GetDeviceDescription(Code, 0x00110000, 0, Vendor).ProductRevisionNumber);
         Assert.Equal(0x00100000, D.GetDeviceDescription(Code, 0x00120000, 0, Vendor).ProductRevisionNumber);
@@ -30,7 +30,7 @@ public class LookupTests : IClassFixture<LoadedDescriptions>
     }
 
     [Fact]
-    public void J7_IsAvailableAndCollectionKeys()
+    public void IsAvailableAndCollectionKeys()
     {
         Assert.Equal((true, false, false), (D.IsAvailable(Code, Vendor), D.IsAvailable(0, Vendor), D.IsAvailable(0x0BAD, Vendor)));
         string key = ProductInfoConverter.Convert(0x64, 1, 0xF0F);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EtherCAT.Description.Tests;
 
-/// <summary>J4-J18: EcDescription on a reader over Data/ExampleAutomation.xml or a small inline document.</summary>
+/// <summary>EcDescription on a reader over Data/ExampleAutomation.xml or a small inline document.</summary>
 public class ParserTests
 {
     const int Vendor = 0xE51, Code = 0x03F03052, Rev = 0x00100000;
@@ -21,7 +21,7 @@ public class ParserTests
     static EcSlaveDevice Device() => Doc().Descriptions.Devices.First();
 
     [Fact]
-    public void J4_ReadsDocumentFromReader()
+    public void ReadsDocumentFromReader()
     {
         var doc = Esi.ReadXml(Esi.Tiny(Vendor, 0x00ABCDEF, "<TxPdo Sm='3'><Index>#x1A00</Index><Name>In</Name>" +
             "<Entry><Index>#x6000</Index><SubIndex>1</SubIndex><BitLen>8</BitLen><Name>Value</Name><DataType>USINT</DataType></Entry></TxPdo>"));
@@ -37,7 +37,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J4_WrongRootElementIsRejectedAtOnce()
+    public void WrongRootElementIsRejectedAtOnce()
     {
         using var reader = XmlReader.Create(new StringReader("<EtherCATInfoX Version='1.0'><Vendor/></EtherCATInfoX>"));
         reader.MoveToContent();
@@ -46,7 +46,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J5_Vendor()
+    public void VendorOfTheDocument()
     {
         var v = Doc().Vendor;
         Assert.Equal((Vendor, "ExampleAutomation", "Example Automation GmbH"), (v.ID, v.UniqueID, v.Name.FallbackText));
@@ -56,7 +56,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J6_GroupsAndTheDeviceGroup()
+    public void GroupsAndTheDeviceGroup()
     {
         var doc = Doc();
         var g = doc.Descriptions.Groups.Lookup("ExDigIn");
@@ -67,7 +67,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J8_DeviceTypeAndReferences()
+    public void DeviceTypeAndReferences()
     {
         var d = Device();
         var t = d.Type;
@@ -87,7 +87,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J9_InfoWithEtherCATControllerAndWhatFollowsIt()
+    public void InfoWithEtherCATControllerAndWhatFollowsIt()
     {
         var i = Device().SlaveInfo;
         Assert.Equal((0x1000, 4, 3), (i.EtherCATController.DpramSize, i.EtherCATController.SmCount, i.EtherCATController.FmmuCount));
@@ -107,7 +107,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J10_Pdos()
+    public void Pdos()
     {
         var d = Device();
         var tx = Assert.Single(d.TxPdos);
@@ -119,7 +119,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J11_SyncManagersFmmusSyncUnitsEscAndDc()
+    public void SyncManagersFmmusSyncUnitsEscAndDc()
     {
         var d = Device();
         var mbx = d.SyncManagers.First();
@@ -137,7 +137,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J12_MailboxProtocolsAndInitCommands()
+    public void MailboxProtocolsAndInitCommands()
     {
         var m = Device().MailboxProtocols;
         Assert.Equal((true, true, true), (m.DataLinkLayer, m.AoE.AdsRoute, m.EoE.IP));
@@ -159,7 +159,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J13_ProfileChannelsAndObjectDictionary()
+    public void ProfileChannelsAndObjectDictionary()
     {
         var manager = Esi.Manager();
         var p = Assert.Single(Esi.Read("ExampleAutomation.xml", manager).Descriptions.Devices.First().Profiles);
@@ -178,7 +178,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J14_Eeprom()
+    public void Eeprom()
     {
         var e = Device().Eeprom;
         Assert.Equal((true, 2048), (e.AssignToPdi, e.ByteSize));
@@ -189,7 +189,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J15_ModulesAndSlots()
+    public void ModulesAndSlots()
     {
         var doc = Doc();
         var mod = doc.Descriptions.Modules.Lookup(0x1001);
@@ -209,7 +209,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J16_Physics()
+    public void PhysicsOfTheDevice()
     {
         var terminal = Device().Physics;
         Assert.Equal((true, false, true, true, 3, "KKY"), (terminal.IsTerminal, terminal.IsCoupler, terminal.HasEBusBackplane, terminal.HasSubNet, terminal.UsedPorts, terminal.ToString()));
@@ -219,7 +219,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J17_LabelLanguages()
+    public void LabelLanguages()
     {
         var name = Device().Name;
         Assert.Equal(("EX1008 8K. Digitaleingang", "EX1008 8Ch. digital input"), (name.GetText(1031), name.GetText(1036)));
@@ -234,7 +234,7 @@ public class ParserTests
     }
 
     [Fact]
-    public void J18_TracesWarningsButNotInformation()
+    public void TracesWarningsButNotInformation()
     {
         using var dir = new TempFolder();
         dir.Write("t.xml", Esi.Tiny(Vendor, 0x0777, "<Info><Bogus18/></Info>"));
