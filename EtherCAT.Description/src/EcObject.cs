@@ -49,9 +49,9 @@ namespace EtherCAT.Description
         private const string XML_DEPENDONSLOT_ATTRIBUTE = "DependOnSlot";
 
         /// <summary>
-        /// dependOnSlotType attribute
+        /// dependOnSlotGroup attribute
         /// </summary>
-        private const string XML_DEPENDONSLOTTYPE_ATTRIBUTE = "DependOnSlotGroup";
+        private const string XML_DEPENDONSLOTGROUP_ATTRIBUTE = "DependOnSlotGroup";
 
         /// <summary>
         /// overwrittenByModule type attribute
@@ -139,7 +139,7 @@ namespace EtherCAT.Description
                         // Attributes have to be taken before ReadElementString moves the reader
                         // off the Index element.
                         var sDependOnSlot = reader.GetAttribute(XML_DEPENDONSLOT_ATTRIBUTE);
-                        var sDependOnSlotGroup = reader.GetAttribute(XML_DEPENDONSLOTTYPE_ATTRIBUTE);
+                        var sDependOnSlotGroup = reader.GetAttribute(XML_DEPENDONSLOTGROUP_ATTRIBUTE);
                         var sOverwrittenByModule = reader.GetAttribute(XML_OVERWRITTENBYMODULE_ATTRIBUTE);
 
                         // Index is parsed as hex text, so a value written as #x1018 yields 4120.

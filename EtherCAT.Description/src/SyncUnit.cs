@@ -13,7 +13,7 @@ namespace EtherCAT.Description
 		internal const string XML_ROOT = "Su";
 		private const string XML_SEPERATESU_ATTRIBUTE = "SeparateSu";
 		private const string XML_SEPERATEFRAME_ATTRIBUTE = "SeparateFrame";
-		private const string XML_SEPERATEDEPENDONINPUTSTATE_ATTRIBUTE = "DependOnInputState";
+		private const string XML_DEPENDONINPUTSTATE_ATTRIBUTE = "DependOnInputState";
 		private const string XML_FRAMEREPEATSUPPORT_ATTRIBUTE = "FrameRepeatSupport";
 
 		private bool _seperateSu;
@@ -33,7 +33,7 @@ namespace EtherCAT.Description
 
 			string strSeperateSu = reader.GetAttribute(XML_SEPERATESU_ATTRIBUTE);
 			string strSeperateFrame = reader.GetAttribute(XML_SEPERATEFRAME_ATTRIBUTE);
-			string strDependOnInput = reader.GetAttribute(XML_SEPERATEDEPENDONINPUTSTATE_ATTRIBUTE);
+			string strDependOnInput = reader.GetAttribute(XML_DEPENDONINPUTSTATE_ATTRIBUTE);
 			string strFrameRepeatSupport = reader.GetAttribute(XML_FRAMEREPEATSUPPORT_ATTRIBUTE);
 
 			// Values other than "true", "false", "1" or "0" throw a FormatException from
