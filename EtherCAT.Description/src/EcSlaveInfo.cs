@@ -111,14 +111,12 @@ public class EcSlaveInfo
 				}
 				else if(reader.Name == XML_ERRORHANDLINGSUPPORT) 
 				{
-					ErrorHandlingSupport errorHandlingSupport = (ErrorHandlingSupport)Enum.Parse(typeof(ErrorHandlingSupport), reader.ReadElementString());
-					_errorHandlingSupport.Add(errorHandlingSupport);
+					_errorHandlingSupport.Add((ErrorHandlingSupport)Enum.Parse(typeof(ErrorHandlingSupport), reader.ReadElementString()));
 					reader.MoveToContent();
 				}
 				else if(reader.Name == XML_STATIONALIASSUPPORTED) 
 				{
-					StationAliasSupport stationAliasSupported = (StationAliasSupport)Enum.Parse(typeof(StationAliasSupport), reader.ReadElementString());
-					_stationAliasSupported = stationAliasSupported;
+					_stationAliasSupported = (StationAliasSupport)Enum.Parse(typeof(StationAliasSupport), reader.ReadElementString());
 					reader.MoveToContent();
 				}
 				else if(reader.Name == "DeviceFeature") 

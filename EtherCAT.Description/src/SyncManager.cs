@@ -165,11 +165,8 @@ namespace EtherCAT.Description
 
 		#region IEnumerable<SyncManager> Members
 
-		/// <summary>
-		/// The cast boxes List's struct enumerator and then unboxes it to the interface type.
-		/// </summary>
 		public IEnumerator<SyncManager> GetEnumerator()
-			=> (IEnumerator<SyncManager>)_list.GetEnumerator();
+			=> _list.GetEnumerator();
 
 		#endregion IEnumerable<SyncManager> Members
 

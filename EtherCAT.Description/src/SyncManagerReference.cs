@@ -227,7 +227,7 @@ namespace EtherCAT.Description
 		#region IEnumerable<PdoRef> Members
 
 		public IEnumerator<PdoRef> GetEnumerator()
-			=> (IEnumerator<PdoRef>)_list.GetEnumerator();
+			=> _list.GetEnumerator();
 
 		#endregion IEnumerable<PdoRef> Members
 
@@ -282,7 +282,7 @@ namespace EtherCAT.Description
 		#region IEnumerable<SyncManagerReference> Members
 
 		public IEnumerator<SyncManagerReference> GetEnumerator()
-			=> (IEnumerator<SyncManagerReference>)_list.GetEnumerator();
+			=> _list.GetEnumerator();
 
 		#endregion IEnumerable<SyncManagerReference> Members
 

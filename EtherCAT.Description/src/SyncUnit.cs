@@ -111,7 +111,7 @@ namespace EtherCAT.Description
 		#region IEnumerable<SyncUnit> Members
 
 		public IEnumerator<SyncUnit> GetEnumerator()
-			=> (IEnumerator<SyncUnit>)_list.GetEnumerator();
+			=> _list.GetEnumerator();
 
 		#endregion IEnumerable<SyncUnit> Members
 

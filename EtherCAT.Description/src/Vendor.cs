@@ -310,9 +310,8 @@ namespace EtherCAT.Description
         public bool Remove(EcVendor item)
         {
             // The dictionary result is ignored; the return value reflects only the list removal.
-            bool dictResult = _idDict.Remove(item.ID);
-            bool listResult = _list.Remove(item);
-            return listResult;
+            _idDict.Remove(item.ID);
+            return _list.Remove(item);
         }
 
 
