@@ -1,52 +1,88 @@
-using Privalix.TwinCAT.TypeSystem.Foundation;
-using System;
-using System.Linq;
-using System.Runtime.InteropServices;
-using System.Runtime.InteropServices.ComTypes;
-using System.Collections;
-using System.Collections.Generic;
-
 namespace Privalix.TwinCAT.TypeSystem
 {
-    /// <summary>
-    /// Same dispatch pattern as the module class manager: each call recasts this to HandleOwner and
-    /// queries the native collection interface. Enumeration is declared through IEnumerable but is
-    /// not implemented in this interface.
-    /// </summary>
-    [DynamicInterfaceCastableImplementation]
-    internal interface ITcNvpCollectionDynamicCastImpl : ITcNvpCollection, IEnumerable<ITcNvp>, IEnumerable, IDynamicCastable, IDisposable
+    // <summary>
+    // The collection interface of name-value-pair items.
+    // </summary>
+    [System.Runtime.InteropServices.GuidAttribute("bb93e1ec-884b-21ac-1be2-4c67c836d45b")]
+    public interface ITcNvpCollection : System.Collections.Generic.IEnumerable<ITcNvp>, System.Collections.IEnumerable, IDynamicCastable, System.IDisposable
     {
-        int ITcNvpCollection.Size => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Size;
         /// <summary>
-        /// The index goes through unadjusted, so its base and range are whatever the native
-        /// collection defines.
+        /// Size is the item count, so valid indexes for the indexer and SetItem run from 0 to Size
+        /// minus one.
         /// </summary>
-        ITcNvp ITcNvpCollection.this[int Index] => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>()[Index];
+        int Size { get; }
+
+        ITcNvp this[int Index] { get; }
+
         /// <summary>
-        /// lBound and uBound are forwarded as a pair in this order. Swapping them changes the range
-        /// requested from the native side.
+        /// GetItemRange and RemoveItemRange take an lBound and a uBound that must lie within the
+        /// current item count.
         /// </summary>
-        ITcNvpCollection ITcNvpCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().GetItemRange(lBound, uBound);
-        object[] ITcNvpCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().ToArray();
-        void ITcNvpCollection.AddItem(ITcNvp pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().AddItem(pItem);
-        void ITcNvpCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveItemRange(lBound, uBound);
-        void ITcNvpCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveAll();
-        ITcNvpCollection ITcNvpCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Clone();
-        void ITcNvpCollection.RemoveItem(ITcNvp pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveItem(pItem);
-        void ITcNvpCollection.SetItem(int Index, ITcNvp pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().SetItem(Index, pType);
+        ITcNvpCollection GetItemRange(int lBound, int uBound);
+
+        object[] ToArray();
+
         /// <summary>
-        /// The Copy flag is forwarded unchanged. Whether the value is copied is decided by the
-        /// native implementation.
+        /// AddItem adds the given item, while AddItemByVal adds the item or a clone of it.
         /// </summary>
-        ITcNvp ITcNvpCollection.CreateItem(string Name, object Value, bool Copy) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().CreateItem(Name, Value, Copy);
-        void ITcNvpCollection.AddItemByVal(ITcNvp pNvp) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().AddItemByVal(pNvp);
-        ITcNvp ITcNvpCollection.LookupItemByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupItemByName(Name);
+        void AddItem(ITcNvp pItem);
+
+        void RemoveItemRange(int lBound, int uBound);
+
+        void RemoveAll();
+
         /// <summary>
-        /// Override and byValue keep their positions here. Reordering the two bools would silently
-        /// swap their meaning, because both have the same type.
+        /// Clone returns a separate collection, so membership changes on the copy leave this one
+        /// unchanged.
         /// </summary>
-        void ITcNvpCollection.Import(ITcNvpCollection pSrc, bool Override, bool byValue) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Import(pSrc, Override, byValue);
-        object ITcNvpCollection.LookupValueByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupValueByName(Name);
-        string ITcNvpCollection.LookupStrValueByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupStrValueByName(Name);
+        ITcNvpCollection Clone();
+
+        void RemoveItem(ITcNvp pItem);
+
+        /// <summary>
+        /// SetItem replaces the entry at Index; the parameter is named pType even though it takes a
+        /// name-value pair.
+        /// </summary>
+        void SetItem(int Index, ITcNvp pType);
+
+        // <summary>
+        // Creates a new item, adds it to the collection and returns it
+        // </summary>
+        // <param name="Name">The item's name</param>
+        // <param name="Value">The item's value</param>
+        // <param name="Copy">True to copy the value item by item or false for byte copy</param>
+        ITcNvp CreateItem(System.String Name, object Value, System.Boolean Copy);
+
+        // <summary>
+        // Adds an item res. its clone to the collection
+        // </summary>
+        // <param name="pNvp">The item to be added</param>
+        void AddItemByVal(ITcNvp pNvp);
+
+        // <summary>
+        // Looks up an item by its name.
+        // </summary>
+        // <param name="Name">The item's name</param>
+        ITcNvp LookupItemByName(System.String Name);
+
+        // <summary>
+        // Imports the items from pSrc to the collection.
+        // </summary>
+        // <param name="pSrc">The source collection</param>
+        // <param name="Override">True to override existing values or False not to replace existing values</param>
+        // <param name="byValue">True to import by value or false to import by reference</param>
+        void Import(ITcNvpCollection pSrc, System.Boolean Override = false, System.Boolean byValue = false);
+
+        // <summary>
+        // Gets value by name. It is a quick replacement of LookupItem(bstrName)->Value.
+        // </summary>
+        // <param name="Name">The value's name</param>
+        System.Object LookupValueByName(System.String Name);
+
+        // <summary>
+        // Gets the string value by lookup name.
+        // </summary>
+        // <param name="Name">The value's name</param>
+        System.String LookupStrValueByName(System.String Name);
     }
 }

@@ -5,16 +5,16 @@ using System.Collections.Generic;
 namespace Privalix.TwinCAT.TypeSystem
 {
     /// <summary>
-    /// Enumerator over interface pointers; the count is fixed at construction and each Current read
-    /// calls the native indexer again.
+    /// Enumerator over interfaces; the count is fixed at construction and each Current read calls
+    /// the native indexer again.
     /// </summary>
-    internal class TcInterfacePtrCollectionImplEnum : IEnumerator<Privalix.TwinCAT.TypeSystem.ITcInterfacePointer>
+    internal class TcInterfaceCollectionImplEnum : IEnumerator<Privalix.TwinCAT.TypeSystem.ITcInterface>
     {
         private int Size_;
-        private TcInterfacePtrCollectionImpl Wrapped_;
+        private TcInterfaceCollectionImpl Wrapped_;
         private int Index_ = -1;
 
-        public TcInterfacePtrCollectionImplEnum(TcInterfacePtrCollectionImpl x)
+        public TcInterfaceCollectionImplEnum(TcInterfaceCollectionImpl x)
         {
             if (x == null)
             {
@@ -34,7 +34,7 @@ namespace Privalix.TwinCAT.TypeSystem
             }
         }
 
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePointer Current
+        public Privalix.TwinCAT.TypeSystem.ITcInterface Current
         {
             get
             {
@@ -61,21 +61,21 @@ namespace Privalix.TwinCAT.TypeSystem
     }
 
     /// <summary>
-    /// Wraps a native interface pointer collection; items are looked up by name or Pid and created
-    /// with a type reference and ids.
+    /// Wraps a native interface collection; it adds lock state, XML export and creation from a type
+    /// reference with context ids.
     /// </summary>
-    internal class TcInterfacePtrCollectionImpl : HandleOwner, ITcInterfacePtrCollection
+    internal class TcInterfaceCollectionImpl : HandleOwner, ITcInterfaceCollection
     {
-        internal TcInterfacePtrCollectionImpl(IntPtr h) : base(h) { }
+        internal TcInterfaceCollectionImpl(IntPtr h) : base(h) { }
 
-        public IEnumerator<Privalix.TwinCAT.TypeSystem.ITcInterfacePointer> GetEnumerator()
+        public IEnumerator<Privalix.TwinCAT.TypeSystem.ITcInterface> GetEnumerator()
         {
-            return new TcInterfacePtrCollectionImplEnum(this);
+            return new TcInterfaceCollectionImplEnum(this);
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new TcInterfacePtrCollectionImplEnum(this);
+            return new TcInterfaceCollectionImplEnum(this);
         }
 
         public int Size
@@ -83,7 +83,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 int pLB;
-                int eResult = Native.ITcInterfacePtrCollection_get_Size(GetHandle(), out pLB);
+                int eResult = Native.ITcInterfaceCollection_get_Size(GetHandle(), out pLB);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
@@ -92,32 +92,32 @@ namespace Privalix.TwinCAT.TypeSystem
             }
         }
 
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePointer this[int Index]
+        public Privalix.TwinCAT.TypeSystem.ITcInterface this[int Index]
         {
             get
             {
                 using (var pVal = new SharedHandle())
                 {
-                    int eResult = Native.ITcInterfacePtrCollection_get_Item(GetHandle(), Index, out pVal.Ptr);
+                    int eResult = Native.ITcInterfaceCollection_get_Item(GetHandle(), Index, out pVal.Ptr);
                     if (eResult < 0)
                     {
                         NativeException.Throw(eResult);
                     }
-                    return pVal ? new TcInterfacePointerImpl(pVal.Ptr) : null;
+                    return pVal ? new TcInterfaceImpl(pVal.Ptr) : null;
                 }
             }
         }
 
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection GetItemRange(int lBound, int uBound)
+        public Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection GetItemRange(int lBound, int uBound)
         {
             using (var pVal = new SharedHandle())
             {
-                int eResult = Native.ITcInterfacePtrCollection_GetItemRange(GetHandle(), lBound, uBound, out pVal.Ptr);
+                int eResult = Native.ITcInterfaceCollection_GetItemRange(GetHandle(), lBound, uBound, out pVal.Ptr);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
                 }
-                return pVal ? new TcInterfacePtrCollectionImpl(pVal.Ptr) : null;
+                return pVal ? new TcInterfaceCollectionImpl(pVal.Ptr) : null;
             }
         }
 
@@ -125,7 +125,7 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             using (var pPsa = new ArrayWrapper())
             {
-                int eResult = Native.ITcInterfacePtrCollection_ToArray(GetHandle(), out pPsa.m_psa);
+                int eResult = Native.ITcInterfaceCollection_ToArray(GetHandle(), out pPsa.m_psa);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
@@ -136,7 +136,7 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public void RemoveItemRange(int lBound, int uBound)
         {
-            int eResult = Native.ITcInterfacePtrCollection_RemoveItemRange(GetHandle(), lBound, uBound);
+            int eResult = Native.ITcInterfaceCollection_RemoveItemRange(GetHandle(), lBound, uBound);
             if (eResult < 0)
             {
                 NativeException.Throw(eResult);
@@ -145,20 +145,16 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public void RemoveAll()
         {
-            int eResult = Native.ITcInterfacePtrCollection_RemoveAll(GetHandle());
+            int eResult = Native.ITcInterfaceCollection_RemoveAll(GetHandle());
             if (eResult < 0)
             {
                 NativeException.Throw(eResult);
             }
         }
 
-        /// <summary>
-        /// A null item is passed on as a zero pointer; whether that is accepted is decided by the
-        /// native side.
-        /// </summary>
-        public void RemoveItem(Privalix.TwinCAT.TypeSystem.ITcInterfacePointer pItem)
+        public void RemoveItem(Privalix.TwinCAT.TypeSystem.ITcInterface pItem)
         {
-            int eResult = Native.ITcInterfacePtrCollection_RemoveItem(GetHandle(), pItem != null ? GetHandlePtr(pItem) : IntPtr.Zero);
+            int eResult = Native.ITcInterfaceCollection_RemoveItem(GetHandle(), pItem != null ? GetHandlePtr(pItem) : IntPtr.Zero);
             if (eResult < 0)
             {
                 NativeException.Throw(eResult);
@@ -170,7 +166,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 bool pLock;
-                int eResult = Native.ITcInterfacePtrCollection_get_IsLocked(GetHandle(), out pLock);
+                int eResult = Native.ITcInterfaceCollection_get_IsLocked(GetHandle(), out pLock);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
@@ -179,54 +175,38 @@ namespace Privalix.TwinCAT.TypeSystem
             }
         }
 
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePointer LookupItemByName(string Name)
-        {
-            using (var __sTmp_Name = new StringWrapper(Name))
-            {
-                using (var pVal = new SharedHandle())
-                {
-                    int eResult = Native.ITcInterfacePtrCollection_LookupItemByName(GetHandle(), __sTmp_Name.m_str, out pVal.Ptr);
-                    if (eResult < 0)
-                    {
-                        NativeException.Throw(eResult);
-                    }
-                    return pVal ? new TcInterfacePointerImpl(pVal.Ptr) : null;
-                }
-            }
-        }
-
         /// <summary>
-        /// A success with no match yields null rather than an exception.
+        /// The native string is converted before the wrapper is disposed, so the returned string
+        /// does not depend on native memory.
         /// </summary>
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePointer LookupItemByPid(uint Pid)
+        public string ToXmlString()
         {
-            using (var pVal = new SharedHandle())
+            using (var pStr = new StringWrapper())
             {
-                int eResult = Native.ITcInterfacePtrCollection_LookupItemByPid(GetHandle(), Pid, out pVal.Ptr);
+                int eResult = Native.ITcInterfaceCollection_ToXmlString(GetHandle(), out pStr.m_str);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
                 }
-                return pVal ? new TcInterfacePointerImpl(pVal.Ptr) : null;
+                return pStr.ToString();
             }
         }
 
         /// <summary>
-        /// Name is wrapped for the duration of the call; a null pTypeRef becomes a zero pointer.
+        /// The array and its length are passed as a pair, so the count must always match pCtxIds.
         /// </summary>
-        public Privalix.TwinCAT.TypeSystem.ITcInterfacePointer CreateItem(string Name, Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint Ptcid, uint CtxId, uint Otcid)
+        public Privalix.TwinCAT.TypeSystem.ITcInterface CreateItem(Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint[] pCtxIds)
         {
-            using (var __sTmp_Name = new StringWrapper(Name))
+            // A null array is sent with a count of 0, e.g. null gives 0 and {1, 2} gives 2.
+            var sizeOfpCtxIds = pCtxIds == null ? 0 : pCtxIds.Length;
+            using (var pVal = new SharedHandle())
             {
-                using (var pVal = new SharedHandle())
+                int eResult = Native.ITcInterfaceCollection_CreateItem(GetHandle(), pTypeRef != null ? GetHandlePtr(pTypeRef) : IntPtr.Zero, pCtxIds, sizeOfpCtxIds, out pVal.Ptr);
+                if (eResult < 0)
                 {
-                    int eResult = Native.ITcInterfacePtrCollection_CreateItem(GetHandle(), __sTmp_Name.m_str, pTypeRef != null ? GetHandlePtr(pTypeRef) : IntPtr.Zero, Ptcid, CtxId, Otcid, out pVal.Ptr);
-                    if (eResult < 0)
-                    {
-                        NativeException.Throw(eResult);
-                    }
-                    return pVal ? new TcInterfacePointerImpl(pVal.Ptr) : null;
+                    NativeException.Throw(eResult);
                 }
+                return pVal ? new TcInterfaceImpl(pVal.Ptr) : null;
             }
         }
     }
