@@ -1,17 +1,5 @@
 namespace Privalix.TwinCAT.TypeSystem
 {
-    class DispatchImpl : HandleOwner, IDispatch, IDynamicCastable
-    {
-        internal DispatchImpl(System.IntPtr h) : base(h)
-        { }
-    }
-
-    class UnknownImpl : HandleOwner, IUnknown, IDynamicCastable
-    {
-        internal UnknownImpl(System.IntPtr h) : base(h)
-        { }
-    }
-
     /// <summary>
     /// Routes native type-system events to managed handler lists; the native subscription exists
     /// only while at least one handler is registered.
@@ -136,5 +124,4 @@ namespace Privalix.TwinCAT.TypeSystem
             Remove(OnTypeRemovedHandlerList, value);
         }
     }
-
 }

@@ -1,0 +1,8 @@
+namespace Privalix.TwinCAT.TypeSystem
+{
+    class DispatchImpl : HandleOwner, IDispatch, IDynamicCastable
+    {
+        internal DispatchImpl(System.IntPtr h) : base(h)
+        { }
+    }
+}
