@@ -16,10 +16,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     // A negative result is a failure code and is turned into an exception; zero
                     // and positive results both count as success.
-                    int __result__ = Native.ITcEventInfo_get_Severity(GetHandle(), out severity);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Severity(GetHandle(), out severity);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return severity;
@@ -32,10 +32,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // built from Ptr inside the using block, before that disposal.
                 using (SharedHandle Comment = new SharedHandle())
                 {
-                    int __result__ = Native.ITcEventInfo_get_Comment(GetHandle(), out Comment.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Comment(GetHandle(), out Comment.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     // A SharedHandle that tests false means the native side returned no text, and
                     // the caller gets null rather than a wrapper over an empty pointer.
@@ -48,10 +48,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcEventInfo_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -62,10 +62,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle DisplayName = new SharedHandle())
                 {
-                    int __result__ = Native.ITcEventInfo_get_DisplayName(GetHandle(), out DisplayName.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_DisplayName(GetHandle(), out DisplayName.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return DisplayName ? new TcLangTxtImpl(DisplayName.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -76,10 +76,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle DescUrl = new SharedHandle())
                 {
-                    int __result__ = Native.ITcEventInfo_get_DescUrl(GetHandle(), out DescUrl.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_DescUrl(GetHandle(), out DescUrl.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return DescUrl ? new TcLangTxtImpl(DescUrl.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -90,10 +90,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle DescText = new SharedHandle())
                 {
-                    int __result__ = Native.ITcEventInfo_get_DescText(GetHandle(), out DescText.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_DescText(GetHandle(), out DescText.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return DescText ? new TcLangTxtImpl(DescText.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -106,10 +106,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     // As with the text properties, an absent collection comes back as null, not as
                     // an empty collection.
-                    int __result__ = Native.ITcEventInfo_get_CauseRemedys(GetHandle(), out CauseRemedys.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_CauseRemedys(GetHandle(), out CauseRemedys.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return CauseRemedys ? new TcCauseRemedyCollection(CauseRemedys.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcCauseRemedyCollection)null;
                 }
@@ -122,10 +122,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // StringWrapper is disposed at the end of the block.
                 using (StringWrapper Xml = new StringWrapper())
                 {
-                    int __result__ = Native.ITcEventInfo_get_Xml(GetHandle(), out Xml.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Xml(GetHandle(), out Xml.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Xml.ToString();
                 }
@@ -136,10 +136,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Properties = new SharedHandle())
                 {
-                    int __result__ = Native.ITcEventInfo_get_Properties(GetHandle(), out Properties.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Properties(GetHandle(), out Properties.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Properties ? new TcPropertyCollection(Properties.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcPropertyCollection)null;
                 }
@@ -154,10 +154,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint id;
                 {
-                    int __result__ = Native.ITcEventInfo_get_Id(GetHandle(), out id);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_Id(GetHandle(), out id);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return id;
@@ -168,10 +168,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper IdString = new StringWrapper())
                 {
-                    int __result__ = Native.ITcEventInfo_get_IdString(GetHandle(), out IdString.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcEventInfo_get_IdString(GetHandle(), out IdString.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return IdString.ToString();
                 }
@@ -193,11 +193,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcEventInfo_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcEventInfo_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }

@@ -37,8 +37,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			get
 			{
 				int Size = 0;
-				var _ret_ = Native.ITcFormatCollection_get_Size(GetHandle(), out Size);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_get_Size(GetHandle(), out Size);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return Size;
 			}
 		}
@@ -49,8 +49,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				using (var _ppItem = new SharedHandle())
 				{
-					var _ret_ = Native.ITcFormatCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcFormatCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _ppItem ? new TcFormatImpl(_ppItem.Ptr) : null;
 				}
 			}
@@ -60,8 +60,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _pRange = new SharedHandle())
 			{
-				var _ret_ = Native.ITcFormatCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _pRange ? new TcFormatCollection(_pRange.Ptr) : null;
 			}
 		}
@@ -70,28 +70,28 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppsa = new ArrayWrapper())
 			{
-				var _ret_ = Native.ITcFormatCollection_ToArray(GetHandle(), out _ppsa.m_psa);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_ToArray(GetHandle(), out _ppsa.m_psa);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppsa.ToObjectArray();
 			}
 		}
 
 		public void AddItem(ITcFormat pItem)
 		{
-			var _ret_ = Native.ITcFormatCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcFormatCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveItemRange(int lBound, int uBound)
 		{
-			var _ret_ = Native.ITcFormatCollection_RemoveItemRange(GetHandle(), lBound, uBound);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcFormatCollection_RemoveItemRange(GetHandle(), lBound, uBound);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveAll()
 		{
-			var _ret_ = Native.ITcFormatCollection_RemoveAll(GetHandle());
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcFormatCollection_RemoveAll(GetHandle());
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -102,16 +102,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppTgt = new SharedHandle())
 			{
-				var _ret_ = Native.ITcFormatCollection_Clone(GetHandle(), out _ppTgt.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_Clone(GetHandle(), out _ppTgt.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppTgt ? new TcFormatCollection(_ppTgt.Ptr) : null;
 			}
 		}
 
 		public void RemoveItem(ITcFormat pItem)
 		{
-			var _ret_ = Native.ITcFormatCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcFormatCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -121,8 +121,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <param name="pType">New item</param>
 		public void SetItem(int Index, ITcFormat pType)
 		{
-			var _ret_ = Native.ITcFormatCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcFormatCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -141,8 +141,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// The argument order must match the native signature exactly: name, preview, then
 				// each printf string followed by its array and count.
-				var _ret_ = Native.ITcFormatCollection_CreateItem(GetHandle(), _pName.m_str, _pPreview.m_str, _pPrintfX86.m_str, _parrParamX86, _parrParamX86.Count, _pPrintfX64.m_str, _parrParamX64, _parrParamX64.Count, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_CreateItem(GetHandle(), _pName.m_str, _pPreview.m_str, _pPrintfX86.m_str, _parrParamX86, _parrParamX86.Count, _pPrintfX64.m_str, _parrParamX64, _parrParamX64.Count, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcFormatImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -155,8 +155,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			using (var _pName = new StringWrapper(Name))
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcFormatCollection_LookupItem(GetHandle(), _pName.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_LookupItem(GetHandle(), _pName.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcFormatImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -168,8 +168,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// The XML is parsed by the native side, and malformed input shows up as a negative
 				// result, which throws.
-				var _ret_ = Native.ITcFormatCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcFormatCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcFormatImpl(_ppItem.Ptr) : null;
 			}
 		}

@@ -14,10 +14,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcSubItem_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -28,10 +28,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle DisplayName = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_DisplayName(GetHandle(), out DisplayName.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_DisplayName(GetHandle(), out DisplayName.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return DisplayName ? new TcLangTxtImpl(DisplayName.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -44,11 +44,11 @@ namespace Privalix.TwinCAT.TypeSystem
                 // wrapper takes Ptr before the SharedHandle is disposed.
                 using (SharedHandle __result = new SharedHandle())
                 {
-                    int __hr = Native.ITcSubItem_get_TypeRef(GetHandle(),out __result.Ptr);
+                    int hr = Native.ITcSubItem_get_TypeRef(GetHandle(),out __result.Ptr);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result ? new TcTypeRefImpl(__result.Ptr) : (ITcTypeRef)null;
                 }
@@ -59,10 +59,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle ArrayInfos = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return ArrayInfos ? new TcArrayInfoCollection(ArrayInfos.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcArrayInfoCollection)null;
                 }
@@ -73,10 +73,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle EnumInfos = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_EnumInfos(GetHandle(), out EnumInfos.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_EnumInfos(GetHandle(), out EnumInfos.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return EnumInfos ? new TcEnumInfoCollection(EnumInfos.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcEnumInfoCollection)null;
                 }
@@ -87,10 +87,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Comment = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_Comment(GetHandle(), out Comment.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Comment(GetHandle(), out Comment.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Comment ? new TcLangTxtImpl(Comment.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -101,10 +101,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Unit = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_Unit(GetHandle(), out Unit.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Unit(GetHandle(), out Unit.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Unit ? new TcLangTxtImpl(Unit.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -115,10 +115,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Default = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_Default(GetHandle(), out Default.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Default(GetHandle(), out Default.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Default ? new TcDefaultImpl(Default.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcDefault)null;
                 }
@@ -129,10 +129,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Properties = new SharedHandle())
                 {
-                    int __result__ = Native.ITcSubItem_get_Properties(GetHandle(), out Properties.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Properties(GetHandle(), out Properties.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Properties ? new TcPropertyCollection(Properties.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcPropertyCollection)null;
                 }
@@ -143,10 +143,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Xml = new StringWrapper())
                 {
-                    int __result__ = Native.ITcSubItem_get_Xml(GetHandle(), out Xml.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Xml(GetHandle(), out Xml.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Xml.ToString();
                 }
@@ -160,10 +160,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcSubItemFlags flags;
                 {
-                    int __result__ = Native.ITcSubItem_get_Flags(GetHandle(), out flags);
-                    if (__result__ < 0)
+                    int hr = Native.ITcSubItem_get_Flags(GetHandle(), out flags);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return flags;
@@ -181,11 +181,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 long __result;
  
-                int __hr = Native.ITcSubItem_GetBitSize(GetHandle(), Target, out __result);
+                int hr = Native.ITcSubItem_GetBitSize(GetHandle(), Target, out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -202,11 +202,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 long __result;
  
-                int __hr = Native.ITcSubItem_GetBitOffSet(GetHandle(), Target, out __result);
+                int hr = Native.ITcSubItem_GetBitOffSet(GetHandle(), Target, out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -227,11 +227,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcSubItem_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcSubItem_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }
@@ -250,10 +250,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -264,10 +264,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle TypeRef = new SharedHandle())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_TypeRef(GetHandle(), out TypeRef.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_TypeRef(GetHandle(), out TypeRef.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return TypeRef ? new TcTypeRefImpl(TypeRef.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcTypeRef)null;
                 }
@@ -278,10 +278,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle ArrayInfos = new SharedHandle())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return ArrayInfos ? new TcArrayInfoCollection(ArrayInfos.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcArrayInfoCollection)null;
                 }
@@ -299,11 +299,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 long __result;
  
-                int __hr = Native.ITcPropertyItem_GetBitSize(GetHandle(), Target, out __result);
+                int hr = Native.ITcPropertyItem_GetBitSize(GetHandle(), Target, out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -316,10 +316,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint _______get_CodeOffs;
                 {
-                    int __result__ = Native.ITcPropertyItem_get_GetCodeOffs(GetHandle(), out _______get_CodeOffs);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_GetCodeOffs(GetHandle(), out _______get_CodeOffs);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return _______get_CodeOffs;
@@ -334,10 +334,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint _______get_CodeOffs;
                 {
-                    int __result__ = Native.ITcPropertyItem_get_SetCodeOffs(GetHandle(), out _______get_CodeOffs);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_SetCodeOffs(GetHandle(), out _______get_CodeOffs);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return _______get_CodeOffs;
@@ -348,10 +348,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Unit = new SharedHandle())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Unit(GetHandle(), out Unit.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Unit(GetHandle(), out Unit.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Unit ? new TcLangTxtImpl(Unit.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -362,10 +362,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Comment = new SharedHandle())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Comment(GetHandle(), out Comment.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Comment(GetHandle(), out Comment.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Comment ? new TcLangTxtImpl(Comment.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -376,10 +376,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Properties = new SharedHandle())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Properties(GetHandle(), out Properties.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Properties(GetHandle(), out Properties.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Properties ? new TcPropertyCollection(Properties.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcPropertyCollection)null;
                 }
@@ -390,10 +390,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Xml = new StringWrapper())
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Xml(GetHandle(), out Xml.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Xml(GetHandle(), out Xml.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Xml.ToString();
                 }
@@ -404,10 +404,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcPropertyItemFlags Flags;
                 {
-                    int __result__ = Native.ITcPropertyItem_get_Flags(GetHandle(), out Flags);
-                    if (__result__ < 0)
+                    int hr = Native.ITcPropertyItem_get_Flags(GetHandle(), out Flags);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return Flags;
@@ -416,10 +416,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // change that bit, and assign the result back.
                 set
             {
-                   int __result__ = Native.ITcPropertyItem_put_Flags(GetHandle(), value);
-                    if (__result__ < 0)
+                   int hr = Native.ITcPropertyItem_put_Flags(GetHandle(), value);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                
             }
@@ -440,11 +440,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcPropertyItem_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcPropertyItem_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }
@@ -462,10 +462,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcMethod_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -476,10 +476,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Comment = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_Comment(GetHandle(), out Comment.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_Comment(GetHandle(), out Comment.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Comment ? new TcLangTxtImpl(Comment.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -490,10 +490,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle RetTypeRef = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_RetTypeRef(GetHandle(), out RetTypeRef.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_RetTypeRef(GetHandle(), out RetTypeRef.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return RetTypeRef ? new TcTypeRefImpl(RetTypeRef.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcTypeRef)null;
                 }
@@ -504,10 +504,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle RetArrayInfos = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_RetArrayInfos(GetHandle(), out RetArrayInfos.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_RetArrayInfos(GetHandle(), out RetArrayInfos.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return RetArrayInfos ? new TcArrayInfoCollection(RetArrayInfos.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcArrayInfoCollection)null;
                 }
@@ -518,10 +518,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Parameters = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_Parameters(GetHandle(), out Parameters.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_Parameters(GetHandle(), out Parameters.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Parameters ? new TcMethodParamCollection(Parameters.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcMethodParamCollection)null;
                 }
@@ -536,10 +536,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle LocalParameters = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_LocalParameters(GetHandle(), out LocalParameters.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_LocalParameters(GetHandle(), out LocalParameters.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return LocalParameters ? new TcMethodParamCollection(LocalParameters.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcMethodParamCollection)null;
                 }
@@ -550,10 +550,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Properties = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethod_get_Properties(GetHandle(), out Properties.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_Properties(GetHandle(), out Properties.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Properties ? new TcPropertyCollection(Properties.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcPropertyCollection)null;
                 }
@@ -567,10 +567,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 int _index;
                 {
-                    int __result__ = Native.ITcMethod_get_VTableIndex(GetHandle(), out _index);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_VTableIndex(GetHandle(), out _index);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return _index;
@@ -581,10 +581,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __declaration = new StringWrapper())
                 {
-                    int __result__ = Native.ITcMethod_get_IecDeclaration(GetHandle(), out __declaration.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_IecDeclaration(GetHandle(), out __declaration.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return __declaration.ToString();
                 }
@@ -595,10 +595,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcMethodFlags flags;
                 {
-                    int __result__ = Native.ITcMethod_get_Flags(GetHandle(), out flags);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethod_get_Flags(GetHandle(), out flags);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return flags;
@@ -613,11 +613,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint __result;
  
-                int __hr = Native.ITcMethod_GetRetBitSize(GetHandle(), Target, out __result);
+                int hr = Native.ITcMethod_GetRetBitSize(GetHandle(), Target, out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -638,11 +638,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcMethod_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcMethod_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }
@@ -660,10 +660,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcMethodParam_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -674,10 +674,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Comment = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethodParam_get_Comment(GetHandle(), out Comment.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Comment(GetHandle(), out Comment.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Comment ? new TcLangTxtImpl(Comment.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -688,10 +688,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle TypeRef = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethodParam_get_TypeRef(GetHandle(), out TypeRef.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_TypeRef(GetHandle(), out TypeRef.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return TypeRef ? new TcTypeRefImpl(TypeRef.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcTypeRef)null;
                 }
@@ -702,10 +702,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle ArrayInfos = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethodParam_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_ArrayInfos(GetHandle(), out ArrayInfos.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return ArrayInfos ? new TcArrayInfoCollection(ArrayInfos.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcArrayInfoCollection)null;
                 }
@@ -716,10 +716,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Default = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethodParam_get_Default(GetHandle(), out Default.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Default(GetHandle(), out Default.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Default ? new TcDefaultImpl(Default.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcDefault)null;
                 }
@@ -730,10 +730,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Properties = new SharedHandle())
                 {
-                    int __result__ = Native.ITcMethodParam_get_Properties(GetHandle(), out Properties.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Properties(GetHandle(), out Properties.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Properties ? new TcPropertyCollection(Properties.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcPropertyCollection)null;
                 }
@@ -744,10 +744,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcMethodParamFlags flags;
                 {
-                    int __result__ = Native.ITcMethodParam_get_Flags(GetHandle(), out flags);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Flags(GetHandle(), out flags);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return flags;
@@ -761,10 +761,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper RpcLength = new StringWrapper())
                 {
-                    int __result__ = Native.ITcMethodParam_get_RpcLength(GetHandle(), out RpcLength.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_RpcLength(GetHandle(), out RpcLength.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return RpcLength.ToString();
                 }
@@ -778,10 +778,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint optional;
                 {
-                    int __result__ = Native.ITcMethodParam_get_Optional(GetHandle(), out optional);
-                    if (__result__ < 0)
+                    int hr = Native.ITcMethodParam_get_Optional(GetHandle(), out optional);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return optional;
@@ -799,11 +799,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 long __result;
  
-                int __hr = Native.ITcMethodParam_GetBitSize(GetHandle(), Target, out __result);
+                int hr = Native.ITcMethodParam_GetBitSize(GetHandle(), Target, out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -824,11 +824,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcMethodParam_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcMethodParam_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }

@@ -14,10 +14,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcDefaultValueType valueType;
                 {
-                    int __result__ = Native.ITcDefault_get_ValueType(GetHandle(), out valueType);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_ValueType(GetHandle(), out valueType);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return valueType;
@@ -28,10 +28,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcDefault_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -46,10 +46,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Data = new StringWrapper())
                 {
-                    int __result__ = Native.ITcDefault_get_Data(GetHandle(), out Data.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_Data(GetHandle(), out Data.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Data.ToString();
                 }
@@ -60,10 +60,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Min = new StringWrapper())
                 {
-                    int __result__ = Native.ITcDefault_get_Min(GetHandle(), out Min.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_Min(GetHandle(), out Min.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Min.ToString();
                 }
@@ -74,10 +74,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Max = new StringWrapper())
                 {
-                    int __result__ = Native.ITcDefault_get_Max(GetHandle(), out Max.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_Max(GetHandle(), out Max.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Max.ToString();
                 }
@@ -90,10 +90,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // is disposed.
                 using (ArrayWrapper Category = new ArrayWrapper())
                 {
-                    int __result__ = Native.ITcDefault_get_Category(GetHandle(), out Category.m_psa);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_Category(GetHandle(), out Category.m_psa);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Category.ToStringArray();
                 }
@@ -104,10 +104,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle SubItems = new SharedHandle())
                 {
-                    int __result__ = Native.ITcDefault_get_SubItems(GetHandle(), out SubItems.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefault_get_SubItems(GetHandle(), out SubItems.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     // When there are no nested defaults, the result is null rather than an empty
                     // collection.
@@ -131,11 +131,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcDefault_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcDefault_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }
@@ -160,10 +160,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // interchangeable text.
                 using (StringWrapper __declaration = new StringWrapper())
                 {
-                    int __result__ = Native.ITcDefaultIec_IecDeclaration(GetHandle(), UseShortNames, out __declaration.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcDefaultIec_IecDeclaration(GetHandle(), UseShortNames, out __declaration.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return __declaration.ToString();
                 }
@@ -178,10 +178,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcFormat_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcFormat_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -192,10 +192,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Preview = new StringWrapper())
                 {
-                    int __result__ = Native.ITcFormat_get_Preview(GetHandle(), out Preview.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcFormat_get_Preview(GetHandle(), out Preview.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Preview.ToString();
                 }
@@ -215,10 +215,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // that the parameters match this string.
                 using (StringWrapper __printfFormat = new StringWrapper())
                 {
-                    int __result__ = Native.ITcFormat_GetPrintf(GetHandle(), Target, out __printfFormat.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcFormat_GetPrintf(GetHandle(), Target, out __printfFormat.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return __printfFormat.ToString();
                 }
@@ -238,10 +238,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // block.
                 using (ArrayWrapper Parameters = new ArrayWrapper())
                 {
-                    int __result__ = Native.ITcFormat_GetParameters(GetHandle(), Target, out Parameters.m_psa);
-                    if (__result__ < 0)
+                    int hr = Native.ITcFormat_GetParameters(GetHandle(), Target, out Parameters.m_psa);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Parameters.ToStringArray();
                 }
@@ -260,10 +260,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcProperty_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcProperty_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -274,10 +274,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Value = new StringWrapper())
                 {
-                    int __result__ = Native.ITcProperty_get_Value(GetHandle(), out Value.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcProperty_get_Value(GetHandle(), out Value.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Value.ToString();
                 }
@@ -288,10 +288,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Description = new SharedHandle())
                 {
-                    int __result__ = Native.ITcProperty_get_Description(GetHandle(), out Description.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcProperty_get_Description(GetHandle(), out Description.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Description ? new TcLangTxtImpl(Description.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -306,11 +306,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 int __result;
  
-                int __hr = Native.ITcProperty_GetLongValue(GetHandle(), out __result);
+                int hr = Native.ITcProperty_GetLongValue(GetHandle(), out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -324,11 +324,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 long __result;
  
-                int __hr = Native.ITcProperty_GetLongLongValue(GetHandle(), out __result);
+                int hr = Native.ITcProperty_GetLongLongValue(GetHandle(), out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -342,11 +342,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 double __result;
  
-                int __hr = Native.ITcProperty_GetDoubleValue(GetHandle(), out __result);
+                int hr = Native.ITcProperty_GetDoubleValue(GetHandle(), out __result);
 
-                if (__hr < 0)
+                if (hr < 0)
                 {
-                    NativeException.Throw(__hr);
+                    NativeException.Throw(hr);
                 }
                 return __result;
             }
@@ -367,11 +367,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcProperty_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcProperty_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }
@@ -390,10 +390,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 bool fLocked;
                 {
-                    int __result__ = Native.ITcModuleProperty_get_IsLocked(GetHandle(), out fLocked);
-                    if (__result__ < 0)
+                    int hr = Native.ITcModuleProperty_get_IsLocked(GetHandle(), out fLocked);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return fLocked;
@@ -404,10 +404,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Name = new StringWrapper())
                 {
-                    int __result__ = Native.ITcModuleProperty_get_Name(GetHandle(), out Name.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcModuleProperty_get_Name(GetHandle(), out Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Name.ToString();
                 }
@@ -418,10 +418,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 // block ends, after put_Name has returned.
                 using (StringWrapper Name = new StringWrapper(value))
                 {
-                   int __result__ = Native.ITcModuleProperty_put_Name(GetHandle(), Name.m_str);
-                    if (__result__ < 0)
+                   int hr = Native.ITcModuleProperty_put_Name(GetHandle(), Name.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                
@@ -432,10 +432,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Value = new StringWrapper())
                 {
-                    int __result__ = Native.ITcModuleProperty_get_Value(GetHandle(), out Value.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcModuleProperty_get_Value(GetHandle(), out Value.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Value.ToString();
                 }
@@ -444,10 +444,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper Value = new StringWrapper(value))
                 {
-                   int __result__ = Native.ITcModuleProperty_put_Value(GetHandle(), Value.m_str);
-                    if (__result__ < 0)
+                   int hr = Native.ITcModuleProperty_put_Value(GetHandle(), Value.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                
@@ -458,10 +458,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle Description = new SharedHandle())
                 {
-                    int __result__ = Native.ITcModuleProperty_get_Description(GetHandle(), out Description.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcModuleProperty_get_Description(GetHandle(), out Description.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Description ? new TcLangTxtImpl(Description.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcLangTxt)null;
                 }
@@ -470,10 +470,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                    // Assigning null passes IntPtr.Zero; otherwise the native handle of the given
                    // text object is passed.
-                   int __result__ = Native.ITcModuleProperty_put_Description(GetHandle(), value != null ?  HandleOwner.GetHandlePtr(value) : IntPtr.Zero);
-                    if (__result__ < 0)
+                   int hr = Native.ITcModuleProperty_put_Description(GetHandle(), value != null ?  HandleOwner.GetHandlePtr(value) : IntPtr.Zero);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                
             }

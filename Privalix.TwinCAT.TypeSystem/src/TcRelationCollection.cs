@@ -45,8 +45,8 @@ namespace Privalix.TwinCAT.TypeSystem
 				int Size = 0;
 				// A negative result is a native failure and becomes an exception; zero or positive
 				// results count as success.
-				var _ret_ = Native.ITcRelationCollection_get_Size(GetHandle(), out Size);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_get_Size(GetHandle(), out Size);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return Size;
 			}
 		}
@@ -59,8 +59,8 @@ namespace Privalix.TwinCAT.TypeSystem
 				{
 					// The out pointer is written into the SharedHandle, which is disposed when the
 					// block ends, so the returned wrapper must hold its own reference to the item.
-					var _ret_ = Native.ITcRelationCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcRelationCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
+					if (hr < 0) { NativeException.Throw(hr); }
 					// The SharedHandle's conversion to bool tests the pointer, so an empty result
 					// comes back as null instead of a wrapper around a zero handle.
 					return _ppItem ? new TcRelationImpl(_ppItem.Ptr) : null;
@@ -76,8 +76,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _pRange = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				// The result is a new collection object of its own, wrapped around the returned
 				// handle.
 				return _pRange ? new TcRelationCollection(_pRange.Ptr) : null;
@@ -88,8 +88,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppsa = new ArrayWrapper())
 			{
-				var _ret_ = Native.ITcRelationCollection_ToArray(GetHandle(), out _ppsa.m_psa);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_ToArray(GetHandle(), out _ppsa.m_psa);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppsa.ToObjectArray();
 			}
 		}
@@ -98,50 +98,50 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// A null item is passed as a zero pointer, and the native side decides whether that is
 			// an error.
-			var _ret_ = Native.ITcRelationCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveItemRange(int lBound, int uBound)
 		{
-			var _ret_ = Native.ITcRelationCollection_RemoveItemRange(GetHandle(), lBound, uBound);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationCollection_RemoveItemRange(GetHandle(), lBound, uBound);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveAll()
 		{
-			var _ret_ = Native.ITcRelationCollection_RemoveAll(GetHandle());
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationCollection_RemoveAll(GetHandle());
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public ITcRelationCollection Clone()
 		{
 			using (var _ppTgt = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationCollection_Clone(GetHandle(), out _ppTgt.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_Clone(GetHandle(), out _ppTgt.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppTgt ? new TcRelationCollection(_ppTgt.Ptr) : null;
 			}
 		}
 
 		public void RemoveItem(ITcRelation pItem)
 		{
-			var _ret_ = Native.ITcRelationCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void SetItem(int Index, ITcRelation pType)
 		{
-			var _ret_ = Native.ITcRelationCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public string ToXmlString()
 		{
 			using (var _ppStr = new StringWrapper())
 			{
-				var _ret_ = Native.ITcRelationCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppStr.ToString();
 			}
 		}
@@ -166,8 +166,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// Each string array is passed together with its count, so an empty or null array
 				// gives a count that matches what the native side receives.
-				var _ret_ = Native.ITcRelationCollection_CreateItem(GetHandle(), TypeId, _pName.m_str, _parrNames, _parrNames.Count, _parrMappedNames, _parrMappedNames.Count, Priority, Flags, pMap != null ? HandleOwner.GetHandlePtr(pMap) : IntPtr.Zero, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_CreateItem(GetHandle(), TypeId, _pName.m_str, _parrNames, _parrNames.Count, _parrMappedNames, _parrMappedNames.Count, Priority, Flags, pMap != null ? HandleOwner.GetHandlePtr(pMap) : IntPtr.Zero, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcRelationImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -181,8 +181,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationCollection_LookupItem(GetHandle(), Id, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_LookupItem(GetHandle(), Id, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				// A missing key gives null only if the native call reports success with an empty
 				// pointer; any negative result throws.
 				return _ppItem ? new TcRelationImpl(_ppItem.Ptr) : null;
@@ -199,8 +199,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			using (var _pStr = new StringWrapper(pStr))
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcRelationImpl(_ppItem.Ptr) : null;
 			}
 		}

@@ -14,10 +14,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 Guid RelatedTypeId;
                 {
-                    int __result__ = Native.ITcRelation_get_RelatedTypeId(GetHandle(), out RelatedTypeId);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_RelatedTypeId(GetHandle(), out RelatedTypeId);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return RelatedTypeId;
@@ -28,10 +28,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper RelatedTypeName = new StringWrapper())
                 {
-                    int __result__ = Native.ITcRelation_get_RelatedTypeName(GetHandle(), out RelatedTypeName.m_str);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_RelatedTypeName(GetHandle(), out RelatedTypeName.m_str);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return RelatedTypeName.ToString();
                 }
@@ -42,10 +42,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 uint Priority;
                 {
-                    int __result__ = Native.ITcRelation_get_Priority(GetHandle(), out Priority);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_Priority(GetHandle(), out Priority);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return Priority;
@@ -56,10 +56,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 TcRelationFlags flags;
                 {
-                    int __result__ = Native.ITcRelation_get_Flags(GetHandle(), out flags);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_Flags(GetHandle(), out flags);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                 }
                 return flags;
@@ -74,10 +74,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (ArrayWrapper Names = new ArrayWrapper())
                 {
-                    int __result__ = Native.ITcRelation_get_Names(GetHandle(), out Names.m_psa);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_Names(GetHandle(), out Names.m_psa);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return Names.ToStringArray();
                 }
@@ -88,10 +88,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (ArrayWrapper MappedNames = new ArrayWrapper())
                 {
-                    int __result__ = Native.ITcRelation_get_MappedNames(GetHandle(), out MappedNames.m_psa);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_MappedNames(GetHandle(), out MappedNames.m_psa);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     return MappedNames.ToStringArray();
                 }
@@ -102,10 +102,10 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (SharedHandle RelationMap = new SharedHandle())
                 {
-                    int __result__ = Native.ITcRelation_get_RelationMap(GetHandle(), out RelationMap.Ptr);
-                    if (__result__ < 0)
+                    int hr = Native.ITcRelation_get_RelationMap(GetHandle(), out RelationMap.Ptr);
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__result__);
+                        NativeException.Throw(hr);
                     }
                     // When there is no map, the result is null rather than an empty collection.
                     return RelationMap ? new TcRelationMapEntryCollection(RelationMap.Ptr) : (Privalix.TwinCAT.TypeSystem.ITcRelationMapEntryCollection)null;
@@ -128,11 +128,11 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 using (StringWrapper __result = new StringWrapper())
                 {
-                    int __hr = Native.ITcRelation_ToXmlString(GetHandle(),out __result.m_str);
+                    int hr = Native.ITcRelation_ToXmlString(GetHandle(),out __result.m_str);
 
-                    if (__hr < 0)
+                    if (hr < 0)
                     {
-                        NativeException.Throw(__hr);
+                        NativeException.Throw(hr);
                     }
                     return __result.ToString();
                 }

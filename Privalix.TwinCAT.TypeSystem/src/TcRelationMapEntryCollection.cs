@@ -37,8 +37,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			get
 			{
 				int Size = 0;
-				var _ret_ = Native.ITcRelationMapEntryCollection_get_Size(GetHandle(), out Size);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_get_Size(GetHandle(), out Size);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return Size;
 			}
 		}
@@ -49,8 +49,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				using (var _ppItem = new SharedHandle())
 				{
-					var _ret_ = Native.ITcRelationMapEntryCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcRelationMapEntryCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _ppItem ? new TcRelationMapEntryImpl(_ppItem.Ptr) : null;
 				}
 			}
@@ -60,8 +60,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _pRange = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationMapEntryCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _pRange ? new TcRelationMapEntryCollection(_pRange.Ptr) : null;
 			}
 		}
@@ -70,58 +70,58 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppsa = new ArrayWrapper())
 			{
-				var _ret_ = Native.ITcRelationMapEntryCollection_ToArray(GetHandle(), out _ppsa.m_psa);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_ToArray(GetHandle(), out _ppsa.m_psa);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppsa.ToObjectArray();
 			}
 		}
 
 		public void AddItem(ITcRelationMapEntry pItem)
 		{
-			var _ret_ = Native.ITcRelationMapEntryCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationMapEntryCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveItemRange(int lBound, int uBound)
 		{
-			var _ret_ = Native.ITcRelationMapEntryCollection_RemoveItemRange(GetHandle(), lBound, uBound);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationMapEntryCollection_RemoveItemRange(GetHandle(), lBound, uBound);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveAll()
 		{
-			var _ret_ = Native.ITcRelationMapEntryCollection_RemoveAll(GetHandle());
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationMapEntryCollection_RemoveAll(GetHandle());
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public ITcRelationMapEntryCollection Clone()
 		{
 			using (var _ppTgt = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationMapEntryCollection_Clone(GetHandle(), out _ppTgt.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_Clone(GetHandle(), out _ppTgt.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppTgt ? new TcRelationMapEntryCollection(_ppTgt.Ptr) : null;
 			}
 		}
 
 		public void RemoveItem(ITcRelationMapEntry pItem)
 		{
-			var _ret_ = Native.ITcRelationMapEntryCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationMapEntryCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void SetItem(int Index, ITcRelationMapEntry pType)
 		{
-			var _ret_ = Native.ITcRelationMapEntryCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcRelationMapEntryCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public string ToXmlString()
 		{
 			using (var _ppStr = new StringWrapper())
 			{
-				var _ret_ = Native.ITcRelationMapEntryCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppStr.ToString();
 			}
 		}
@@ -135,8 +135,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// The arguments go across in the same order as the parameters, so reordering them
 				// silently mixes up the offsets.
-				var _ret_ = Native.ITcRelationMapEntryCollection_CreateItem(GetHandle(), BitSize, BitOffsOwn, BitOffsType, Lvl, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_CreateItem(GetHandle(), BitSize, BitOffsOwn, BitOffsType, Lvl, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcRelationMapEntryImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -151,8 +151,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			using (var _pStr = new StringWrapper(pStr))
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcRelationMapEntryCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcRelationMapEntryCollection_CreateItemFromXmlString(GetHandle(), _pStr.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcRelationMapEntryImpl(_ppItem.Ptr) : null;
 			}
 		}

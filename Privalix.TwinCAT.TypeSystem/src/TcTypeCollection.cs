@@ -39,8 +39,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			get
 			{
 				int Size = 0;
-				var _ret_ = Native.ITcTypeCollection_get_Size(GetHandle(), out Size);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeCollection_get_Size(GetHandle(), out Size);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return Size;
 			}
 		}
@@ -51,8 +51,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				using (var _ppItem = new SharedHandle())
 				{
-					var _ret_ = Native.ITcTypeCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcTypeCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _ppItem ? new TcTypeImpl(_ppItem.Ptr) : null;
 				}
 			}
@@ -69,8 +69,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// The lookup is by type Guid; for lookup by name use LookupItemByName, which can
 				// return several types.
-				var _ret_ = Native.ITcTypeCollection_LookupItem(GetHandle(), Key, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeCollection_LookupItem(GetHandle(), Key, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcTypeImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -86,8 +86,8 @@ namespace Privalix.TwinCAT.TypeSystem
 				{
 					// Per the summary, the elements are either Guids or strings, so callers must
 					// check each element's runtime type.
-					var _ret_ = Native.ITcTypeCollection_get_Keys(GetHandle(), out _pVal.m_psa);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcTypeCollection_get_Keys(GetHandle(), out _pVal.m_psa);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _pVal.ToObjectArray();
 				}
 			}
@@ -102,8 +102,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				using (var _pVal = new ArrayWrapper())
 				{
-					var _ret_ = Native.ITcTypeCollection_get_Values(GetHandle(), out _pVal.m_psa);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcTypeCollection_get_Values(GetHandle(), out _pVal.m_psa);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _pVal.ToObjectArray();
 				}
 			}
@@ -118,8 +118,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// The key is given separately from the item, so it may differ from the item's own
 			// TypeId.
-			var _ret_ = Native.ITcTypeCollection_InsertItem(GetHandle(), Key, pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeCollection_InsertItem(GetHandle(), Key, pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -128,8 +128,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <param name="Key">TypeId of the items to remove.</param>
 		public void RemoveItem(System.Guid Key)
 		{
-			var _ret_ = Native.ITcTypeCollection_RemoveItem(GetHandle(), Key);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeCollection_RemoveItem(GetHandle(), Key);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -137,8 +137,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// </summary>
 		public void RemoveAll()
 		{
-			var _ret_ = Native.ITcTypeCollection_RemoveAll(GetHandle());
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeCollection_RemoveAll(GetHandle());
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -149,8 +149,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppTgt = new SharedHandle())
 			{
-				var _ret_ = Native.ITcTypeCollection_Clone(GetHandle(), out _ppTgt.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeCollection_Clone(GetHandle(), out _ppTgt.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppTgt ? new TcTypeCollection(_ppTgt.Ptr) : null;
 			}
 		}
@@ -159,8 +159,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppStr = new StringWrapper())
 			{
-				var _ret_ = Native.ITcTypeCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeCollection_ToXmlString(GetHandle(), out _ppStr.m_str);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppStr.ToString();
 			}
 		}
@@ -173,8 +173,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			using (var _pName = new StringWrapper(Name))
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcTypeCollection_LookupItemByName(GetHandle(), _pName.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeCollection_LookupItemByName(GetHandle(), _pName.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcTypeCollection(_ppItem.Ptr) : null;
 			}
 		}

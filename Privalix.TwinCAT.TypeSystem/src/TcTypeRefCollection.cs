@@ -38,8 +38,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			get
 			{
 				int Size = 0;
-				var _ret_ = Native.ITcTypeRefCollection_get_Size(GetHandle(), out Size);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_get_Size(GetHandle(), out Size);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return Size;
 			}
 		}
@@ -50,8 +50,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				using (var _ppItem = new SharedHandle())
 				{
-					var _ret_ = Native.ITcTypeRefCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
-					if (_ret_ < 0) { NativeException.Throw(_ret_); }
+					var hr = Native.ITcTypeRefCollection_get_Item(GetHandle(), Index, out _ppItem.Ptr);
+					if (hr < 0) { NativeException.Throw(hr); }
 					return _ppItem ? new TcTypeRefImpl(_ppItem.Ptr) : null;
 				}
 			}
@@ -61,8 +61,8 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _pRange = new SharedHandle())
 			{
-				var _ret_ = Native.ITcTypeRefCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_GetItemRange(GetHandle(), lBound, uBound, out _pRange.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _pRange ? new TcTypeRefCollection(_pRange.Ptr) : null;
 			}
 		}
@@ -71,52 +71,52 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			using (var _ppsa = new ArrayWrapper())
 			{
-				var _ret_ = Native.ITcTypeRefCollection_ToArray(GetHandle(), out _ppsa.m_psa);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_ToArray(GetHandle(), out _ppsa.m_psa);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppsa.ToObjectArray();
 			}
 		}
 
 		public void AddItem(ITcTypeRef pItem)
 		{
-			var _ret_ = Native.ITcTypeRefCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeRefCollection_AddItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveItemRange(int lBound, int uBound)
 		{
-			var _ret_ = Native.ITcTypeRefCollection_RemoveItemRange(GetHandle(), lBound, uBound);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeRefCollection_RemoveItemRange(GetHandle(), lBound, uBound);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void RemoveAll()
 		{
-			var _ret_ = Native.ITcTypeRefCollection_RemoveAll(GetHandle());
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeRefCollection_RemoveAll(GetHandle());
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public ITcTypeRefCollection Clone()
 		{
 			using (var _ppTgt = new SharedHandle())
 			{
-				var _ret_ = Native.ITcTypeRefCollection_Clone(GetHandle(), out _ppTgt.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_Clone(GetHandle(), out _ppTgt.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppTgt ? new TcTypeRefCollection(_ppTgt.Ptr) : null;
 			}
 		}
 
 		public void RemoveItem(ITcTypeRef pItem)
 		{
-			var _ret_ = Native.ITcTypeRefCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeRefCollection_RemoveItem(GetHandle(), pItem != null ? HandleOwner.GetHandlePtr(pItem) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		public void SetItem(int Index, ITcTypeRef pType)
 		{
 			// The null check works the same as in AddItem: a null pType reaches the native side as
 			// a zero pointer.
-			var _ret_ = Native.ITcTypeRefCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
-			if (_ret_ < 0) { NativeException.Throw(_ret_); }
+			var hr = Native.ITcTypeRefCollection_SetItem(GetHandle(), Index, pType != null ? HandleOwner.GetHandlePtr(pType) : IntPtr.Zero);
+			if (hr < 0) { NativeException.Throw(hr); }
 		}
 
 		/// <summary>
@@ -136,8 +136,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// IsRef, PointerDepth and Flags are passed through unchecked, so any PointerDepth
 				// value, including a negative one, reaches the native side.
-				var _ret_ = Native.ITcTypeRefCollection_CreateItem(GetHandle(), TypeId, _pName.m_str, IsRef, PointerDepth, Flags, pProps != null ? HandleOwner.GetHandlePtr(pProps) : IntPtr.Zero, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_CreateItem(GetHandle(), TypeId, _pName.m_str, IsRef, PointerDepth, Flags, pProps != null ? HandleOwner.GetHandlePtr(pProps) : IntPtr.Zero, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcTypeRefImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -153,8 +153,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			{
 				// Unlike LookupItemByName, this returns a single reference, the one found for the
 				// Guid.
-				var _ret_ = Native.ITcTypeRefCollection_LookupItemByGuid(GetHandle(), Id, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_LookupItemByGuid(GetHandle(), Id, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcTypeRefImpl(_ppItem.Ptr) : null;
 			}
 		}
@@ -168,8 +168,8 @@ namespace Privalix.TwinCAT.TypeSystem
 			using (var _pName = new StringWrapper(Name))
 			using (var _ppItem = new SharedHandle())
 			{
-				var _ret_ = Native.ITcTypeRefCollection_LookupItemByName(GetHandle(), _pName.m_str, out _ppItem.Ptr);
-				if (_ret_ < 0) { NativeException.Throw(_ret_); }
+				var hr = Native.ITcTypeRefCollection_LookupItemByName(GetHandle(), _pName.m_str, out _ppItem.Ptr);
+				if (hr < 0) { NativeException.Throw(hr); }
 				return _ppItem ? new TcTypeRefCollection(_ppItem.Ptr) : null;
 			}
 		}
