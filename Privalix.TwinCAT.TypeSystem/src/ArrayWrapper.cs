@@ -492,8 +492,8 @@ namespace Privalix.TwinCAT.TypeSystem
 
             // FindIndex gives -1 only when every element is a HandleOwner, which includes an empty
             // array; a null or any other element selects the variant path.
-            var itfaryLen = Array.FindIndex(array, obj => !(obj is HandleOwner));
-            if (itfaryLen < 0)
+            var firstNonHandleOwner = Array.FindIndex(array, obj => !(obj is HandleOwner));
+            if (firstNonHandleOwner < 0)
             {
                 // The array already held is released before the new handle replaces it.
                 Destroy();

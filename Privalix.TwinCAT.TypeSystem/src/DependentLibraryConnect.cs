@@ -15,11 +15,11 @@ namespace Privalix.TwinCAT.TypeSystem
         internal Func<Type, Type> ImplType;
         internal Func<Type, Type> DynImplType;
 
-        internal ImplementationDelegate(Func<object, IntPtr> f, Func<Type, Type> f1, Func<Type, Type> f2)
+        internal ImplementationDelegate(Func<object, IntPtr> getHandle, Func<Type, Type> implType, Func<Type, Type> dynImplType)
         {
-            GetHandle = f;
-            ImplType = f1;
-            DynImplType = f2;
+            GetHandle = getHandle;
+            ImplType = implType;
+            DynImplType = dynImplType;
         }
     }
 
@@ -44,34 +44,32 @@ namespace Privalix.TwinCAT.TypeSystem
         /// Found by reflection because the target assembly has its own DependentLibraryConnect;
         /// without that type or a non-public static RegisterHandlers nothing happens.
         /// </summary>
-        internal static void Announce(Assembly dst, Assembly a, Func<object, IntPtr> f, Func<Type,Type> f1, Func<Type, Type> f2)
+        internal static void Announce(Assembly dst, Assembly a, Func<object, IntPtr> getHandle, Func<Type,Type> implType, Func<Type, Type> dynImplType)
         {
-            var delType = dst.GetTypes().FirstOrDefault(x => x.Name == "DependentLibraryConnect");
-            if (delType != default(Type))
+            var connectType = dst.GetTypes().FirstOrDefault(x => x.Name == "DependentLibraryConnect");
+            if (connectType != default(Type))
             {
-                var mi = delType.GetMethod("RegisterHandlers", BindingFlags.NonPublic | BindingFlags.Static);
+                var mi = connectType.GetMethod("RegisterHandlers", BindingFlags.NonPublic | BindingFlags.Static);
                 if (mi != null)
-                    mi.Invoke(null, new object[] { a, f, f1, f2 });
+                    mi.Invoke(null, new object[] { a, getHandle, implType, dynImplType });
             }
         }
 
         internal static void AnnounceThis(Assembly dst)
         {
-            Func<Type, Type> f2 = null;
-            f2 = ImplementationFactory.GetDynamicInterfaceCastableImplementation;
             Announce(dst, Assembly.GetExecutingAssembly(),
-                o => o is HandleOwner owner ? owner.GetHandle() : IntPtr.Zero, ImplementationFactory.GetImplementationType, f2);
+                o => o is HandleOwner owner ? owner.GetHandle() : IntPtr.Zero, ImplementationFactory.GetImplementationType, ImplementationFactory.GetDynamicInterfaceCastableImplementation);
         }
 
         /// <summary>
         /// The ContainsKey check ends the mutual announcements: A registers B and announces back, B
         /// registers A and announces again, and A then finds B already present.
         /// </summary>
-        internal static void RegisterHandlers(Assembly a, Func<object, IntPtr> f, Func<Type,Type> f1, Func<Type, Type> f2)
+        internal static void RegisterHandlers(Assembly a, Func<object, IntPtr> getHandle, Func<Type,Type> implType, Func<Type, Type> dynImplType)
         {
             if (a != Assembly.GetExecutingAssembly() && !ImplDelegates.ContainsKey(a))
             {
-                ImplDelegates[a] = new ImplementationDelegate(f, f1, f2);
+                ImplDelegates[a] = new ImplementationDelegate(getHandle, implType, dynImplType);
                 if (Handle > 0)
                     Handle = Native.TcTypeSystemLib_RegisterHandleManager(null);
 
@@ -80,7 +78,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 // Tells every assembly already known about the new one, so all registered
                 // assemblies end up knowing each other.
                 foreach (Assembly k in ImplDelegates.Keys.ToList())
-                    Announce(k, a, f, f1, f2);
+                    Announce(k, a, getHandle, implType, dynImplType);
             }
         }
     }

@@ -9,7 +9,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// Total handlers across all event lists: the native subscription is made when it goes from
         /// 0 to 1 and dropped when it returns to 0.
         /// </summary>
-        private int _num = 0;
+        private int _handlerCount = 0;
         /// <summary>
         /// Static, so a single lock is shared by every handler object; derived classes also hold it
         /// while dispatching callbacks.
@@ -45,14 +45,14 @@ namespace Privalix.TwinCAT.TypeSystem
             GC.SuppressFinalize(this);
         }
 
-        protected void Add<T>(IList<T> handler, T value)
+        protected void Add<T>(IList<T> handlers, T value)
         {
             lock (Lock)
             {
-                if (_num == 0)
+                if (_handlerCount == 0)
                     SubscribeEvents();
-                _num++;
-                handler.Add(value);
+                _handlerCount++;
+                handlers.Add(value);
             }
         }
 
@@ -60,14 +60,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// Only a removal that found the handler decrements the count, so removing an unknown
         /// handler cannot end the subscription early.
         /// </summary>
-        protected void Remove<T>(IList<T> handler, T value)
+        protected void Remove<T>(IList<T> handlers, T value)
         {
             lock (Lock)
             {
-                if (handler.Remove(value))
+                if (handlers.Remove(value))
                 {
-                    _num--;
-                    if (_num == 0)
+                    _handlerCount--;
+                    if (_handlerCount == 0)
                         UnsubscribeEvents();
                 }
             }

@@ -87,13 +87,13 @@ namespace Privalix.TwinCAT.TypeSystem
     {
       get
       {
-        using (ArrayWrapper pPNs = new ArrayWrapper())
+        using (ArrayWrapper contextIds = new ArrayWrapper())
         {
-          int hr = Native.ITcInterfacePointer_get_ContextIds(GetHandle(), out pPNs.m_psa);
+          int hr = Native.ITcInterfacePointer_get_ContextIds(GetHandle(), out contextIds.m_psa);
           if (hr < 0) NativeException.Throw(hr);
   
           uint[] arr;
-          pPNs.ToArray(out arr);
+          contextIds.ToArray(out arr);
           return arr;
         }
       }

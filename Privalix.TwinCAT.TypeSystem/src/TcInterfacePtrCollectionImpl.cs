@@ -82,13 +82,13 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                int pLB;
-                int eResult = Native.ITcInterfacePtrCollection_get_Size(GetHandle(), out pLB);
+                int size;
+                int eResult = Native.ITcInterfacePtrCollection_get_Size(GetHandle(), out size);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
                 }
-                return pLB;
+                return size;
             }
         }
 

@@ -37,13 +37,13 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                int pLB;
-                int eResult = Native.ITcLicenceCollection_get_Size(GetHandle(), out pLB);
+                int size;
+                int eResult = Native.ITcLicenceCollection_get_Size(GetHandle(), out size);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
                 }
-                return pLB;
+                return size;
             }
         }
 

@@ -314,33 +314,32 @@ namespace Privalix.TwinCAT.TypeSystem
         public uint GetCodeOffs { 
             get
             {
-                uint _______get_CodeOffs;
+                uint getCodeOffs;
                 {
-                    int hr = Native.ITcPropertyItem_get_GetCodeOffs(GetHandle(), out _______get_CodeOffs);
+                    int hr = Native.ITcPropertyItem_get_GetCodeOffs(GetHandle(), out getCodeOffs);
                     if (hr < 0)
                     {
                         NativeException.Throw(hr);
                     }
                 }
-                return _______get_CodeOffs;
+                return getCodeOffs;
             }
             }
         /// <summary>
-        /// Reads native get_SetCodeOffs into a local that shares its name with the one in
-        /// GetCodeOffs; the two values are independent.
+        /// Getter of SetCodeOffs, read from native get_SetCodeOffs.
         /// </summary>
         public uint SetCodeOffs { 
             get
             {
-                uint _______get_CodeOffs;
+                uint setCodeOffs;
                 {
-                    int hr = Native.ITcPropertyItem_get_SetCodeOffs(GetHandle(), out _______get_CodeOffs);
+                    int hr = Native.ITcPropertyItem_get_SetCodeOffs(GetHandle(), out setCodeOffs);
                     if (hr < 0)
                     {
                         NativeException.Throw(hr);
                     }
                 }
-                return _______get_CodeOffs;
+                return setCodeOffs;
             }
             }
         public Privalix.TwinCAT.TypeSystem.ITcLangTxt Unit { 

@@ -138,12 +138,11 @@ namespace Privalix.TwinCAT.TypeSystem
     {
       get
       {
-        // The local is named pfIsPublished, but its value is returned unchanged as IsHidden.
-        bool pfIsPublished;
-        int hr = Native.ITcModuleInfo_get_IsHidden(GetHandle(), out pfIsPublished);
+        bool pfIsHidden;
+        int hr = Native.ITcModuleInfo_get_IsHidden(GetHandle(), out pfIsHidden);
         if (hr < 0) NativeException.Throw(hr);
   
-        return pfIsPublished;
+        return pfIsHidden;
       }
     }
   

@@ -93,13 +93,13 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                int pLB;
-                int eResult = Native.ITcTmlLicenceCollection_get_Size(GetHandle(), out pLB);
+                int size;
+                int eResult = Native.ITcTmlLicenceCollection_get_Size(GetHandle(), out size);
                 if (eResult < 0)
                 {
                     NativeException.Throw(eResult);
                 }
-                return pLB;
+                return size;
             }
         }
 

@@ -863,13 +863,11 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			get
 			{
-				// The variable name is reused from the Default getter; the call reads the licence
-				// collection.
-				using(var _Default = new SharedHandle())
+				using(var _Licenses = new SharedHandle())
 				{
-					int hr = Native.ITcTmlTypeDesc_get_Licenses(GetHandle(), out _Default.Ptr);
+					int hr = Native.ITcTmlTypeDesc_get_Licenses(GetHandle(), out _Licenses.Ptr);
 					if(hr < 0) NativeException.Throw(hr);
-					return (bool)_Default ? new TcTmlLicenceCollectionImpl(_Default.Ptr) : null;
+					return (bool)_Licenses ? new TcTmlLicenceCollectionImpl(_Licenses.Ptr) : null;
 				}
 			}
 			set
