@@ -337,7 +337,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 // calling TcTypeSystemLib_AddHandle.
                 using (var sharedHandle = new SharedHandle())
                 {
-                    int nResult = Native.TcTypeSystemLib_GetHandleMember(m_psa, (ushort)Variant.VARTYPE.VT_ARRAY, 13, idx, out sharedHandle.Ptr);
+                    int nResult = Native.TcTypeSystemLib_GetHandleMember(m_psa, (ushort)Variant.VARTYPE.VT_ARRAY, (int)Variant.VARTYPE.VT_UNKNOWN, idx, out sharedHandle.Ptr);
                     // Negative results are failures; the exception aborts the whole conversion and
                     // the partly filled array is never returned.
                     if (nResult < 0)
@@ -504,7 +504,7 @@ namespace Privalix.TwinCAT.TypeSystem
 
                 for (int idx = 0; idx < array.Length; idx++)
                 {
-                    int nResult = Native.TcTypeSystemLib_SetHandleMember(m_psa, (ushort)Variant.VARTYPE.VT_ARRAY, ((HandleOwner)array[idx]).GetHandle(), 13, idx);
+                    int nResult = Native.TcTypeSystemLib_SetHandleMember(m_psa, (ushort)Variant.VARTYPE.VT_ARRAY, ((HandleOwner)array[idx]).GetHandle(), (int)Variant.VARTYPE.VT_UNKNOWN, idx);
                     if (nResult < 0)
                         NativeException.Throw(nResult);
                 }

@@ -41,9 +41,9 @@ namespace Privalix.TwinCAT.TypeSystem
                             x((bool)cbTypeSys ? new TcTypeSystem(cbTypeSys.Ptr) : null, MsgCtrlMask, Privalix.TwinCAT.TypeSystem.StringWrapper.ToString(Message));
                         }
                     }
-                    // 0 is returned to the native caller once every handler has run, whatever the
+                    // S_OK is returned to the native caller once every handler has run, whatever the
                     // handlers did.
-                    return 0;
+                    return HRESULT.S_OK;
                 }
             };
             _cbOnTypeAdded = (Ctx, pTypeSys, pType) =>
@@ -65,7 +65,7 @@ namespace Privalix.TwinCAT.TypeSystem
                             }
                         }
                     }
-                    return 0;
+                    return HRESULT.S_OK;
                 }
             };
             _cbOnTypeRemoved = (Ctx, pTypeSys, Id) =>
@@ -81,7 +81,7 @@ namespace Privalix.TwinCAT.TypeSystem
                             x((bool)cbTypeSys ? new TcTypeSystem(cbTypeSys.Ptr) : null, Privalix.TwinCAT.TypeSystem.StringWrapper.ToString(Id));
                         }
                     }
-                    return 0;
+                    return HRESULT.S_OK;
                 }
             };
         }

@@ -281,14 +281,14 @@ namespace Privalix.TwinCAT.TypeSystem
             }
             else
             {
-                if (vt == 0 || vt == Variant.VARTYPE.VT_NULL)
+                if (vt == Variant.VARTYPE.VT_EMPTY || vt == Variant.VARTYPE.VT_NULL)
                     return null;
                 if (vt == Variant.VARTYPE.VT_DISPATCH || vt == Variant.VARTYPE.VT_UNKNOWN)
                 {
                     using SharedHandle SharedHandle_ = new ();
                     // Reads the interface member into a shared handle that is released when the
                     // using block ends; a null handle yields null.
-                    var hr = Native.TcTypeSystemLib_GetHandleMember (ptr, 12, 13, 0, out SharedHandle_.Ptr);
+                    var hr = Native.TcTypeSystemLib_GetHandleMember (ptr, (ushort)Variant.VARTYPE.VT_VARIANT, (int)Variant.VARTYPE.VT_UNKNOWN, 0, out SharedHandle_.Ptr);
                     if (hr < 0)
                     {
                         NativeException.Throw (hr);

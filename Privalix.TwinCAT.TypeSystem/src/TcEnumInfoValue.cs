@@ -28,7 +28,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 var hr = Native.ITcEnumInfoValue_get_IsSigned(GetHandle(), out var __pIsSigned__);
-                if (hr != 0) { Marshal.ThrowExceptionForHR(hr); }
+                if (hr != (int)HRESULT.S_OK) { Marshal.ThrowExceptionForHR(hr); }
                 return __pIsSigned__;
             }
         }
@@ -44,7 +44,7 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 // Widened to 64 bits, so base types of any size fit.
                 var hr = Native.ITcEnumInfoValue_get_SignedValue(GetHandle(), out var __pVal__);
-                if (hr != 0) { Marshal.ThrowExceptionForHR(hr); }
+                if (hr != (int)HRESULT.S_OK) { Marshal.ThrowExceptionForHR(hr); }
                 return __pVal__;
             }
         }
@@ -60,7 +60,7 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 // The unsigned counterpart of SignedValue, also 64 bits wide.
                 var hr = Native.ITcEnumInfoValue_get_UnsignedValue(GetHandle(), out var __pVal__);
-                if (hr != 0) { Marshal.ThrowExceptionForHR(hr); }
+                if (hr != (int)HRESULT.S_OK) { Marshal.ThrowExceptionForHR(hr); }
                 return __pVal__;
             }
         }
