@@ -31,8 +31,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcDataPtrValue_get_Name(GetHandle(), out str_Name.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }}
        
@@ -44,8 +43,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcDataPtrValue_get_DataPtr(GetHandle(), out oIDataPtr_DataPtr.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
-                    ITcDataPointer DataPtr = (bool)oIDataPtr_DataPtr ? new TcDataPointerImpl(oIDataPtr_DataPtr.Ptr) : null;
-                    return DataPtr;
+                    return (bool)oIDataPtr_DataPtr ? new TcDataPointerImpl(oIDataPtr_DataPtr.Ptr) : null;
                 }
         }}
        

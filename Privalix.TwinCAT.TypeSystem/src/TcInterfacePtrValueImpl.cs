@@ -31,8 +31,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcInterfacePtrValue_get_Name(GetHandle(), out str_Name.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }}
        
@@ -45,8 +44,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     hr = Native.ITcInterfacePtrValue_get_InterfacePtr(GetHandle(), out oIIfPtr_IfPtr.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
                     // A zero handle yields null instead of a wrapper.
-                    ITcInterfacePointer InterfacePtr = (bool)oIIfPtr_IfPtr ? new TcInterfacePointerImpl(oIIfPtr_IfPtr.Ptr) : null;
-                    return InterfacePtr;
+                    return (bool)oIIfPtr_IfPtr ? new TcInterfacePointerImpl(oIIfPtr_IfPtr.Ptr) : null;
                 }
         }}
        

@@ -68,8 +68,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     if (hr < 0) NativeException.Throw(hr);
                     // The string is copied out before the using block ends and disposes the
                     // wrapper.
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }
         set {
@@ -94,8 +93,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     if (hr < 0) NativeException.Throw(hr);
                     // A zero handle from native code yields null rather than a wrapper around an
                     // empty handle.
-                    ITcLangTxt DisplayName = (bool)oIDispLangTxt_DisplayName ? new TcLangTxtImpl(oIDispLangTxt_DisplayName.Ptr) : null;
-                    return DisplayName;
+                    return (bool)oIDispLangTxt_DisplayName ? new TcLangTxtImpl(oIDispLangTxt_DisplayName.Ptr) : null;
                 }
         }
         set {
@@ -157,8 +155,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_Group(GetHandle(), out str_Group.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Group = str_Group.ToString();
-                    return Group;
+                    return str_Group.ToString();
                 }
         }
         set {
@@ -220,8 +217,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_TcSmClass(GetHandle(), out str_TcSmClass.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string TcSmClass = str_TcSmClass.ToString();
-                    return TcSmClass;
+                    return str_TcSmClass.ToString();
                 }
         }
         set {
@@ -242,8 +238,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_ClassFactory(GetHandle(), out str_ClassFactory.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string ClassFactory = str_ClassFactory.ToString();
-                    return ClassFactory;
+                    return str_ClassFactory.ToString();
                 }
         }
         set {
@@ -264,8 +259,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_TabExtensions(GetHandle(), out oIGuidColl_TabExtensions.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
-                    ITcGuidCollection TabExtensions = (bool)oIGuidColl_TabExtensions ? new TcGuidCollection(oIGuidColl_TabExtensions.Ptr) : null;
-                    return TabExtensions;
+                    return (bool)oIGuidColl_TabExtensions ? new TcGuidCollection(oIGuidColl_TabExtensions.Ptr) : null;
                 }
         }
         set {
@@ -295,8 +289,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_LicenseIds(GetHandle(), out oIGuidColl_LicenseIds.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
-                    ITcGuidCollection LicenseIds = (bool)oIGuidColl_LicenseIds ? new TcGuidCollection(oIGuidColl_LicenseIds.Ptr) : null;
-                    return LicenseIds;
+                    return (bool)oIGuidColl_LicenseIds ? new TcGuidCollection(oIGuidColl_LicenseIds.Ptr) : null;
                 }
         }
         set {
@@ -344,8 +337,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     if (hr < 0) NativeException.Throw(hr);
                     // ToStringArray copies the strings while the native array is still alive
                     // inside the using block.
-                    string[] Categories = arrstr_Categories.ToStringArray();
-                    return Categories;
+                    return arrstr_Categories.ToStringArray();
                 }
         }
         set {
@@ -368,8 +360,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_ChildCategories(GetHandle(), out arrstr_ChildCategories.m_psa);
                     if (hr < 0) NativeException.Throw(hr);
-                    string[] ChildCategories = arrstr_ChildCategories.ToStringArray();
-                    return ChildCategories;
+                    return arrstr_ChildCategories.ToStringArray();
                 }
         }
         set {
@@ -510,8 +501,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_Xml(GetHandle(), out str_Xml.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Xml = str_Xml.ToString();
-                    return Xml;
+                    return str_Xml.ToString();
                 }
         }
         set {
@@ -551,8 +541,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_InitSequence(GetHandle(), out str_InitSequence.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string InitSequence = str_InitSequence.ToString();
-                    return InitSequence;
+                    return str_InitSequence.ToString();
                 }
         }}
        
@@ -564,8 +553,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_get_Symbols(GetHandle(), out oISymbolColl_Symbols.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
-                    ITcSymbolCollection Symbols = (bool)oISymbolColl_Symbols ? new TcSymbolCollection(oISymbolColl_Symbols.Ptr) : null;
-                    return Symbols;
+                    return (bool)oISymbolColl_Symbols ? new TcSymbolCollection(oISymbolColl_Symbols.Ptr) : null;
                 }
         }}
        
@@ -663,8 +651,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcModule_ToXmlString(GetHandle(), out bstrXml.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Xml = bstrXml.ToString();
-                    return Xml;
+                    return bstrXml.ToString();
                 }
         }
        

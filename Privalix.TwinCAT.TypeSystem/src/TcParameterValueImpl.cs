@@ -32,8 +32,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcParameterValue_get_Name(GetHandle(), out str_Name.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }}
        
@@ -46,8 +45,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     hr = Native.ITcParameterValue_get_Parameter(GetHandle(), out oIParam_Parameter.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
                     // A zero handle yields null rather than a wrapper around an empty parameter.
-                    ITcParameter Parameter = (bool)oIParam_Parameter ? new TcParameterImpl(oIParam_Parameter.Ptr) : null;
-                    return Parameter;
+                    return (bool)oIParam_Parameter ? new TcParameterImpl(oIParam_Parameter.Ptr) : null;
                 }
         }}
        

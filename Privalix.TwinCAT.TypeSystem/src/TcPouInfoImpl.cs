@@ -32,8 +32,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcPouInfo_get_Name(GetHandle(), out str_Name.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }
         set {
@@ -54,8 +53,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcPouInfo_get_Folder(GetHandle(), out str_Folder.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Folder = str_Folder.ToString();
-                    return Folder;
+                    return str_Folder.ToString();
                 }
         }
         set {
@@ -78,8 +76,7 @@ namespace Privalix.TwinCAT.TypeSystem
                     if (hr < 0) NativeException.Throw(hr);
                     // A zero handle yields null, so a program unit without a type reference reads
                     // as null.
-                    ITcTypeRef TypeRef = (bool)oITypeRef_TypeRef ? new TcTypeRefImpl(oITypeRef_TypeRef.Ptr) : null;
-                    return TypeRef;
+                    return (bool)oITypeRef_TypeRef ? new TcTypeRefImpl(oITypeRef_TypeRef.Ptr) : null;
                 }
         }
         set {
@@ -111,8 +108,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcPouInfo_get_Properties(GetHandle(), out oIPropColl_Properties.Ptr);
                     if (hr < 0) NativeException.Throw(hr);
-                    ITcPropertyCollection Properties = (bool)oIPropColl_Properties ? new TcPropertyCollection(oIPropColl_Properties.Ptr) : null;
-                    return Properties;
+                    return (bool)oIPropColl_Properties ? new TcPropertyCollection(oIPropColl_Properties.Ptr) : null;
                 }
         }}
        

@@ -32,8 +32,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcSymbolLink_get_Name(GetHandle(), out str_Name.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string Name = str_Name.ToString();
-                    return Name;
+                    return str_Name.ToString();
                 }
         }
         set {
@@ -54,8 +53,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     hr = Native.ITcSymbolLink_get_LinkName(GetHandle(), out str_LinkName.m_str);
                     if (hr < 0) NativeException.Throw(hr);
-                    string LinkName = str_LinkName.ToString();
-                    return LinkName;
+                    return str_LinkName.ToString();
                 }
         }
         set {
