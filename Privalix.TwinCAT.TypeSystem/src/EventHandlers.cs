@@ -34,11 +34,11 @@ namespace Privalix.TwinCAT.TypeSystem
                         // A new SharedHandle is made per handler, so each handler gets its own
                         // wrapper around pTypeSys. A zero pointer turns into a null argument
                         // rather than a wrapper over nothing.
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
+                        using (var symbolHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
                         {
                             // The message is converted again on every iteration, so each handler
                             // receives its own string.
-                            handler?.Invoke(hn1 ? new TcSymbol(hn1.Ptr) : null, MsgCtrlMask, StringWrapper.ToString(Message));
+                            handler?.Invoke(symbolHandle ? new TcSymbol(symbolHandle.Ptr) : null, MsgCtrlMask, StringWrapper.ToString(Message));
                         }
                     }
                 }
@@ -52,12 +52,12 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcSymbolEvents_OnBufferAttachedEventHandler handler in OnBufferAttachedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
-                        using (var hn2 = new SharedHandle() { Ptr = SharedHandle.Borrow(pBuffer) })
+                        using (var symbolHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
+                        using (var bufferHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pBuffer) })
                         {
                             // Both pTypeSys and pBuffer are checked separately. Either one may be
                             // passed as null while the other is still wrapped.
-                            handler?.Invoke(hn1 ? new TcSymbol(hn1.Ptr) : null, Id, hn2 ? new TcTypedBuffer(hn2.Ptr) : null);
+                            handler?.Invoke(symbolHandle ? new TcSymbol(symbolHandle.Ptr) : null, Id, bufferHandle ? new TcTypedBuffer(bufferHandle.Ptr) : null);
                         }
                     }
                 }
@@ -69,10 +69,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcSymbolEvents_OnBufferDetachedEventHandler handler in OnBufferDetachedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
-                        using (var hn2 = new SharedHandle() { Ptr = SharedHandle.Borrow(pBuffer) })
+                        using (var symbolHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pTypeSys) })
+                        using (var bufferHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pBuffer) })
                         {
-                            handler?.Invoke(hn1 ? new TcSymbol(hn1.Ptr) : null, Id, hn2 ? new TcTypedBuffer(hn2.Ptr) : null);
+                            handler?.Invoke(symbolHandle ? new TcSymbol(symbolHandle.Ptr) : null, Id, bufferHandle ? new TcTypedBuffer(bufferHandle.Ptr) : null);
                         }
                     }
                 }
@@ -136,11 +136,11 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (_ITcBufferEvents_OnValueChangedEventHandler handler in OnValueChangedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(sender) })
+                        using (var bufferHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(sender) })
                         {
                             // The sender is wrapped as a TcBuffer, unlike the symbol events,
                             // which wrap their buffer argument as a TcTypedBuffer.
-                            handler?.Invoke(hn1 ? new TcBuffer(hn1.Ptr) : null);
+                            handler?.Invoke(bufferHandle ? new TcBuffer(bufferHandle.Ptr) : null);
                         }
                     }
                 }
@@ -188,9 +188,9 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcModuleClassManagerEvents_OnReportLogEventHandler handler in OnReportLogHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
+                        using (var moduleManagerHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
                         {
-                            handler?.Invoke(hn1 ? new TcModuleManager(hn1.Ptr) : null, MsgCtrlMask, StringWrapper.ToString(Message));
+                            handler?.Invoke(moduleManagerHandle ? new TcModuleManager(moduleManagerHandle.Ptr) : null, MsgCtrlMask, StringWrapper.ToString(Message));
                         }
                     }
                 }
@@ -205,10 +205,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcModuleClassManagerEvents_OnModuleAddedEventHandler handler in OnModuleAddedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
-                        using (var hn2 = new SharedHandle() { Ptr = SharedHandle.Borrow(pType) })
+                        using (var moduleManagerHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
+                        using (var moduleHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pType) })
                         {
-                            handler?.Invoke(hn1 ? new TcModuleManager(hn1.Ptr) : null, hn2 ? new TcModuleImpl(hn2.Ptr) : null);
+                            handler?.Invoke(moduleManagerHandle ? new TcModuleManager(moduleManagerHandle.Ptr) : null, moduleHandle ? new TcModuleImpl(moduleHandle.Ptr) : null);
                         }
                     }
                 }
@@ -220,10 +220,10 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcModuleClassManagerEvents_OnModuleInstanceAddedEventHandler handler in OnModuleInstanceAddedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
-                        using (var hn2 = new SharedHandle() { Ptr = SharedHandle.Borrow(pType) })
+                        using (var moduleManagerHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
+                        using (var moduleInstanceHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pType) })
                         {
-                            handler?.Invoke(hn1 ? new TcModuleManager(hn1.Ptr) : null, hn2 ? new TcModuleInstImpl(hn2.Ptr) : null);
+                            handler?.Invoke(moduleManagerHandle ? new TcModuleManager(moduleManagerHandle.Ptr) : null, moduleInstanceHandle ? new TcModuleInstImpl(moduleInstanceHandle.Ptr) : null);
                         }
                     }
                 }
@@ -235,12 +235,12 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcModuleClassManagerEvents_OnModuleRemovedEventHandler handler in OnModuleRemovedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
+                        using (var moduleManagerHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
                         {
                             // The Id is passed through as a converted string. No module wrapper
                             // exists for a removed entry, so handlers can only identify it by this
                             // Id.
-                            handler?.Invoke(hn1 ? new TcModuleManager(hn1.Ptr) : null, StringWrapper.ToString(Id));
+                            handler?.Invoke(moduleManagerHandle ? new TcModuleManager(moduleManagerHandle.Ptr) : null, StringWrapper.ToString(Id));
                         }
                     }
                 }
@@ -252,9 +252,9 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     foreach (ITcModuleClassManagerEvents_OnModuleInstanceRemovedEventHandler handler in OnModuleInstanceRemovedHandlerList)
                     {
-                        using (var hn1 = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
+                        using (var moduleManagerHandle = new SharedHandle() { Ptr = SharedHandle.Borrow(pMgr) })
                         {
-                            handler?.Invoke(hn1 ? new TcModuleManager(hn1.Ptr) : null, StringWrapper.ToString(Id));
+                            handler?.Invoke(moduleManagerHandle ? new TcModuleManager(moduleManagerHandle.Ptr) : null, StringWrapper.ToString(Id));
                         }
                     }
                 }

@@ -64,27 +64,27 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcContext this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                    int hr = Native.ITcContextCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcContextCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Missing item handle gives null.
-                    return (sharedObject0 ? new TcContextImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcContextImpl(result.Ptr) : null);
                     
                 }
             } }
         public ITcContextCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcContextCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcContextCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcContextCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcContextCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
-                int hr = Native.ITcContextCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
+                int hr = Native.ITcContextCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -107,23 +107,23 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public String ToXmlString() {
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper())
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper result = new StringWrapper())
             {
                 // The native string is handed to the wrapper and copied to a managed string before
                 // the wrapper is released.
-                int hr = Native.ITcContextCollection_ToXmlString(this.GetHandle(), out sharedObject0.m_str);
+                int hr = Native.ITcContextCollection_ToXmlString(this.GetHandle(), out result.m_str);
                 if (hr < 0) NativeException.Throw(hr);
-                return sharedObject0.ToString();
+                return result.ToString();
             }
         }
         /// <summary>
         /// Looks up by context id and returns null when no handle comes back without an error.
         /// </summary>
         public ITcContext LookupItemById(UInt32 CtxId) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcContextCollection_LookupItemById(this.GetHandle(), CtxId, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcContextCollection_LookupItemById(this.GetHandle(), CtxId, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcContextImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcContextImpl(result.Ptr) : null);
                 
             }
         }
@@ -132,12 +132,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// the native side unchecked.
         /// </summary>
         public ITcContext CreateItem(UInt32 CtxId, String Name, UInt16 AdsPort, TcCtxManualConfig Config, UInt32 Priority, UInt32 CycleTime, UInt32 SortOrder) {
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper(Name)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject1 = new SharedHandle()) {
-                    int hr = Native.ITcContextCollection_CreateItem(this.GetHandle(), CtxId, sharedObject0.m_str, AdsPort, Config, Priority, CycleTime, SortOrder, out sharedObject1.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper nameStr = new StringWrapper(Name)) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcContextCollection_CreateItem(this.GetHandle(), CtxId, nameStr.m_str, AdsPort, Config, Priority, CycleTime, SortOrder, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Null is returned when the native side creates no handle.
-                    return (sharedObject1 ? new TcContextImpl(sharedObject1.Ptr) : null);
+                    return (result ? new TcContextImpl(result.Ptr) : null);
                     
                 }
             }

@@ -64,28 +64,28 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcDataArea this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                    int hr = Native.ITcDataAreaCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcDataAreaCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // No item handle yields null, not an exception.
-                    return (sharedObject0 ? new TcDataAreaImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcDataAreaImpl(result.Ptr) : null);
                     
                 }
             } }
         public ITcDataAreaCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcDataAreaCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcDataAreaCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
                 // The subrange is returned as an independent wrapper over a new handle.
-                return (sharedObject0 ? new TcDataAreaCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcDataAreaCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
-                int hr = Native.ITcDataAreaCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
+                int hr = Native.ITcDataAreaCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -113,11 +113,11 @@ namespace Privalix.TwinCAT.TypeSystem
         /// returns.
         /// </summary>
         public ITcDataArea CreateItem(String Name, UInt32 No, UInt32 CtxId, ITcPropertyCollection pProps, ITcType pType) {
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper(Name)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject1 = new SharedHandle()) {
-                    int hr = Native.ITcDataAreaCollection_CreateItem(this.GetHandle(), sharedObject0.m_str, No, CtxId, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), (pType != null ? GetHandlePtr(pType) : IntPtr.Zero), out sharedObject1.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper nameStr = new StringWrapper(Name)) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcDataAreaCollection_CreateItem(this.GetHandle(), nameStr.m_str, No, CtxId, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), (pType != null ? GetHandlePtr(pType) : IntPtr.Zero), out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
-                    return (sharedObject1 ? new TcDataAreaImpl(sharedObject1.Ptr) : null);
+                    return (result ? new TcDataAreaImpl(result.Ptr) : null);
                     
                 }
             }

@@ -66,27 +66,27 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcDataAreaSymbol this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                    int hr = Native.ITcDataAreaSymbolCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcDataAreaSymbolCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Null comes back when the native call succeeds without an item handle.
-                    return (sharedObject0 ? new TcDataAreaSymbolImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcDataAreaSymbolImpl(result.Ptr) : null);
                     
                 }
             } }
         public ITcDataAreaSymbolCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcDataAreaSymbolCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcDataAreaSymbolCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcDataAreaSymbolCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcDataAreaSymbolCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
-                int hr = Native.ITcDataAreaSymbolCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
+                int hr = Native.ITcDataAreaSymbolCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -114,13 +114,13 @@ namespace Privalix.TwinCAT.TypeSystem
         /// them.
         /// </summary>
         public ITcDataAreaSymbol CreateItem(String Name, ITcTypeRef pRef, UInt32 Ptcid, TcDataAreaSymbolFlags Flags, Int64 BitOffsX86, Int64 BitOffsX64, ITcPropertyCollection pProps) {
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper(Name)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject1 = new SharedHandle()) {
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper nameStr = new StringWrapper(Name)) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
                     // Null reference and property arguments go over as zero handles.
-                    int hr = Native.ITcDataAreaSymbolCollection_CreateItem(this.GetHandle(), sharedObject0.m_str, (pRef != null ? GetHandlePtr(pRef) : IntPtr.Zero), Ptcid, Flags, BitOffsX86, BitOffsX64, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), out sharedObject1.Ptr);
+                    int hr = Native.ITcDataAreaSymbolCollection_CreateItem(this.GetHandle(), nameStr.m_str, (pRef != null ? GetHandlePtr(pRef) : IntPtr.Zero), Ptcid, Flags, BitOffsX86, BitOffsX64, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Null is returned if no handle came back, even on success.
-                    return (sharedObject1 ? new TcDataAreaSymbolImpl(sharedObject1.Ptr) : null);
+                    return (result ? new TcDataAreaSymbolImpl(result.Ptr) : null);
                     
                 }
             }

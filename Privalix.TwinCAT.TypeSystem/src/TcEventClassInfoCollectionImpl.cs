@@ -62,28 +62,28 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcEventClassInfo this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                    int hr = Native.ITcEventClassInfoCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcEventClassInfoCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // An empty handle gives null rather than an exception.
-                    return (sharedObject0 ? new TcEventClassInfoImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcEventClassInfoImpl(result.Ptr) : null);
                     
                 }
             } }
         public ITcEventClassInfoCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcEventClassInfoCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcEventClassInfoCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
                 // Returns a separate collection wrapper over the new handle for the range.
-                return (sharedObject0 ? new TcEventClassInfoCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcEventClassInfoCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
-                int hr = Native.ITcEventClassInfoCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
+                int hr = Native.ITcEventClassInfoCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -110,11 +110,11 @@ namespace Privalix.TwinCAT.TypeSystem
         /// Null type or comment arguments are sent as zero handles; no name argument is involved.
         /// </summary>
         public ITcEventClassInfo CreateItem(ITcTypeRef pType, ITcLangTxt pComment) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcEventClassInfoCollection_CreateItem(this.GetHandle(), (pType != null ? GetHandlePtr(pType) : IntPtr.Zero), (pComment != null ? GetHandlePtr(pComment) : IntPtr.Zero), out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcEventClassInfoCollection_CreateItem(this.GetHandle(), (pType != null ? GetHandlePtr(pType) : IntPtr.Zero), (pComment != null ? GetHandlePtr(pComment) : IntPtr.Zero), out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
                 // Null is returned when creation gives back no handle.
-                return (sharedObject0 ? new TcEventClassInfoImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcEventClassInfoImpl(result.Ptr) : null);
                 
             }
         }

@@ -62,27 +62,27 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcEventMessage this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                    int hr = Native.ITcEventMessageCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcEventMessageCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Null when no item handle is returned.
-                    return (sharedObject0 ? new TcEventMessageImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcEventMessageImpl(result.Ptr) : null);
                     
                 }
             } }
         public ITcEventMessageCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcEventMessageCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcEventMessageCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcEventMessageCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcEventMessageCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
-                int hr = Native.ITcEventMessageCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
+                int hr = Native.ITcEventMessageCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -110,13 +110,13 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcEventMessage CreateItem(UInt32 Id, ITcLangTxt pMsg, String[] pFormats) {
             using(Privalix.TwinCAT.TypeSystem.StringWrapperCollection wrappedstring_pFormats = new StringWrapperCollection(pFormats)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
                     // The count passed is taken from the wrapper, so it always matches the pointer
                     // array sent.
-                    int hr = Native.ITcEventMessageCollection_CreateItem(this.GetHandle(), Id, (pMsg != null ? GetHandlePtr(pMsg) : IntPtr.Zero), (IntPtr[])wrappedstring_pFormats, wrappedstring_pFormats.Count, out sharedObject0.Ptr);
+                    int hr = Native.ITcEventMessageCollection_CreateItem(this.GetHandle(), Id, (pMsg != null ? GetHandlePtr(pMsg) : IntPtr.Zero), (IntPtr[])wrappedstring_pFormats, wrappedstring_pFormats.Count, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // Null is returned if the native side gives no handle.
-                    return (sharedObject0 ? new TcEventMessageImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcEventMessageImpl(result.Ptr) : null);
                     
                 }
             }

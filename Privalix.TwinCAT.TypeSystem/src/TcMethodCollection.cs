@@ -140,15 +140,15 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcMethodCollection_get_Item(GetHandle(), Index, out t2h.Ptr);
+					int hr = Native.ITcMethodCollection_get_Item(GetHandle(), Index, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// Returns null when the native side gives back no pointer.
-					return ((bool)t2h) ? new TcMethodImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcMethodImpl(result.Ptr) : null;
 				}
             }
         }
@@ -162,27 +162,27 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcMethodCollection GetItemRange(int lBound, int uBound)
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcMethodCollection_GetItemRange(GetHandle(), lBound, uBound, out t2h.Ptr);
+				int hr = Native.ITcMethodCollection_GetItemRange(GetHandle(), lBound, uBound, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcMethodCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcMethodCollection(result.Ptr) : null;
 			}
         }
 
         public object[] ToArray()
         {
-			using (ArrayWrapper t2 = new ArrayWrapper())
+			using (ArrayWrapper result = new ArrayWrapper())
 			{
-				int hr = Native.ITcMethodCollection_ToArray(GetHandle(), out t2.m_psa);
+				int hr = Native.ITcMethodCollection_ToArray(GetHandle(), out result.m_psa);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToObjectArray();
+				return result.ToObjectArray();
 			}
         }
 
@@ -215,14 +215,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcMethodCollection Clone()
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcMethodCollection_Clone(GetHandle(), out t2h.Ptr);
+				int hr = Native.ITcMethodCollection_Clone(GetHandle(), out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcMethodCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcMethodCollection(result.Ptr) : null;
 			}
         }
 
@@ -250,29 +250,29 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public string ToXmlString()
         {
-			using (StringWrapper t2 = new StringWrapper())
+			using (StringWrapper result = new StringWrapper())
 			{
-				int hr = Native.ITcMethodCollection_ToXmlString(GetHandle(), out t2.m_str);
+				int hr = Native.ITcMethodCollection_ToXmlString(GetHandle(), out result.m_str);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToString();
+				return result.ToString();
 			}
         }
 
         public ITcMethod LookupItem(string Name)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcMethodCollection_LookupItem(GetHandle(), t0.m_str, out t2h.Ptr);
+					int hr = Native.ITcMethodCollection_LookupItem(GetHandle(), nameStr.m_str, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t2h) ? new TcMethodImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcMethodImpl(result.Ptr) : null;
 				}
 			}
         }
@@ -283,18 +283,18 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcMethod CreateItem(string Name, TcMethodFlags Flags = TcMethodFlags.TC_METHOD_FLAG_UNDEFINED, ITcTypeRef pRetType = null, ITcArrayInfoCollection pRetArrayInfo = null, long RetBitSizeX86 = 0, long RetBitSizeX64 = 0, ITcMethodParamCollection pParam = null, ITcMethodParamCollection pLocals = null, int VTableIndex = -1, ITcPropertyCollection pProps = null, ITcLangTxt pComment = null)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (SharedHandle t13h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
 				    // The arguments go to the native call in the same order as the method
 				    // signature.
-				    int hr = Native.ITcMethodCollection_CreateItem(GetHandle(), t0.m_str, Flags, ((pRetType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pRetType)), ((pRetArrayInfo == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pRetArrayInfo)), RetBitSizeX86, RetBitSizeX64, ((pParam == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pParam)), ((pLocals == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pLocals)), VTableIndex, ((pProps == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pProps)), ((pComment == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pComment)), out t13h.Ptr);
+				    int hr = Native.ITcMethodCollection_CreateItem(GetHandle(), nameStr.m_str, Flags, ((pRetType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pRetType)), ((pRetArrayInfo == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pRetArrayInfo)), RetBitSizeX86, RetBitSizeX64, ((pParam == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pParam)), ((pLocals == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pLocals)), VTableIndex, ((pProps == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pProps)), ((pComment == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pComment)), out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t13h) ? new TcMethodImpl(t13h.Ptr) : null;
+					return ((bool)result) ? new TcMethodImpl(result.Ptr) : null;
 				}
 			}
         }
@@ -305,16 +305,16 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcMethod CreateItemFromXmlString(string pStr)
         {
-			using (StringWrapper t0 = new StringWrapper(pStr))
+			using (StringWrapper pStrStr = new StringWrapper(pStr))
 			{
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcMethodCollection_CreateItemFromXmlString(GetHandle(), t0.m_str, out t2h.Ptr);
+					int hr = Native.ITcMethodCollection_CreateItemFromXmlString(GetHandle(), pStrStr.m_str, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t2h) ? new TcMethodImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcMethodImpl(result.Ptr) : null;
 				}
 			}
         }

@@ -140,15 +140,15 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcNamedConstantCollection_get_Item(GetHandle(), Index, out t2h.Ptr);
+					int hr = Native.ITcNamedConstantCollection_get_Item(GetHandle(), Index, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// Returns null when the native call succeeds but gives back no item.
-					return ((bool)t2h) ? new TcNamedConstantImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcNamedConstantImpl(result.Ptr) : null;
 				}
             }
         }
@@ -163,14 +163,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcNamedConstantCollection GetItemRange(int lBound, int uBound)
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcNamedConstantCollection_GetItemRange(GetHandle(), lBound, uBound, out t2h.Ptr);
+				int hr = Native.ITcNamedConstantCollection_GetItemRange(GetHandle(), lBound, uBound, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcNamedConstantCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcNamedConstantCollection(result.Ptr) : null;
 			}
         }
 
@@ -180,14 +180,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public object[] ToArray()
         {
-			using (ArrayWrapper t2 = new ArrayWrapper())
+			using (ArrayWrapper result = new ArrayWrapper())
 			{
-				int hr = Native.ITcNamedConstantCollection_ToArray(GetHandle(), out t2.m_psa);
+				int hr = Native.ITcNamedConstantCollection_ToArray(GetHandle(), out result.m_psa);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToObjectArray();
+				return result.ToObjectArray();
 			}
         }
 
@@ -222,14 +222,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcNamedConstantCollection Clone()
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcNamedConstantCollection_Clone(GetHandle(), out t2h.Ptr);
+				int hr = Native.ITcNamedConstantCollection_Clone(GetHandle(), out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcNamedConstantCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcNamedConstantCollection(result.Ptr) : null;
 			}
         }
 
@@ -256,14 +256,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public string ToXmlString()
         {
-			using (StringWrapper t2 = new StringWrapper())
+			using (StringWrapper result = new StringWrapper())
 			{
-				int hr = Native.ITcNamedConstantCollection_ToXmlString(GetHandle(), out t2.m_str);
+				int hr = Native.ITcNamedConstantCollection_ToXmlString(GetHandle(), out result.m_str);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToString();
+				return result.ToString();
 			}
         }
 
@@ -272,20 +272,20 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcNamedConstant CreateItem(string Name, string Value, bool IsReplaceView = false)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (StringWrapper t1 = new StringWrapper(Value))
+				using (StringWrapper valueStr = new StringWrapper(Value))
 				{
-					using (SharedHandle t4h = new SharedHandle())
+					using (SharedHandle result = new SharedHandle())
 					{
-					    int hr = Native.ITcNamedConstantCollection_CreateItem(GetHandle(), t0.m_str, (t1.m_str), IsReplaceView, out t4h.Ptr);
+					    int hr = Native.ITcNamedConstantCollection_CreateItem(GetHandle(), nameStr.m_str, (valueStr.m_str), IsReplaceView, out result.Ptr);
 						if (hr < 0)
 						{
 							NativeException.Throw(hr);
 						}
 						// The item that is created is returned wrapped, or null if the native side
 						// returns no pointer.
-						return ((bool)t4h) ? new TcNamedConstantImpl(t4h.Ptr) : null;
+						return ((bool)result) ? new TcNamedConstantImpl(result.Ptr) : null;
 					}
 				}
 			}
@@ -293,16 +293,16 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcNamedConstant CreateItemFromXmlString(string pStr)
         {
-			using (StringWrapper t0 = new StringWrapper(pStr))
+			using (StringWrapper pStrStr = new StringWrapper(pStr))
 			{
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcNamedConstantCollection_CreateItemFromXmlString(GetHandle(), t0.m_str, out t2h.Ptr);
+					int hr = Native.ITcNamedConstantCollection_CreateItemFromXmlString(GetHandle(), pStrStr.m_str, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t2h) ? new TcNamedConstantImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcNamedConstantImpl(result.Ptr) : null;
 				}
 			}
         }

@@ -18,18 +18,18 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			get
 			{
-				using var __p0 = new StringWrapper();
-				int __ret;
+				using var result = new StringWrapper();
+				int hr;
 				{
 					// The native call fills the wrapper's string, and the wrapper frees it when
 					// disposed after ToString has copied the text.
-					__ret = Native.ITcNvp_get_Name(GetHandle(), out __p0.m_str);
-					if (__ret < 0)
+					hr = Native.ITcNvp_get_Name(GetHandle(), out result.m_str);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
-				return __p0.ToString(); // getter return value
+				return result.ToString(); // getter return value
 			}
 		}
 		/// <summary class="property getter">
@@ -39,51 +39,51 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			get
 			{
-				using var __p1 = new VariantWrapper();
-				int __ret;
+				using var result = new VariantWrapper();
+				int hr;
 				{
 					// The native call writes into the wrapper's variant, which is converted to a
 					// managed object before the wrapper is disposed.
-					__ret = Native.ITcNvp_get_Value(GetHandle(), __p1.Pointer);
-					if (__ret < 0)
+					hr = Native.ITcNvp_get_Value(GetHandle(), result.Pointer);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
-				return __p1.ToObject(); // getter return value
+				return result.ToObject(); // getter return value
 			}
 			/// <summary class="property setter">
 			/// Value contains the COM VARIANT assigned with the property.
 			/// </summary>
 			set
 			{
-				using var __p2 = new VariantWrapper(value);
-				int __ret;
+				using var valueVariant = new VariantWrapper(value);
+				int hr;
 				{
 					// The value is converted to a variant first; the native side reads it through
 					// the pointer during the call.
-					__ret = Native.ITcNvp_put_Value(GetHandle(), __p2.Pointer);
-					if (__ret < 0)
+					hr = Native.ITcNvp_put_Value(GetHandle(), valueVariant.Pointer);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
 			}
 		}
 		public ITcNvp? Clone()
 		{
-			using var __p3 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
 				// Clone returns a new native object in its own wrapper, so changes to the clone's
 				// Value do not go through this instance's handle.
-				__ret = Native.ITcNvp_Clone(GetHandle(), out __p3.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcNvp_Clone(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p3 ? new TcNvpImpl(__p3.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcNvpImpl(result.Ptr) : null; // wrapper return value
 		}
 	}
 }

@@ -69,14 +69,14 @@ namespace Privalix.TwinCAT.TypeSystem
                 return value;
             } }
         public ITcParameter this [int Index] { get {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
                     // The SharedHandle receives the returned item handle and is disposed on
                     // leaving the using block, after the wrapper has been built from its pointer.
-                    int hr = Native.ITcParameterCollection_get_Item(this.GetHandle(), Index, out sharedObject0.Ptr);
+                    int hr = Native.ITcParameterCollection_get_Item(this.GetHandle(), Index, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
                     // An empty handle becomes null rather than an exception, so callers must check
                     // for null even when the call succeeds.
-                    return (sharedObject0 ? new TcParameterImpl(sharedObject0.Ptr) : null);
+                    return (result ? new TcParameterImpl(result.Ptr) : null);
                     
                 }
             } }
@@ -85,20 +85,20 @@ namespace Privalix.TwinCAT.TypeSystem
         /// own handle, or null if none came back.
         /// </summary>
         public ITcParameterCollection GetItemRange(int lBound, int uBound) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcParameterCollection_GetItemRange(this.GetHandle(), lBound, uBound, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcParameterCollection_GetItemRange(this.GetHandle(), lBound, uBound, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcParameterCollectionImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcParameterCollectionImpl(result.Ptr) : null);
                 
             }
         }
         public Object[] ToArray() {
-            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper sharedObject0 = new ArrayWrapper()) {
+            using(Privalix.TwinCAT.TypeSystem.ArrayWrapper result = new ArrayWrapper()) {
                 // The native array comes back in the ArrayWrapper and is turned into managed
                 // objects before the wrapper is disposed.
-                int hr = Native.ITcParameterCollection_ToArray(this.GetHandle(), out sharedObject0.m_psa);
+                int hr = Native.ITcParameterCollection_ToArray(this.GetHandle(), out result.m_psa);
                 if (hr<0) NativeException.Throw(hr);
-                return sharedObject0.ToObjectArray();
+                return result.ToObjectArray();
             }
         }
         public void RemoveItemRange(int lBound, int uBound) {
@@ -128,20 +128,20 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcParameter LookupItemByName(String Name) {
             // The name is wrapped for the native call and released when the lookup ends.
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper(Name)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject1 = new SharedHandle()) {
-                    int hr = Native.ITcParameterCollection_LookupItemByName(this.GetHandle(), sharedObject0.m_str, out sharedObject1.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper nameStr = new StringWrapper(Name)) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcParameterCollection_LookupItemByName(this.GetHandle(), nameStr.m_str, out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
-                    return (sharedObject1 ? new TcParameterImpl(sharedObject1.Ptr) : null);
+                    return (result ? new TcParameterImpl(result.Ptr) : null);
                     
                 }
             }
         }
         public ITcParameter LookupItemByPid(UInt32 Pid) {
-            using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject0 = new SharedHandle()) {
-                int hr = Native.ITcParameterCollection_LookupItemByPid(this.GetHandle(), Pid, out sharedObject0.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                int hr = Native.ITcParameterCollection_LookupItemByPid(this.GetHandle(), Pid, out result.Ptr);
                 if (hr<0) NativeException.Throw(hr);
-                return (sharedObject0 ? new TcParameterImpl(sharedObject0.Ptr) : null);
+                return (result ? new TcParameterImpl(result.Ptr) : null);
                 
             }
         }
@@ -150,11 +150,11 @@ namespace Privalix.TwinCAT.TypeSystem
         /// the native side hands back no handle.
         /// </summary>
         public ITcParameter CreateItem(String Name, ITcTypeRef pTypeRef, UInt32 Ptcid, UInt32 CtxId, TcParamFlags Flags, ITcPropertyCollection pProps) {
-            using(Privalix.TwinCAT.TypeSystem.StringWrapper sharedObject0 = new StringWrapper(Name)) {
-                using(Privalix.TwinCAT.TypeSystem.SharedHandle sharedObject1 = new SharedHandle()) {
-                    int hr = Native.ITcParameterCollection_CreateItem(this.GetHandle(), sharedObject0.m_str, (pTypeRef != null ? GetHandlePtr(pTypeRef) : IntPtr.Zero), Ptcid, CtxId, Flags, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), out sharedObject1.Ptr);
+            using(Privalix.TwinCAT.TypeSystem.StringWrapper nameStr = new StringWrapper(Name)) {
+                using(Privalix.TwinCAT.TypeSystem.SharedHandle result = new SharedHandle()) {
+                    int hr = Native.ITcParameterCollection_CreateItem(this.GetHandle(), nameStr.m_str, (pTypeRef != null ? GetHandlePtr(pTypeRef) : IntPtr.Zero), Ptcid, CtxId, Flags, (pProps != null ? GetHandlePtr(pProps) : IntPtr.Zero), out result.Ptr);
                     if (hr<0) NativeException.Throw(hr);
-                    return (sharedObject1 ? new TcParameterImpl(sharedObject1.Ptr) : null);
+                    return (result ? new TcParameterImpl(result.Ptr) : null);
                     
                 }
             }

@@ -153,16 +153,16 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcPropertyCollection_get_Item(GetHandle(), Index, out t2h.Ptr);
+					int hr = Native.ITcPropertyCollection_get_Item(GetHandle(), Index, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// A null native pointer on success gives null, so a missing item is not an
 					// error.
-					return ((bool)t2h) ? new TcPropertyImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcPropertyImpl(result.Ptr) : null;
 				}
             }
         }
@@ -173,18 +173,18 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcProperty LookupItem(string Key)
         {
-			using (StringWrapper t0 = new StringWrapper(Key))
+			using (StringWrapper keyStr = new StringWrapper(Key))
 			{
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcPropertyCollection_LookupItem(GetHandle(), t0.m_str, out t2h.Ptr);
+					int hr = Native.ITcPropertyCollection_LookupItem(GetHandle(), keyStr.m_str, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// A key that is not found can come back as null instead of an exception,
 					// depending on the native result.
-					return ((bool)t2h) ? new TcPropertyImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcPropertyImpl(result.Ptr) : null;
 				}
 			}
         }
@@ -193,14 +193,14 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (ArrayWrapper t2 = new ArrayWrapper())
+				using (ArrayWrapper result = new ArrayWrapper())
 				{
-					int hr = Native.ITcPropertyCollection_get_Keys(GetHandle(), out t2.m_psa);
+					int hr = Native.ITcPropertyCollection_get_Keys(GetHandle(), out result.m_psa);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return t2.ToObjectArray();
+					return result.ToObjectArray();
 				}
             }
         }
@@ -209,25 +209,25 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (ArrayWrapper t2 = new ArrayWrapper())
+				using (ArrayWrapper result = new ArrayWrapper())
 				{
-					int hr = Native.ITcPropertyCollection_get_Values(GetHandle(), out t2.m_psa);
+					int hr = Native.ITcPropertyCollection_get_Values(GetHandle(), out result.m_psa);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return t2.ToObjectArray();
+					return result.ToObjectArray();
 				}
             }
         }
 
         public void InsertItem(string Key, ITcProperty pItem)
         {
-			using (StringWrapper t0 = new StringWrapper(Key))
+			using (StringWrapper keyStr = new StringWrapper(Key))
 			{
 			    // A null item is passed as a zero pointer, and the native side decides whether
 			    // that is allowed.
-			    int hr = Native.ITcPropertyCollection_InsertItem(GetHandle(), (t0.m_str), ((pItem == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pItem)));
+			    int hr = Native.ITcPropertyCollection_InsertItem(GetHandle(), (keyStr.m_str), ((pItem == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pItem)));
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
@@ -237,9 +237,9 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public void RemoveItem(string Key)
         {
-			using (StringWrapper t0 = new StringWrapper(Key))
+			using (StringWrapper keyStr = new StringWrapper(Key))
 			{
-			    int hr = Native.ITcPropertyCollection_RemoveItem(GetHandle(), (t0.m_str));
+			    int hr = Native.ITcPropertyCollection_RemoveItem(GetHandle(), (keyStr.m_str));
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
@@ -258,28 +258,28 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcPropertyCollection Clone()
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcPropertyCollection_Clone(GetHandle(), out t2h.Ptr);
+				int hr = Native.ITcPropertyCollection_Clone(GetHandle(), out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
 				// The clone is a separate native object with its own wrapper.
-				return ((bool)t2h) ? new TcPropertyCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcPropertyCollection(result.Ptr) : null;
 			}
         }
 
         public string ToXmlString()
         {
-			using (StringWrapper t2 = new StringWrapper())
+			using (StringWrapper result = new StringWrapper())
 			{
-				int hr = Native.ITcPropertyCollection_ToXmlString(GetHandle(), out t2.m_str);
+				int hr = Native.ITcPropertyCollection_ToXmlString(GetHandle(), out result.m_str);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToString();
+				return result.ToString();
 			}
         }
 
@@ -288,18 +288,18 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcProperty CreateItem(string Name, string Value, ITcLangTxt pDescription = null)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (StringWrapper t1 = new StringWrapper(Value))
+				using (StringWrapper valueStr = new StringWrapper(Value))
 				{
-					using (SharedHandle t5h = new SharedHandle())
+					using (SharedHandle result = new SharedHandle())
 					{
-						int hr = Native.ITcPropertyCollection_CreateItem(GetHandle(), t0.m_str, (t1.m_str), ((pDescription == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pDescription)), out t5h.Ptr);
+						int hr = Native.ITcPropertyCollection_CreateItem(GetHandle(), nameStr.m_str, (valueStr.m_str), ((pDescription == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pDescription)), out result.Ptr);
 						if (hr < 0)
 						{
 							NativeException.Throw(hr);
 						}
-						return ((bool)t5h) ? new TcPropertyImpl(t5h.Ptr) : null;
+						return ((bool)result) ? new TcPropertyImpl(result.Ptr) : null;
 					}
 				}
 			}
@@ -307,16 +307,16 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcProperty CreateItemFromXmlString(string pStr)
         {
-			using (StringWrapper t0 = new StringWrapper(pStr))
+			using (StringWrapper pStrStr = new StringWrapper(pStr))
 			{
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcPropertyCollection_CreateItemFromXmlString(GetHandle(), t0.m_str, out t2h.Ptr);
+					int hr = Native.ITcPropertyCollection_CreateItemFromXmlString(GetHandle(), pStrStr.m_str, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t2h) ? new TcPropertyImpl(t2h.Ptr) : null;
+					return ((bool)result) ? new TcPropertyImpl(result.Ptr) : null;
 				}
 			}
         }
@@ -326,16 +326,16 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcProperty LookupItemByName(string name, bool ignoreCase = true)
         {
-			using (StringWrapper t0 = new StringWrapper(name))
+			using (StringWrapper nameStr = new StringWrapper(name))
 			{
-				using (SharedHandle t3h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcPropertyCollection_LookupItemByName(GetHandle(), t0.m_str, ignoreCase, out t3h.Ptr);
+					int hr = Native.ITcPropertyCollection_LookupItemByName(GetHandle(), nameStr.m_str, ignoreCase, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t3h) ? new TcPropertyImpl(t3h.Ptr) : null;
+					return ((bool)result) ? new TcPropertyImpl(result.Ptr) : null;
 				}
 			}
         }

@@ -14,19 +14,19 @@ namespace Privalix.TwinCAT.TypeSystem
 		}
 		public ITcNvp? LookupProperty(string? Key)
 		{
-			using var __p0 = new StringWrapper(Key);
-			using var __p1 = new SharedHandle();
-			int __ret;
+			using var keyStr = new StringWrapper(Key);
+			using var result = new SharedHandle();
+			int hr;
 			{
 				// A key that is not found may still count as success and leave the handle empty,
 				// which leads to a null return below rather than an exception.
-				__ret = Native.ITcPropertyProvider_LookupProperty(GetHandle(), __p0.m_str, out __p1.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcPropertyProvider_LookupProperty(GetHandle(), keyStr.m_str, out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p1 ? new TcNvpImpl(__p1.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcNvpImpl(result.Ptr) : null; // wrapper return value
 		}
 	}
 }

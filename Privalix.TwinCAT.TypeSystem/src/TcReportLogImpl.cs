@@ -22,14 +22,14 @@ namespace Privalix.TwinCAT.TypeSystem
 			// Registration keeps no managed reference to the listener. The caller must keep it
 			// alive and unregister it through the same handle, because unregistration uses the
 			// pointer from GetHandlePtr to identify it.
-			int __ret;
+			int hr;
 			{
 				// A null listener is passed as a zero pointer instead of throwing on the managed
 				// side; the native side decides whether to accept it.
-				__ret = Native.ITcReportLog_RegisterLogListener(GetHandle(), (log is not null) ? HandleOwner.GetHandlePtr(log) : IntPtr.Zero);
-				if (__ret < 0)
+				hr = Native.ITcReportLog_RegisterLogListener(GetHandle(), (log is not null) ? HandleOwner.GetHandlePtr(log) : IntPtr.Zero);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
 		}
@@ -39,14 +39,14 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <param name="log">Registered Report Log listener</param>
 		public void UnregisterLogListener(ITcReportLogListener? log)
 		{
-			int __ret;
+			int hr;
 			{
 				// The pointer must match the one passed at registration, so the same listener
 				// wrapper or an equivalent handle has to be used here.
-				__ret = Native.ITcReportLog_UnregisterLogListener(GetHandle(), (log is not null) ? HandleOwner.GetHandlePtr(log) : IntPtr.Zero);
-				if (__ret < 0)
+				hr = Native.ITcReportLog_UnregisterLogListener(GetHandle(), (log is not null) ? HandleOwner.GetHandlePtr(log) : IntPtr.Zero);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
 		}

@@ -23,15 +23,15 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// The message wrapper is disposed after the native call, so the native side may not
 			// keep its string pointer beyond the call.
-			using var __p0 = new StringWrapper(Message);
-			int __ret;
+			using var messageStr = new StringWrapper(Message);
+			int hr;
 			{
 				// A null sender is passed as a zero pointer, so the native side receives no sender
 				// object.
-				__ret = Native.ITcReportLogListener_OnReportLog(GetHandle(), (sender is not null) ? HandleOwner.GetHandlePtr(sender) : IntPtr.Zero, MsgCtrlMask, __p0.m_str);
-				if (__ret < 0)
+				hr = Native.ITcReportLogListener_OnReportLog(GetHandle(), (sender is not null) ? HandleOwner.GetHandlePtr(sender) : IntPtr.Zero, MsgCtrlMask, messageStr.m_str);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
 		}

@@ -138,15 +138,15 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcSymbolCollection_get_Item(GetHandle(), Index, out t2h.Ptr);
+					int hr = Native.ITcSymbolCollection_get_Item(GetHandle(), Index, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// Each access makes a new TcSymbol wrapper around the pointer that comes back.
-					return ((bool)t2h) ? new TcSymbol(t2h.Ptr) : null;
+					return ((bool)result) ? new TcSymbol(result.Ptr) : null;
 				}
             }
         }
@@ -157,27 +157,27 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcSymbolCollection GetItemRange(int lBound, int uBound)
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcSymbolCollection_GetItemRange(GetHandle(), lBound, uBound, out t2h.Ptr);
+				int hr = Native.ITcSymbolCollection_GetItemRange(GetHandle(), lBound, uBound, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcSymbolCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcSymbolCollection(result.Ptr) : null;
 			}
         }
 
         public object[] ToArray()
         {
-			using (ArrayWrapper t2 = new ArrayWrapper())
+			using (ArrayWrapper result = new ArrayWrapper())
 			{
-				int hr = Native.ITcSymbolCollection_ToArray(GetHandle(), out t2.m_psa);
+				int hr = Native.ITcSymbolCollection_ToArray(GetHandle(), out result.m_psa);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToObjectArray();
+				return result.ToObjectArray();
 			}
         }
 
@@ -210,14 +210,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcSymbolCollection Clone()
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcSymbolCollection_Clone(GetHandle(), out t2h.Ptr);
+				int hr = Native.ITcSymbolCollection_Clone(GetHandle(), out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcSymbolCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcSymbolCollection(result.Ptr) : null;
 			}
         }
 
@@ -245,16 +245,16 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcSymbol CreateItem(string Name, ITcType pType, TcTarget Target = TcTarget.TC_TARGET_32, ITcLangTxt pComment = null, ITcPropertyCollection pProps = null)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (SharedHandle t6h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-				    int hr = Native.ITcSymbolCollection_CreateItem(GetHandle(), t0.m_str, ((pType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pType)), Target, ((pComment == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pComment)), ((pProps == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pProps)), out t6h.Ptr);
+				    int hr = Native.ITcSymbolCollection_CreateItem(GetHandle(), nameStr.m_str, ((pType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pType)), Target, ((pComment == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pComment)), ((pProps == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pProps)), out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
-					return ((bool)t6h) ? new TcSymbol(t6h.Ptr) : null;
+					return ((bool)result) ? new TcSymbol(result.Ptr) : null;
 				}
 			}
         }
@@ -264,32 +264,32 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcSymbol LookupItem(string Name, bool shortName = true)
         {
-			using (StringWrapper t0 = new StringWrapper(Name))
+			using (StringWrapper nameStr = new StringWrapper(Name))
 			{
-				using (SharedHandle t3h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-				    int hr = Native.ITcSymbolCollection_LookupItem(GetHandle(), t0.m_str, shortName, out t3h.Ptr);
+				    int hr = Native.ITcSymbolCollection_LookupItem(GetHandle(), nameStr.m_str, shortName, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// A lookup that finds nothing returns null when the native call still
 					// succeeds.
-					return ((bool)t3h) ? new TcSymbol(t3h.Ptr) : null;
+					return ((bool)result) ? new TcSymbol(result.Ptr) : null;
 				}
 			}
         }
 
         public ITcSymbol LookupItemByPid(uint pid)
         {
-			using (SharedHandle t1h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcSymbolCollection_LookupItemByPid(GetHandle(), pid, out t1h.Ptr);
+				int hr = Native.ITcSymbolCollection_LookupItemByPid(GetHandle(), pid, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t1h) ? new TcSymbol(t1h.Ptr) : null;
+				return ((bool)result) ? new TcSymbol(result.Ptr) : null;
 			}
         }
 
@@ -299,14 +299,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcSymbol LookupItemByPidAndSize(uint pid, int cbLength, TcTarget Target)
         {
-			using (SharedHandle t3h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcSymbolCollection_LookupItemByPidAndSize(GetHandle(), pid, cbLength, Target, out t3h.Ptr);
+				int hr = Native.ITcSymbolCollection_LookupItemByPidAndSize(GetHandle(), pid, cbLength, Target, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t3h) ? new TcSymbol(t3h.Ptr) : null;
+				return ((bool)result) ? new TcSymbol(result.Ptr) : null;
 			}
         }
 

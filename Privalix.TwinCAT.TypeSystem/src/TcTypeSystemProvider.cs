@@ -30,20 +30,20 @@ namespace Privalix.TwinCAT.TypeSystem
 			// The out handle is declared with using so it is released when the method exits,
 			// including when NativeException.Throw leaves the method; the returned wrapper is
 			// built from the same pointer before that release runs.
-			using var __p1 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
 				// Only a negative native result counts as failure; zero and positive results,
 				// including non-error status codes, fall through and the handle is used.
-				__ret = Native.ITcTypeSystemProvider_CreateIndex(GetHandle(), Dim, Indices, __Indices_count, out __p1.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateIndex(GetHandle(), Dim, Indices, __Indices_count, out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
 			// A successful call can still leave the handle empty, and in that case the method
 			// returns null rather than throwing, so callers must check the result.
-			return (bool)__p1 ? new TcIndexImpl(__p1.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcIndexImpl(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateIndexRange method creates an instance of TcIndexRange.
@@ -60,19 +60,19 @@ namespace Privalix.TwinCAT.TypeSystem
 			var __lBound_count = (lBound?.Length) ?? (0);
 			var __uBound_count = (uBound?.Length) ?? (0);
 			// Disposed on every exit path, like the handles in the other factory methods.
-			using var __p2 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
 				// Dim is passed separately from both counts because the dimension is not derived
 				// from either array length.
-				__ret = Native.ITcTypeSystemProvider_CreateIndexRange(GetHandle(), Dim, lBound, __lBound_count, uBound, __uBound_count, out __p2.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateIndexRange(GetHandle(), Dim, lBound, __lBound_count, uBound, __uBound_count, out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
 			// An empty handle on success gives null instead of an exception.
-			return (bool)__p2 ? new TcIndexRangeImpl(__p2.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcIndexRangeImpl(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateLangTxt method creates an instance of TcLangTxt.
@@ -93,24 +93,24 @@ namespace Privalix.TwinCAT.TypeSystem
 			// The string wrappers must outlive the native call because it reads their m_str
 			// pointers; the using block keeps them alive until after the returned wrapper is
 			// built.
-			using (var __p3 = new StringWrapper(Text))
-			using (var __p4 = new StringWrapper(TextId))
-			using (var __p5 = new StringWrapperCollection(pTTs))
-			using (var __p6 = new SharedHandle())
+			using (var textStr = new StringWrapper(Text))
+			using (var textIdStr = new StringWrapper(TextId))
+			using (var pTTsStrs = new StringWrapperCollection(pTTs))
+			using (var result = new SharedHandle())
 			{
-				int __ret;
+				int hr;
 				{
 					// The string collection is cast to an IntPtr array for the call, and its Count
 					// is passed alongside it.
-					__ret = Native.ITcTypeSystemProvider_CreateLangTxt(GetHandle(), __p3.m_str, __p4.m_str, (IntPtr[])__p5, __p5.Count, pLcIds, __pLcIds_count, out __p6.Ptr);
-					if (__ret < 0)
+					hr = Native.ITcTypeSystemProvider_CreateLangTxt(GetHandle(), textStr.m_str, textIdStr.m_str, (IntPtr[])pTTsStrs, pTTsStrs.Count, pLcIds, __pLcIds_count, out result.Ptr);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
 				// Built inside the using block so the handle is still valid when the wrapper takes
 				// its pointer.
-				return (bool)__p6 ? new TcLangTxtImpl(__p6.Ptr) : null; // wrapper return value
+				return (bool)result ? new TcLangTxtImpl(result.Ptr) : null; // wrapper return value
 			}
 		}
 		/// <summary class="factory">
@@ -123,16 +123,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// ByteSize is forwarded unchecked, so zero or negative sizes are left to the native
 			// side to accept or reject.
-			using var __p7 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateBuffer(GetHandle(), Mode, ByteSize, out __p7.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateBuffer(GetHandle(), Mode, ByteSize, out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p7 ? new TcBuffer(__p7.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcBuffer(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateNvp method creates an instance of TcNvp.
@@ -144,20 +144,20 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// Value is marshalled through a VariantWrapper whose memory is freed when the block
 			// ends, after the native call has returned.
-			using (var __p8 = new StringWrapper(Name))
-			using (var __p9 = new VariantWrapper(Value))
-			using (var __p10 = new SharedHandle())
+			using (var nameStr = new StringWrapper(Name))
+			using (var valueVariant = new VariantWrapper(Value))
+			using (var result = new SharedHandle())
 			{
-				int __ret;
+				int hr;
 				{
 					// The native call receives the variant by pointer, not by value.
-					__ret = Native.ITcTypeSystemProvider_CreateNvp(GetHandle(), __p8.m_str, __p9.Pointer, out __p10.Ptr);
-					if (__ret < 0)
+					hr = Native.ITcTypeSystemProvider_CreateNvp(GetHandle(), nameStr.m_str, valueVariant.Pointer, out result.Ptr);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
-				return (bool)__p10 ? new TcNvpImpl(__p10.Ptr) : null; // wrapper return value
+				return (bool)result ? new TcNvpImpl(result.Ptr) : null; // wrapper return value
 			}
 		}
 		/// <summary class="factory">
@@ -169,20 +169,20 @@ namespace Privalix.TwinCAT.TypeSystem
 		public ITcTypeSystemEx? CreateTypeSystem(TcTarget Target, string? Name)
 		{
 			// Name may be null; it is still wrapped and passed.
-			using (var __p11 = new StringWrapper(Name))
-			using (var __p12 = new SharedHandle())
+			using (var nameStr = new StringWrapper(Name))
+			using (var result = new SharedHandle())
 			{
-				int __ret;
+				int hr;
 				{
-					__ret = Native.ITcTypeSystemProvider_CreateTypeSystem(GetHandle(), Target, __p11.m_str, out __p12.Ptr);
-					if (__ret < 0)
+					hr = Native.ITcTypeSystemProvider_CreateTypeSystem(GetHandle(), Target, nameStr.m_str, out result.Ptr);
+					if (hr < 0)
 					{
-						NativeException.Throw(__ret);
+						NativeException.Throw(hr);
 					}
 				}
 				// The result is wrapped as TcTypeSystem, which exposes the ITcTypeSystemEx
 				// interface.
-				return (bool)__p12 ? new TcTypeSystem(__p12.Ptr) : null; // wrapper return value
+				return (bool)result ? new TcTypeSystem(result.Ptr) : null; // wrapper return value
 			}
 		}
 		/// <summary class="factory">
@@ -195,16 +195,16 @@ namespace Privalix.TwinCAT.TypeSystem
 			// This collection factory and the ones after it share one pattern: a native call with
 			// only an out handle, an exception on a negative result, and null for an empty handle
 			// on success.
-			using var __p13 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateNvpCollection(GetHandle(), out __p13.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateNvpCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p13 ? new TcNvpCollection(__p13.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcNvpCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateArrayInfoCollection method creates an instance of TcArrayInfoCollection using its default interface
@@ -213,16 +213,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcArrayInfoCollection? CreateArrayInfoCollection()
 		{
-			using var __p14 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateArrayInfoCollection(GetHandle(), out __p14.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateArrayInfoCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p14 ? new TcArrayInfoCollection(__p14.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcArrayInfoCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateEnumInfoCollection method creates an instance of TcEnumInfoCollection using its default interface
@@ -231,16 +231,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcEnumInfoCollection? CreateEnumInfoCollection()
 		{
-			using var __p15 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateEnumInfoCollection(GetHandle(), out __p15.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateEnumInfoCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p15 ? new TcEnumInfoCollection(__p15.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcEnumInfoCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreatePropertyCollection method creates an instance of TcPropertyCollection using its default interface
@@ -249,16 +249,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcPropertyCollection? CreatePropertyCollection()
 		{
-			using var __p16 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreatePropertyCollection(GetHandle(), out __p16.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreatePropertyCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p16 ? new TcPropertyCollection(__p16.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcPropertyCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateNamedConstantCollection method creates an instance of TcNamedConstantCollection using its default interface
@@ -267,16 +267,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcNamedConstantCollection? CreateNamedConstantCollection()
 		{
-			using var __p17 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateNamedConstantCollection(GetHandle(), out __p17.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateNamedConstantCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p17 ? new TcNamedConstantCollection(__p17.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcNamedConstantCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateValueCollection method creates an instance of TcValueCollection using its default interface
@@ -285,16 +285,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcValueCollection? CreateValueCollection()
 		{
-			using var __p18 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateValueCollection(GetHandle(), out __p18.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateValueCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p18 ? new TcValueCollection(__p18.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcValueCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateSymbolCollection method creates an instance of TcSymbolCollection using its default interface
@@ -303,16 +303,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcSymbolCollection? CreateSymbolCollection()
 		{
-			using var __p19 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateSymbolCollection(GetHandle(), out __p19.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateSymbolCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p19 ? new TcSymbolCollection(__p19.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcSymbolCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateMethodCollection method creates an instance of TcMethodCollection using its default interface
@@ -321,16 +321,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcMethodCollection? CreateMethodCollection()
 		{
-			using var __p20 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateMethodCollection(GetHandle(), out __p20.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateMethodCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p20 ? new TcMethodCollection(__p20.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcMethodCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateMethodParamCollection method creates an instance of TcMethodParamCollection using its default interface
@@ -339,16 +339,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcMethodParamCollection? CreateMethodParamCollection()
 		{
-			using var __p21 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateMethodParamCollection(GetHandle(), out __p21.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateMethodParamCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p21 ? new TcMethodParamCollection(__p21.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcMethodParamCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateSubItemCollection method creates an instance of TcSubItemCollection using its default interface
@@ -357,16 +357,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcSubItemCollection? CreateSubItemCollection()
 		{
-			using var __p22 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateSubItemCollection(GetHandle(), out __p22.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateSubItemCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p22 ? new TcSubItemCollection(__p22.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcSubItemCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreatePropertyItemCollection method creates an instance of TcPropertyItemCollection using its default interface
@@ -375,16 +375,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcPropertyItemCollection? CreatePropertyItemCollection()
 		{
-			using var __p23 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreatePropertyItemCollection(GetHandle(), out __p23.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreatePropertyItemCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p23 ? new TcPropertyItemCollection(__p23.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcPropertyItemCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateRelationCollection method creates an instance of TcRelationCollection using its default interface
@@ -393,16 +393,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcRelationCollection? CreateRelationCollection()
 		{
-			using var __p24 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateRelationCollection(GetHandle(), out __p24.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateRelationCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p24 ? new TcRelationCollection(__p24.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcRelationCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateRelationMapEntryCollection method creates an instance of TcRelationMapEntryCollection using its default interface
@@ -411,16 +411,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcRelationMapEntryCollection? CreateRelationMapEntryCollection()
 		{
-			using var __p25 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateRelationMapEntryCollection(GetHandle(), out __p25.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateRelationMapEntryCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p25 ? new TcRelationMapEntryCollection(__p25.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcRelationMapEntryCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateTypeCollection method creates an instance of TcTypeCollection using its default interface
@@ -429,16 +429,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcTypeCollection? CreateTypeCollection()
 		{
-			using var __p26 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateTypeCollection(GetHandle(), out __p26.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateTypeCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p26 ? new TcTypeCollection(__p26.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcTypeCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateTypeRefCollection method creates an instance of TcTypeRefCollection using its default interface
@@ -447,16 +447,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcTypeRefCollection? CreateTypeRefCollection()
 		{
-			using var __p27 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateTypeRefCollection(GetHandle(), out __p27.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateTypeRefCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p27 ? new TcTypeRefCollection(__p27.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcTypeRefCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateFormatCollection method creates an instance of TcFormatCollection using its default interface
@@ -465,16 +465,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcFormatCollection? CreateFormatCollection()
 		{
-			using var __p28 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateFormatCollection(GetHandle(), out __p28.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateFormatCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p28 ? new TcFormatCollection(__p28.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcFormatCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateDefaultCollection method creates an instance of TcDefaultCollection using its default interface
@@ -483,16 +483,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcDefaultCollection? CreateDefaultCollection()
 		{
-			using var __p29 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateDefaultCollection(GetHandle(), out __p29.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateDefaultCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p29 ? new TcDefaultCollection(__p29.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcDefaultCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateCauseRemedyCollection method creates an instance of TcCauseRemedyCollection using its default interface
@@ -501,16 +501,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcCauseRemedyCollection? CreateCauseRemedyCollection()
 		{
-			using var __p30 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateCauseRemedyCollection(GetHandle(), out __p30.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateCauseRemedyCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p30 ? new TcCauseRemedyCollection(__p30.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcCauseRemedyCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateEventInfoCollection method creates an instance of TcEventInfoCollection using its default interface
@@ -519,16 +519,16 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcEventInfoCollection? CreateEventInfoCollection()
 		{
-			using var __p31 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateEventInfoCollection(GetHandle(), out __p31.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateEventInfoCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p31 ? new TcEventInfoCollection(__p31.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcEventInfoCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateTypeSystemCollection method creates an instance of TcTypeSystemCollection using its default interface
@@ -537,48 +537,48 @@ namespace Privalix.TwinCAT.TypeSystem
 		/// <returns>Interface pointer belongs to created instance</returns>
 		public ITcTypeSystemCollection? CreateTypeSystemCollection()
 		{
-			using var __p32 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateTypeSystemCollection(GetHandle(), out __p32.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateTypeSystemCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p32 ? new TcTypeSystemCollection(__p32.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcTypeSystemCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateGuidCollection method creates an instance of TcGuidCollection.
 		/// </summary>
 		public ITcGuidCollection? CreateGuidCollection()
 		{
-			using var __p33 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateGuidCollection(GetHandle(), out __p33.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateGuidCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p33 ? new TcGuidCollection(__p33.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcGuidCollection(result.Ptr) : null; // wrapper return value
 		}
 		/// <summary class="factory">
 		/// The CreateStringCollection method creates an instance of TcStringCollection.
 		/// </summary>
 		public ITcStringCollection? CreateStringCollection()
 		{
-			using var __p34 = new SharedHandle();
-			int __ret;
+			using var result = new SharedHandle();
+			int hr;
 			{
-				__ret = Native.ITcTypeSystemProvider_CreateStringCollection(GetHandle(), out __p34.Ptr);
-				if (__ret < 0)
+				hr = Native.ITcTypeSystemProvider_CreateStringCollection(GetHandle(), out result.Ptr);
+				if (hr < 0)
 				{
-					NativeException.Throw(__ret);
+					NativeException.Throw(hr);
 				}
 			}
-			return (bool)__p34 ? new TcStringCollection(__p34.Ptr) : null; // wrapper return value
+			return (bool)result ? new TcStringCollection(result.Ptr) : null; // wrapper return value
 		}
 	}
 }

@@ -137,15 +137,15 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-				using (SharedHandle t2h = new SharedHandle())
+				using (SharedHandle result = new SharedHandle())
 				{
-					int hr = Native.ITcValueCollection_get_Item(GetHandle(), Index, out t2h.Ptr);
+					int hr = Native.ITcValueCollection_get_Item(GetHandle(), Index, out result.Ptr);
 					if (hr < 0)
 					{
 						NativeException.Throw(hr);
 					}
 					// Items are wrapped as TcValue; a null pointer on success gives null.
-					return ((bool)t2h) ? new TcValue(t2h.Ptr) : null;
+					return ((bool)result) ? new TcValue(result.Ptr) : null;
 				}
             }
         }
@@ -159,27 +159,27 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcValueCollection GetItemRange(int lBound, int uBound)
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcValueCollection_GetItemRange(GetHandle(), lBound, uBound, out t2h.Ptr);
+				int hr = Native.ITcValueCollection_GetItemRange(GetHandle(), lBound, uBound, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcValueCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcValueCollection(result.Ptr) : null;
 			}
         }
 
         public object[] ToArray()
         {
-			using (ArrayWrapper t2 = new ArrayWrapper())
+			using (ArrayWrapper result = new ArrayWrapper())
 			{
-				int hr = Native.ITcValueCollection_ToArray(GetHandle(), out t2.m_psa);
+				int hr = Native.ITcValueCollection_ToArray(GetHandle(), out result.m_psa);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return t2.ToObjectArray();
+				return result.ToObjectArray();
 			}
         }
 
@@ -212,14 +212,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcValueCollection Clone()
         {
-			using (SharedHandle t2h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
-				int hr = Native.ITcValueCollection_Clone(GetHandle(), out t2h.Ptr);
+				int hr = Native.ITcValueCollection_Clone(GetHandle(), out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t2h) ? new TcValueCollection(t2h.Ptr) : null;
+				return ((bool)result) ? new TcValueCollection(result.Ptr) : null;
 			}
         }
 
@@ -248,16 +248,16 @@ namespace Privalix.TwinCAT.TypeSystem
         {
 			// A null buffer is sent with length 0, and a 4-byte array is sent with length 4.
 			int cbLength_Param = (pData == null) ? 0 : pData.Length;
-			using (SharedHandle t3h = new SharedHandle())
+			using (SharedHandle result = new SharedHandle())
 			{
 			    // Type and target are passed through unchanged; a null type becomes a zero
 			    // pointer.
-			    int hr = Native.ITcValueCollection_CreateItem(GetHandle(), ((pType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pType)), Target, (pData), cbLength_Param, out t3h.Ptr);
+			    int hr = Native.ITcValueCollection_CreateItem(GetHandle(), ((pType == null) ? IntPtr.Zero : HandleOwner.GetHandlePtr(pType)), Target, (pData), cbLength_Param, out result.Ptr);
 				if (hr < 0)
 				{
 					NativeException.Throw(hr);
 				}
-				return ((bool)t3h) ? new TcValue(t3h.Ptr) : null;
+				return ((bool)result) ? new TcValue(result.Ptr) : null;
 			}
         }
 
