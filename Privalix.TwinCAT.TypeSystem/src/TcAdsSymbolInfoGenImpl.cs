@@ -88,9 +88,9 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     NativeException.Throw(hr);
                 }
-                byte[] SymbolFileBytes2;
-                SymbolFileBytesAW.ToArray(out SymbolFileBytes2);
-                return SymbolFileBytes2;
+                byte[] symbolFileBytes;
+                SymbolFileBytesAW.ToArray(out symbolFileBytes);
+                return symbolFileBytes;
             }
         }
     }

@@ -97,8 +97,8 @@ namespace Privalix.TwinCAT.TypeSystem
         public void SetDataAt(long BitOffSet, long BitSize, byte[] pData) {
             // A null array is passed on with a length of zero, leaving the native side to accept
             // or reject an empty write.
-            int n2 = pData == null ? 0 : pData.Length;
-            int hr = Native.ITcBuffer_SetDataAt(GetHandle(), BitOffSet, BitSize, pData, n2);
+            int dataLength = pData == null ? 0 : pData.Length;
+            int hr = Native.ITcBuffer_SetDataAt(GetHandle(), BitOffSet, BitSize, pData, dataLength);
             if (hr < 0) NativeException.Throw(hr);
         }
         public void Resize(long NewByteSize, bool CopyData) {

@@ -36,14 +36,14 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                using (ArrayWrapper ret2 = new ArrayWrapper())
+                using (ArrayWrapper result = new ArrayWrapper())
                 {
-                    int hr = Native.ITcLangTxt_get_Translations(GetHandle(), out ret2.m_psa);
+                    int hr = Native.ITcLangTxt_get_Translations(GetHandle(), out result.m_psa);
                     if (hr < 0)
                     {
                         NativeException.Throw(hr);
                     }
-                    return ret2.ToStringArray();
+                    return result.ToStringArray();
                 }
             }
         }

@@ -589,12 +589,12 @@ namespace Privalix.TwinCAT.TypeSystem
                 // Both wrappers are stacked in one using, so the instance name string and the
                 // returned array are freed together.
                 using (StringWrapper str_InstanceName = new StringWrapper(InstanceName))
-                using (ArrayWrapper arrlandata_SymbolInfo = new ArrayWrapper())
+                using (ArrayWrapper arr_SymbolInfo = new ArrayWrapper())
                 {
-                    hr = Native.ITcModule_SymbolInfo(GetHandle(), ObjectId, str_InstanceName.m_str, Version, Content, out arrlandata_SymbolInfo.m_psa);
+                    hr = Native.ITcModule_SymbolInfo(GetHandle(), ObjectId, str_InstanceName.m_str, Version, Content, out arr_SymbolInfo.m_psa);
                     if (hr < 0) NativeException.Throw(hr);
                     byte[] SymbolInfo;
-                    arrlandata_SymbolInfo.ToArray(out SymbolInfo);
+                    arr_SymbolInfo.ToArray(out SymbolInfo);
                     return SymbolInfo;
                 }
         }
@@ -603,12 +603,12 @@ namespace Privalix.TwinCAT.TypeSystem
                 int hr;
 
                 using (StringWrapper str_InstanceName = new StringWrapper(InstanceName))
-                using (ArrayWrapper arrlandata_SymbolInfo = new ArrayWrapper())
+                using (ArrayWrapper arr_SymbolInfo = new ArrayWrapper())
                 {
-                    hr = Native.ITcModule_SymbolInfoOfCtx(GetHandle(), ObjectId, CtxId, str_InstanceName.m_str, Version, Content, out arrlandata_SymbolInfo.m_psa);
+                    hr = Native.ITcModule_SymbolInfoOfCtx(GetHandle(), ObjectId, CtxId, str_InstanceName.m_str, Version, Content, out arr_SymbolInfo.m_psa);
                     if (hr < 0) NativeException.Throw(hr);
                     byte[] SymbolInfo;
-                    arrlandata_SymbolInfo.ToArray(out SymbolInfo);
+                    arr_SymbolInfo.ToArray(out SymbolInfo);
                     return SymbolInfo;
                 }
         }

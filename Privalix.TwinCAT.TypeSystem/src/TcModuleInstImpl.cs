@@ -123,14 +123,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
 		public void ExportTmi(TcTmcExportFlags Flags, string Path, string VendorName, byte[] VendorImage)
 		{
-			using (var strData = new StringWrapper(Path))
+			using (var pathStr = new StringWrapper(Path))
 			{
-				using (var strData1 = new StringWrapper(VendorName))
+				using (var vendorNameStr = new StringWrapper(VendorName))
 				{
 					// A null image is sent with a size of zero, so the native call receives a
 					// length that matches the buffer rather than dereferencing a missing array.
 					var nSize = (null == VendorImage) ? 0 : VendorImage.Length;
-					var hr = Native.ITcModuleInst_ExportTmi(GetHandle(), Flags, strData.m_str, strData1.m_str, VendorImage, nSize);
+					var hr = Native.ITcModuleInst_ExportTmi(GetHandle(), Flags, pathStr.m_str, vendorNameStr.m_str, VendorImage, nSize);
 					if (hr < 0) NativeException.Throw(hr);
 				}
 			} 
@@ -252,13 +252,13 @@ namespace Privalix.TwinCAT.TypeSystem
 
 		public void ImportTmiStr(string sModule, string sDTs, string sTTs)
 		{
-			using (var strData = new StringWrapper(sModule))
+			using (var moduleStr = new StringWrapper(sModule))
 			{
-				using (var strData1 = new StringWrapper(sDTs))
+				using (var dtsStr = new StringWrapper(sDTs))
 				{
-					using (var strData2 = new StringWrapper(sTTs))
+					using (var ttsStr = new StringWrapper(sTTs))
 					{
-						var hr = Native.ITcModuleInst_ImportTmiStr(GetHandle(), strData.m_str, strData1.m_str, strData2.m_str);
+						var hr = Native.ITcModuleInst_ImportTmiStr(GetHandle(), moduleStr.m_str, dtsStr.m_str, ttsStr.m_str);
 						if (hr < 0) NativeException.Throw(hr);
 					}
 				}
@@ -269,19 +269,19 @@ namespace Privalix.TwinCAT.TypeSystem
 		{
 			// The incoming ref values only seed the wrappers; the native call overwrites all three
 			// through out parameters.
-			using (var strData = new StringWrapper(psModule))
+			using (var moduleStr = new StringWrapper(psModule))
 			{
-				using (var strData0 = new StringWrapper(psDTs))
+				using (var dtsStr = new StringWrapper(psDTs))
 				{
-					using (var strData1 = new StringWrapper(psTTs))
+					using (var ttsStr = new StringWrapper(psTTs))
 					{
-						var hr = Native.ITcModuleInst_ExportTmiStr(GetHandle(), Flags, out strData.m_str, out strData0.m_str, out strData1.m_str);
+						var hr = Native.ITcModuleInst_ExportTmiStr(GetHandle(), Flags, out moduleStr.m_str, out dtsStr.m_str, out ttsStr.m_str);
 						if (hr < 0) NativeException.Throw(hr);
 						// The ref strings are assigned only after a successful call, so on failure
 						// the caller's variables keep their old values.
-						psModule = strData.ToString();
-						psDTs = strData0.ToString();
-						psTTs = strData1.ToString();
+						psModule = moduleStr.ToString();
+						psDTs = dtsStr.ToString();
+						psTTs = ttsStr.ToString();
 					}
 				}
 			} 

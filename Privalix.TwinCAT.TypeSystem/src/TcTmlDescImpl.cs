@@ -54,19 +54,19 @@ namespace Privalix.TwinCAT.TypeSystem
 
 		public void ExportTmlStr(out string pDTs, out string pLics, out string pLib)
 		{
-			using (var strData = new StringWrapper())
+			using (var dtsStr = new StringWrapper())
 			{
-				using (var strData0 = new StringWrapper())
+				using (var licsStr = new StringWrapper())
 				{
-					using (var strData1 = new StringWrapper())
+					using (var libStr = new StringWrapper())
 					{
 						// All three strings come from one native call, and the out parameters are
 						// set only after it succeeds.
-						var hr = Native.ITcTmlDesc_ExportTmlStr(GetHandle(), out strData.m_str, out strData0.m_str, out strData1.m_str);
+						var hr = Native.ITcTmlDesc_ExportTmlStr(GetHandle(), out dtsStr.m_str, out licsStr.m_str, out libStr.m_str);
 						if (hr < 0) NativeException.Throw(hr);
-						pDTs = strData.ToString();
-						pLics = strData0.ToString();
-						pLib = strData1.ToString();
+						pDTs = dtsStr.ToString();
+						pLics = licsStr.ToString();
+						pLib = libStr.ToString();
 					}
 				}
 			} 

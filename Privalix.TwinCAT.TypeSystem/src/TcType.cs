@@ -487,10 +487,10 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public void AddTmpProperty(string Name, string Value, string Description)
         {
-            using var wrapper = new StringWrapper(Name);
-            using var wrapper1 = new StringWrapper(Value);
-            using var wrapper2 = new StringWrapper(Description);
-            var ret = Native.ITcType_AddTmpProperty(base.GetHandle(), wrapper.m_str, wrapper1.m_str, wrapper2.m_str);
+            using var nameStr = new StringWrapper(Name);
+            using var valueStr = new StringWrapper(Value);
+            using var descriptionStr = new StringWrapper(Description);
+            var ret = Native.ITcType_AddTmpProperty(base.GetHandle(), nameStr.m_str, valueStr.m_str, descriptionStr.m_str);
             if (ret < 0)
                 NativeException.Throw(ret);
         }
@@ -693,13 +693,13 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             // Both arguments are marshalled as variants, so their managed runtime types determine
             // what native code receives.
-            using var wrapper = new VariantWrapper(Data);
-            using var wrapper1 = new VariantWrapper(Format);
-            using var wrapper2 = new StringWrapper();
-            var ret = Native.ITcType_ByteArrayToString(base.GetHandle(), wrapper.Pointer, wrapper1.Pointer, out wrapper2.m_str);
+            using var dataVariant = new VariantWrapper(Data);
+            using var formatVariant = new VariantWrapper(Format);
+            using var result = new StringWrapper();
+            var ret = Native.ITcType_ByteArrayToString(base.GetHandle(), dataVariant.Pointer, formatVariant.Pointer, out result.m_str);
             if (ret < 0)
                 NativeException.Throw(ret);
-            return wrapper2.ToString();
+            return result.ToString();
         }
 
         public object StringToByteArray(string valueStr)
@@ -707,11 +707,11 @@ namespace Privalix.TwinCAT.TypeSystem
             using var wrapper = new StringWrapper(valueStr);
             // The output variant is converted back with ToObject, so the returned object's runtime
             // type depends on what native code stored.
-            using var wrapper1 = new VariantWrapper();
-            var ret = Native.ITcType_StringToByteArray(base.GetHandle(), wrapper.m_str, wrapper1.Pointer);
+            using var result = new VariantWrapper();
+            var ret = Native.ITcType_StringToByteArray(base.GetHandle(), wrapper.m_str, result.Pointer);
             if (ret < 0)
                 NativeException.Throw(ret);
-            return wrapper1.ToObject();
+            return result.ToObject();
         }
 
         /// <summary>
@@ -872,12 +872,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public string CreateCSignatureOfMethod(uint MethodIdx, bool IgnoreParamNames, string Owner)
         {
-            using var wrapper = new StringWrapper(Owner);
-            using var wrapper1 = new StringWrapper();
-            var ret = Native.ITcType_CreateCSignatureOfMethod(GetHandle(), MethodIdx, IgnoreParamNames, wrapper.m_str, out wrapper1.m_str);
+            using var ownerStr = new StringWrapper(Owner);
+            using var result = new StringWrapper();
+            var ret = Native.ITcType_CreateCSignatureOfMethod(GetHandle(), MethodIdx, IgnoreParamNames, ownerStr.m_str, out result.m_str);
             if (ret < 0)
                 NativeException.Throw(ret);
-            return wrapper1.ToString();
+            return result.ToString();
         }
 
         /// <summary>
@@ -898,13 +898,13 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public string CreateCDefinitionOfMethod(uint MethodIdx, string Owner, string CustomImpl)
         {
-            using var wrapper = new StringWrapper(Owner);
-            using var wrapper1 = new StringWrapper(CustomImpl);
-            using var wrapper2 = new StringWrapper();
-            var ret = Native.ITcType_CreateCDefinitionOfMethod(GetHandle(), MethodIdx, wrapper.m_str, wrapper1.m_str, out wrapper2.m_str);
+            using var ownerStr = new StringWrapper(Owner);
+            using var customImplStr = new StringWrapper(CustomImpl);
+            using var result = new StringWrapper();
+            var ret = Native.ITcType_CreateCDefinitionOfMethod(GetHandle(), MethodIdx, ownerStr.m_str, customImplStr.m_str, out result.m_str);
             if (ret < 0)
                 NativeException.Throw(ret);
-            return wrapper2.ToString();
+            return result.ToString();
         }
 
         public uint MethodCount

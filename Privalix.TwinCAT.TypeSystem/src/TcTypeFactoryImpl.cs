@@ -36,14 +36,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcType CreateTypeFromDesc(ITcTypeDesc pTypeDescr)
         {
-            using (SharedHandle ret2 = new SharedHandle())
+            using (SharedHandle ret = new SharedHandle())
             {
-                int hr = Native.ITcTypeFactory_CreateTypeFromDesc(GetHandle(), pTypeDescr != null ? HandleOwner.GetHandlePtr(pTypeDescr) : IntPtr.Zero, out ret2.Ptr);
+                int hr = Native.ITcTypeFactory_CreateTypeFromDesc(GetHandle(), pTypeDescr != null ? HandleOwner.GetHandlePtr(pTypeDescr) : IntPtr.Zero, out ret.Ptr);
                 if (hr < 0)
                 {
                     NativeException.Throw(hr);
                 }
-                return ret2 ? new TcTypeImpl(ret2.Ptr) : (ITcType)null;
+                return ret ? new TcTypeImpl(ret.Ptr) : (ITcType)null;
             }
         }
 
@@ -54,14 +54,14 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             using (StringWrapper StringSW = new StringWrapper(String))
             {
-                using (SharedHandle ret2 = new SharedHandle())
+                using (SharedHandle ret = new SharedHandle())
                 {
-                    int hr = Native.ITcTypeFactory_CreateTypeFromXmlString(GetHandle(), StringSW.m_str, out ret2.Ptr);
+                    int hr = Native.ITcTypeFactory_CreateTypeFromXmlString(GetHandle(), StringSW.m_str, out ret.Ptr);
                     if (hr < 0)
                     {
                         NativeException.Throw(hr);
                     }
-                    return ret2 ? new TcTypeImpl(ret2.Ptr) : (ITcType)null;
+                    return ret ? new TcTypeImpl(ret.Ptr) : (ITcType)null;
                 }
             }
         }
@@ -73,14 +73,14 @@ namespace Privalix.TwinCAT.TypeSystem
         public ITcType CreateTypeFromBinaryBuffer(byte[] pBuffer)
         {
             int noOfBytes = pBuffer == null ? 0 : pBuffer.Length;
-            using (SharedHandle ret2 = new SharedHandle())
+            using (SharedHandle ret = new SharedHandle())
             {
-                int hr = Native.ITcTypeFactory_CreateTypeFromBinaryBuffer(GetHandle(), pBuffer, noOfBytes, out ret2.Ptr);
+                int hr = Native.ITcTypeFactory_CreateTypeFromBinaryBuffer(GetHandle(), pBuffer, noOfBytes, out ret.Ptr);
                 if (hr < 0)
                 {
                     NativeException.Throw(hr);
                 }
-                return ret2 ? new TcTypeImpl(ret2.Ptr) : (ITcType)null;
+                return ret ? new TcTypeImpl(ret.Ptr) : (ITcType)null;
             }
         }
 
@@ -162,14 +162,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcType CreateArrayType(ITcTypeRef pBaseType, ITcArrayInfoCollection pArrayInfos)
         {
-            using (SharedHandle ret2 = new SharedHandle())
+            using (SharedHandle ret = new SharedHandle())
             {
-                int hr = Native.ITcTypeFactory_CreateArrayType(GetHandle(), pBaseType != null ? HandleOwner.GetHandlePtr(pBaseType) : IntPtr.Zero, pArrayInfos != null ? HandleOwner.GetHandlePtr(pArrayInfos) : IntPtr.Zero, out ret2.Ptr);
+                int hr = Native.ITcTypeFactory_CreateArrayType(GetHandle(), pBaseType != null ? HandleOwner.GetHandlePtr(pBaseType) : IntPtr.Zero, pArrayInfos != null ? HandleOwner.GetHandlePtr(pArrayInfos) : IntPtr.Zero, out ret.Ptr);
                 if (hr < 0)
                 {
                     NativeException.Throw(hr);
                 }
-                return ret2 ? new TcTypeImpl(ret2.Ptr) : (ITcType)null;
+                return ret ? new TcTypeImpl(ret.Ptr) : (ITcType)null;
             }
         }
 
@@ -251,14 +251,14 @@ namespace Privalix.TwinCAT.TypeSystem
 
         public ITcTypeDesc CreateTypeDesc(TcTypeCategory Cat)
         {
-            using (SharedHandle ret2 = new SharedHandle())
+            using (SharedHandle ret = new SharedHandle())
             {
-                int hr = Native.ITcTypeFactory_CreateTypeDesc(GetHandle(), Cat, out ret2.Ptr);
+                int hr = Native.ITcTypeFactory_CreateTypeDesc(GetHandle(), Cat, out ret.Ptr);
                 if (hr < 0)
                 {
                     NativeException.Throw(hr);
                 }
-                return ret2 ? new TcTypeDescImpl(ret2.Ptr) : (ITcTypeDesc)null;
+                return ret ? new TcTypeDescImpl(ret.Ptr) : (ITcTypeDesc)null;
             }
         }
 
@@ -286,14 +286,14 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         public ITcType CreateStringType(long nCharacters, long CharByteSize = 1L)
         {
-            using (SharedHandle ret2 = new SharedHandle())
+            using (SharedHandle ret = new SharedHandle())
             {
-                int hr = Native.ITcTypeFactory_CreateStringType(GetHandle(), nCharacters, CharByteSize, out ret2.Ptr);
+                int hr = Native.ITcTypeFactory_CreateStringType(GetHandle(), nCharacters, CharByteSize, out ret.Ptr);
                 if (hr < 0)
                 {
                     NativeException.Throw(hr);
                 }
-                return ret2 ? new TcTypeImpl(ret2.Ptr) : (ITcType)null;
+                return ret ? new TcTypeImpl(ret.Ptr) : (ITcType)null;
             }
         }
 

@@ -93,8 +93,8 @@ namespace Privalix.TwinCAT.TypeSystem
             }
         }
         public void SetDataAt(long BitOffSet, long BitSize, byte[] pData) {
-            int n2 = pData == null ? 0 : pData.Length;
-            int hr = Native.ITcBuffer_SetDataAt(GetHandle(), BitOffSet, BitSize, pData, n2);
+            int dataLength = pData == null ? 0 : pData.Length;
+            int hr = Native.ITcBuffer_SetDataAt(GetHandle(), BitOffSet, BitSize, pData, dataLength);
             if (hr < 0) NativeException.Throw(hr);
         }
         public void Resize(long NewByteSize, bool CopyData) {
@@ -144,8 +144,8 @@ namespace Privalix.TwinCAT.TypeSystem
         public void SetElementData(long Idx, byte[] pData) {
             // A null array is sent as a zero-length write, and the native call decides whether
             // that is valid for the element.
-            int n2 = pData == null ? 0 : pData.Length;
-            int hr = Native.ITcTypedBuffer_SetElementData(GetHandle(), Idx, pData, n2);
+            int dataLength = pData == null ? 0 : pData.Length;
+            int hr = Native.ITcTypedBuffer_SetElementData(GetHandle(), Idx, pData, dataLength);
             if (hr < 0) NativeException.Throw(hr);
         }
     }
