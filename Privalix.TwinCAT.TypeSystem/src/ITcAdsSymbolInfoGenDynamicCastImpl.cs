@@ -14,7 +14,7 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         ITcTypeSystemEx ITcAdsSymbolInfoGen.TypeSystem
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcAdsSymbolInfoGen>().TypeSystem; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcAdsSymbolInfoGen>().TypeSystem; }
         }
 
         /// <summary>
@@ -23,17 +23,17 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         void ITcAdsSymbolInfoGen.AddNewSymbol(string Name, Guid TypeId, int Port, long IndexGroup, long IndexOffset, ITcPropertyCollection? pProps, string? Comment)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcAdsSymbolInfoGen>().AddNewSymbol(Name, TypeId, Port, IndexGroup, IndexOffset, pProps, Comment);
+            ((HandleOwner)this).GetQueryInterface<ITcAdsSymbolInfoGen>().AddNewSymbol(Name, TypeId, Port, IndexGroup, IndexOffset, pProps, Comment);
         }
 
         void ITcAdsSymbolInfoGen.AddSymbol(ITcSymbol pSymbol)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcAdsSymbolInfoGen>().AddSymbol(pSymbol);
+            ((HandleOwner)this).GetQueryInterface<ITcAdsSymbolInfoGen>().AddSymbol(pSymbol);
         }
 
         void ITcAdsSymbolInfoGen.Reset()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcAdsSymbolInfoGen>().Reset();
+            ((HandleOwner)this).GetQueryInterface<ITcAdsSymbolInfoGen>().Reset();
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         byte[] ITcAdsSymbolInfoGen.GenerateSymbolInfoOfPort(int Port, TcSymbolHdrVer Version, TcSymbolInfoContent Content)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcAdsSymbolInfoGen>().GenerateSymbolInfoOfPort(Port, Version, Content);
+            return ((HandleOwner)this).GetQueryInterface<ITcAdsSymbolInfoGen>().GenerateSymbolInfoOfPort(Port, Version, Content);
         }
     }
 }

@@ -15,33 +15,33 @@ namespace Privalix.TwinCAT.TypeSystem
     [DynamicInterfaceCastableImplementation]
     internal interface ITcArrayInfoCollectionDynamicCastImpl : ITcArrayInfoCollection, IEnumerable<ITcArrayInfo>, IEnumerable, IDynamicCastable, IDisposable
     {
-        int ITcArrayInfoCollection.Size => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().Size;
-        ITcArrayInfo ITcArrayInfoCollection.this[int Index] => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>()[Index];
-        ITcArrayInfoCollection ITcArrayInfoCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().GetItemRange(lBound, uBound);
-        object[] ITcArrayInfoCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().ToArray();
-        void ITcArrayInfoCollection.AddItem(ITcArrayInfo pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().AddItem(pItem);
-        void ITcArrayInfoCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveItemRange(lBound, uBound);
-        void ITcArrayInfoCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveAll();
-        ITcArrayInfoCollection ITcArrayInfoCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().Clone();
-        void ITcArrayInfoCollection.RemoveItem(ITcArrayInfo pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveItem(pItem);
-        void ITcArrayInfoCollection.SetItem(int Index, ITcArrayInfo pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().SetItem(Index, pType);
-        string ITcArrayInfoCollection.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().ToXmlString();
+        int ITcArrayInfoCollection.Size => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().Size;
+        ITcArrayInfo ITcArrayInfoCollection.this[int Index] => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>()[Index];
+        ITcArrayInfoCollection ITcArrayInfoCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().GetItemRange(lBound, uBound);
+        object[] ITcArrayInfoCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().ToArray();
+        void ITcArrayInfoCollection.AddItem(ITcArrayInfo pItem) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().AddItem(pItem);
+        void ITcArrayInfoCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveItemRange(lBound, uBound);
+        void ITcArrayInfoCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveAll();
+        ITcArrayInfoCollection ITcArrayInfoCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().Clone();
+        void ITcArrayInfoCollection.RemoveItem(ITcArrayInfo pItem) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().RemoveItem(pItem);
+        void ITcArrayInfoCollection.SetItem(int Index, ITcArrayInfo pType) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().SetItem(Index, pType);
+        string ITcArrayInfoCollection.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().ToXmlString();
 
         /// <summary>
         /// The total is returned as a long, so a product of large dimension counts is not squeezed
         /// into an int here.
         /// </summary>
-        long ITcArrayInfoCollection.TotalElementCount => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().TotalElementCount;
+        long ITcArrayInfoCollection.TotalElementCount => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().TotalElementCount;
         /// <summary>
         /// The lower bound is signed but Elements is unsigned. For example, lBound -1 with Elements
         /// 3 is passed exactly as given, and no range check happens in this adapter.
         /// </summary>
-        ITcArrayInfo ITcArrayInfoCollection.CreateItem(int lBound, uint Elements, uint Lvl, uint PtrTo, bool IsRef) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().CreateItem(lBound, Elements, Lvl, PtrTo, IsRef);
-        ITcIndexRange ITcArrayInfoCollection.CreateIndexRange() => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().CreateIndexRange();
+        ITcArrayInfo ITcArrayInfoCollection.CreateItem(int lBound, uint Elements, uint Lvl, uint PtrTo, bool IsRef) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().CreateItem(lBound, Elements, Lvl, PtrTo, IsRef);
+        ITcIndexRange ITcArrayInfoCollection.CreateIndexRange() => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().CreateIndexRange();
         /// <summary>
         /// The XML text is handed to the native parser as is. Malformed input fails there, not
         /// here.
         /// </summary>
-        ITcArrayInfo ITcArrayInfoCollection.CreateItemFromXmlString(string pStr) => ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfoCollection>().CreateItemFromXmlString(pStr);
+        ITcArrayInfo ITcArrayInfoCollection.CreateItemFromXmlString(string pStr) => ((HandleOwner)this).GetQueryInterface<ITcArrayInfoCollection>().CreateItemFromXmlString(pStr);
     }
 }

@@ -13,7 +13,7 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         int ITcArrayInfo.LowerBound
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().LowerBound; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().LowerBound; }
         }
 
         /// <summary>
@@ -22,42 +22,42 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         uint ITcArrayInfo.Elements
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().Elements; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().Elements; }
         }
 
         int ITcArrayInfo.UpperBound
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().UpperBound; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().UpperBound; }
         }
 
         uint ITcArrayInfo.PtrToLevel
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().PtrToLevel; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().PtrToLevel; }
         }
 
         bool ITcArrayInfo.IsPtrTo
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().IsPtrTo; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().IsPtrTo; }
         }
 
         bool ITcArrayInfo.IsRefTo
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().IsRefTo; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().IsRefTo; }
         }
 
         bool ITcArrayInfo.IsPtrRefTo
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().IsPtrRefTo; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().IsPtrRefTo; }
         }
 
         uint ITcArrayInfo.Level
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().Level; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().Level; }
         }
 
         string? ITcArrayInfo.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcArrayInfo>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcArrayInfo>().ToXmlString();
         }
     }
 }

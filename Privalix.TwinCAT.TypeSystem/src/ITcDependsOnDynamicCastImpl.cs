@@ -13,31 +13,31 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         System.Guid ITcDependsOn.Clsid
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().Clsid;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().Clsid=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().Clsid;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().Clsid=value;
         }
         string ITcDependsOn.ClassFactory
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().ClassFactory;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().ClassFactory=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().ClassFactory;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().ClassFactory=value;
         }
         string ITcDependsOn.LibId
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().LibId;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().LibId=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().LibId;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().LibId=value;
         }
         bool ITcDependsOn.IsRealTimeInstantiable
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().IsRealTimeInstantiable;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().IsRealTimeInstantiable=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().IsRealTimeInstantiable;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().IsRealTimeInstantiable=value;
         }
         /// <summary>
         /// The XML form comes entirely from the forwarded call.
         /// </summary>
-        string ITcDependsOn.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().ToXmlString();
+        string ITcDependsOn.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().ToXmlString();
         bool ITcDependsOn.IsLocked
 		{
-			get => ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOn>().IsLocked;
+			get => ((HandleOwner)this).GetQueryInterface<ITcDependsOn>().IsLocked;
 		}
     }
 }

@@ -13,26 +13,26 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         Privalix.TwinCAT.TypeSystem.ITcLangTxt ITcEventClassInfo.Comment
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().Comment;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().Comment=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().Comment;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().Comment=value;
         }
         /// <summary>
         /// The type reference object is passed through unchanged in both directions.
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcTypeRef ITcEventClassInfo.TypeRef
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().TypeRef;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().TypeRef=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().TypeRef;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().TypeRef=value;
         }
         string ITcEventClassInfo.Xml
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().Xml;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().Xml=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().Xml;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().Xml=value;
         }
         bool ITcEventClassInfo.IsLocked
 		{
-			get => ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().IsLocked;
+			get => ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().IsLocked;
 		}
-        string ITcEventClassInfo.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfo>().ToXmlString();
+        string ITcEventClassInfo.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcEventClassInfo>().ToXmlString();
     }
 }

@@ -13,13 +13,13 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         uint ITcEventMessage.Id
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().Id;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().Id=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().Id;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().Id=value;
         }
         Privalix.TwinCAT.TypeSystem.ITcLangTxt ITcEventMessage.Message
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().Message;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().Message=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().Message;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().Message=value;
         }
         /// <summary>
         /// The string array passes through as is, and this layer makes no copy. Changing an array
@@ -27,13 +27,13 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         string[] ITcEventMessage.ParaFormats
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().ParaFormats;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().ParaFormats=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().ParaFormats;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().ParaFormats=value;
         }
         bool ITcEventMessage.IsLocked
 		{
-			get => ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().IsLocked;
+			get => ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().IsLocked;
 		}
-        string ITcEventMessage.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessage>().ToXmlString();
+        string ITcEventMessage.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcEventMessage>().ToXmlString();
     }
 }

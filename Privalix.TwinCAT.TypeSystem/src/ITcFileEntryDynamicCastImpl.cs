@@ -13,48 +13,48 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         string ITcFileEntry.TargetPlatform
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().TargetPlatform;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().TargetPlatform=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().TargetPlatform;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().TargetPlatform=value;
         }
         bool ITcFileEntry.RenameDestination
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().RenameDestination;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().RenameDestination=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().RenameDestination;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().RenameDestination=value;
         }
         TwinCAT.TypeSystem.TcFileEntryEventFlags ITcFileEntry.EventFlags
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().EventFlags;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().EventFlags=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().EventFlags;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().EventFlags=value;
         }
         TwinCAT.TypeSystem.TcFileEntryType ITcFileEntry.EntryType
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().EntryType;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().EntryType=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().EntryType;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().EntryType=value;
         }
         /// <summary>
         /// The target path is the return value and the source path is the out parameter. This is
         /// the reverse of the argument order that SetSourceAndTarget takes.
         /// </summary>
-        string ITcFileEntry.GetSourceAndTarget(out string pSource) => ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().GetSourceAndTarget(out pSource);
+        string ITcFileEntry.GetSourceAndTarget(out string pSource) => ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().GetSourceAndTarget(out pSource);
         /// <summary>
         /// The source comes first and the target second, the opposite of the output order of
         /// GetSourceAndTarget.
         /// </summary>
-        void ITcFileEntry.SetSourceAndTarget(string Source, string Target)=>((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().SetSourceAndTarget(Source,Target);
+        void ITcFileEntry.SetSourceAndTarget(string Source, string Target)=>((HandleOwner)this).GetQueryInterface<ITcFileEntry>().SetSourceAndTarget(Source,Target);
         string ITcFileEntry.Execute
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().Execute;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().Execute=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().Execute;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().Execute=value;
         }
         string ITcFileEntry.Project
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().Project;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().Project=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().Project;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().Project=value;
         }
         bool ITcFileEntry.IsLocked
 		{
-			get => ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().IsLocked;
+			get => ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().IsLocked;
 		}
-        string ITcFileEntry.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntry>().ToXmlString();
+        string ITcFileEntry.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcFileEntry>().ToXmlString();
     }
 }

@@ -13,39 +13,39 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         string ITcGroup.Name
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().Name;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().Name=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().Name;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().Name=value;
         }
         string ITcGroup.DisplayName
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().DisplayName;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().DisplayName=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().DisplayName;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().DisplayName=value;
         }
         bool ITcGroup.IsDefault
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().IsDefault;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().IsDefault=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().IsDefault;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().IsDefault=value;
         }
         uint ITcGroup.SortOrder
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().SortOrder;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().SortOrder=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().SortOrder;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().SortOrder=value;
         }
         string ITcGroup.ParentGroup
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().ParentGroup;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().ParentGroup=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().ParentGroup;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcGroup>().ParentGroup=value;
         }
         /// <summary>
         /// Getting and setting image data take the same flag. Pass the same flag value to read back
         /// data that was set.
         /// </summary>
-        byte[] ITcGroup.GetImageData(bool x14) => ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().GetImageData(x14);
+        byte[] ITcGroup.GetImageData(bool x14) => ((HandleOwner)this).GetQueryInterface<ITcGroup>().GetImageData(x14);
         /// <summary>
         /// The data array is forwarded as given. A null or empty array is not checked at this
         /// layer.
         /// </summary>
-        void ITcGroup.SetImageData(bool x14, byte[] pData)=>((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().SetImageData(x14,pData);
-        string ITcGroup.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcGroup>().ToXmlString();
+        void ITcGroup.SetImageData(bool x14, byte[] pData)=>((HandleOwner)this).GetQueryInterface<ITcGroup>().SetImageData(x14,pData);
+        string ITcGroup.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcGroup>().ToXmlString();
     }
 }

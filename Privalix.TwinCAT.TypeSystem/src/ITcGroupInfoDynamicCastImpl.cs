@@ -13,23 +13,23 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         string ITcGroupInfo.Name
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().Name;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().Name;
         }
         string ITcGroupInfo.DisplayName
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().DisplayName;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().DisplayName;
         }
         bool ITcGroupInfo.IsDefault
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().IsDefault;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().IsDefault;
         }
         uint ITcGroupInfo.SortOrder
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().SortOrder;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().SortOrder;
         }
         string ITcGroupInfo.ParentGroup
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().ParentGroup;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().ParentGroup;
         }
         /// <summary>
         /// The vendor information object is handed back as the forwarded call returns it, with no
@@ -37,12 +37,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcVendorInfo ITcGroupInfo.VendorInfo
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().VendorInfo;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().VendorInfo;
         }
         /// <summary>
         /// The flag is passed on as given. Which image variant it chooses is decided by the
         /// forwarded call.
         /// </summary>
-        byte[] ITcGroupInfo.GetImageData(bool x14) => ((HandleOwner)(object)this).GetQueryInterface<ITcGroupInfo>().GetImageData(x14);
+        byte[] ITcGroupInfo.GetImageData(bool x14) => ((HandleOwner)this).GetQueryInterface<ITcGroupInfo>().GetImageData(x14);
     }
 }

@@ -13,29 +13,29 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         string ITcLangTxt.Text
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().Text; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().Text; }
         }
 
         string[]? ITcLangTxt.Translations
         {
             // Translations and TranslationsLcIds come from separate native calls, so nothing here
             // enforces that they line up.
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().Translations; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().Translations; }
         }
 
         uint[]? ITcLangTxt.TranslationsLcIds
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().TranslationsLcIds; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().TranslationsLcIds; }
         }
 
         bool ITcLangTxt.MayBeTranslated
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().MayBeTranslated; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().MayBeTranslated; }
         }
 
         string ITcLangTxt.TextId
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().TextId; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().TextId; }
         }
 
         /// <summary>
@@ -44,12 +44,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         string ITcLangTxt.GetTranslation(uint LcId)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().GetTranslation(LcId);
+            return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().GetTranslation(LcId);
         }
 
         string? ITcLangTxt.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcLangTxt>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcLangTxt>().ToXmlString();
         }
     }
 }

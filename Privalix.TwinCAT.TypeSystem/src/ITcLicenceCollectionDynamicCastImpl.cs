@@ -16,30 +16,30 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         int ITcLicenceCollection.Size
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().Size;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().Size;
         }
         TwinCAT.TypeSystem.ITcLicence ITcLicenceCollection.this[int Index]
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>()[Index];
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>()[Index];
         }
-        TwinCAT.TypeSystem.ITcLicenceCollection ITcLicenceCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().GetItemRange(lBound,uBound);
-        object[] ITcLicenceCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().ToArray();
+        TwinCAT.TypeSystem.ITcLicenceCollection ITcLicenceCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().GetItemRange(lBound,uBound);
+        object[] ITcLicenceCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().ToArray();
         /// <summary>
         /// Duplicate or null items are not filtered here. Any such rule belongs to the forwarded
         /// call.
         /// </summary>
-        void ITcLicenceCollection.AddItem(ITcLicence pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().AddItem(pItem);
-        void ITcLicenceCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().RemoveItemRange(lBound,uBound);
-        void ITcLicenceCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().RemoveAll();
-        TwinCAT.TypeSystem.ITcLicenceCollection ITcLicenceCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().Clone();
-        void ITcLicenceCollection.RemoveItem(ITcLicence pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().RemoveItem(pItem);
-        void ITcLicenceCollection.SetItem(int Index, ITcLicence pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().SetItem(Index,pType);
-        TwinCAT.TypeSystem.ITcLicence ITcLicenceCollection.LookupItem(System.Guid Id) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().LookupItem(Id);
+        void ITcLicenceCollection.AddItem(ITcLicence pItem) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().AddItem(pItem);
+        void ITcLicenceCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().RemoveItemRange(lBound,uBound);
+        void ITcLicenceCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().RemoveAll();
+        TwinCAT.TypeSystem.ITcLicenceCollection ITcLicenceCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().Clone();
+        void ITcLicenceCollection.RemoveItem(ITcLicence pItem) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().RemoveItem(pItem);
+        void ITcLicenceCollection.SetItem(int Index, ITcLicence pType) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().SetItem(Index,pType);
+        TwinCAT.TypeSystem.ITcLicence ITcLicenceCollection.LookupItem(System.Guid Id) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().LookupItem(Id);
         /// <summary>
         /// The arguments are forwarded in declared order, so the display name comes before the
         /// order number. Swapping the two strings is not caught at compile time, because both are
         /// strings.
         /// </summary>
-        TwinCAT.TypeSystem.ITcLicence ITcLicenceCollection.CreateItem(Guid LicenseId, string Display, string OrderNo, string SortOrder, uint Restriction) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicenceCollection>().CreateItem(LicenseId,Display,OrderNo,SortOrder,Restriction);
+        TwinCAT.TypeSystem.ITcLicence ITcLicenceCollection.CreateItem(Guid LicenseId, string Display, string OrderNo, string SortOrder, uint Restriction) => ((HandleOwner)this).GetQueryInterface<ITcLicenceCollection>().CreateItem(LicenseId,Display,OrderNo,SortOrder,Restriction);
     }
 }

@@ -18,23 +18,23 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         uint ITcLicence.NumInstances
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().NumInstances;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().NumInstances=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().NumInstances;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().NumInstances=value;
         }
         System.Guid ITcLicence.LicenceId
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().LicenceId;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().LicenceId=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().LicenceId;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().LicenceId=value;
         }
         string ITcLicence.OrderNo
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().OrderNo;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().OrderNo=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().OrderNo;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().OrderNo=value;
         }
         string ITcLicence.DisplayName
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().DisplayName;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().DisplayName=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().DisplayName;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().DisplayName=value;
         }
         /// <summary>
         /// The returned text object comes straight from the forwarded call, and so does the one
@@ -42,8 +42,8 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcLangTxt ITcLicence.Comment
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().Comment;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().Comment=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().Comment;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().Comment=value;
         }
         /// <summary>
         /// The byte array passes through unchanged in both directions. No length check or defensive
@@ -51,31 +51,31 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         byte[] ITcLicence.ImageData
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().ImageData;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().ImageData=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().ImageData;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().ImageData=value;
         }
         string ITcLicence.SortOrder
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().SortOrder;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().SortOrder=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().SortOrder;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().SortOrder=value;
         }
         bool ITcLicence.NoSelfGeneration
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().NoSelfGeneration;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().NoSelfGeneration=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().NoSelfGeneration;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().NoSelfGeneration=value;
         }
         uint ITcLicence.Restriction
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().Restriction;
-            set=> ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().Restriction=value;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().Restriction;
+            set=> ((HandleOwner)this).GetQueryInterface<ITcLicence>().Restriction=value;
         }
         /// <summary>
         /// Category and index are forwarded as given. Range checking for Index, and any result for
         /// an empty category, are left to the forwarded call.
         /// </summary>
-        uint ITcLicence.GetNumLicenceInfos(TwinCAT.TypeSystem.TcLicenceCategory Cat) => ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().GetNumLicenceInfos(Cat);
-        void ITcLicence.RemoveLicenceInfo(TwinCAT.TypeSystem.TcLicenceCategory Cat, uint Index)=>((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().RemoveLicenceInfo(Cat,Index);
-        void ITcLicence.RemoveAllLicenceInfos(TwinCAT.TypeSystem.TcLicenceCategory Cat)=>((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().RemoveAllLicenceInfos(Cat);
-        string ITcLicence.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcLicence>().ToXmlString();
+        uint ITcLicence.GetNumLicenceInfos(TwinCAT.TypeSystem.TcLicenceCategory Cat) => ((HandleOwner)this).GetQueryInterface<ITcLicence>().GetNumLicenceInfos(Cat);
+        void ITcLicence.RemoveLicenceInfo(TwinCAT.TypeSystem.TcLicenceCategory Cat, uint Index)=>((HandleOwner)this).GetQueryInterface<ITcLicence>().RemoveLicenceInfo(Cat,Index);
+        void ITcLicence.RemoveAllLicenceInfos(TwinCAT.TypeSystem.TcLicenceCategory Cat)=>((HandleOwner)this).GetQueryInterface<ITcLicence>().RemoveAllLicenceInfos(Cat);
+        string ITcLicence.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcLicence>().ToXmlString();
     }
 }

@@ -15,25 +15,25 @@ namespace Privalix.TwinCAT.TypeSystem
     [DynamicInterfaceCastableImplementation]
     internal interface ITcMethodCollectionDynamicCastImpl : ITcMethodCollection, IEnumerable<ITcMethod>, IEnumerable, IDynamicCastable, IDisposable
     {
-        int ITcMethodCollection.Size => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().Size;
-        ITcMethod ITcMethodCollection.this[int Index] => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>()[Index];
-        ITcMethodCollection ITcMethodCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().GetItemRange(lBound, uBound);
-        object[] ITcMethodCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().ToArray();
-        void ITcMethodCollection.AddItem(ITcMethod pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().AddItem(pItem);
-        void ITcMethodCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().RemoveItemRange(lBound, uBound);
-        void ITcMethodCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().RemoveAll();
-        ITcMethodCollection ITcMethodCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().Clone();
-        void ITcMethodCollection.RemoveItem(ITcMethod pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().RemoveItem(pItem);
-        void ITcMethodCollection.SetItem(int Index, ITcMethod pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().SetItem(Index, pType);
-        string ITcMethodCollection.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().ToXmlString();
+        int ITcMethodCollection.Size => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().Size;
+        ITcMethod ITcMethodCollection.this[int Index] => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>()[Index];
+        ITcMethodCollection ITcMethodCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().GetItemRange(lBound, uBound);
+        object[] ITcMethodCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().ToArray();
+        void ITcMethodCollection.AddItem(ITcMethod pItem) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().AddItem(pItem);
+        void ITcMethodCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().RemoveItemRange(lBound, uBound);
+        void ITcMethodCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().RemoveAll();
+        ITcMethodCollection ITcMethodCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().Clone();
+        void ITcMethodCollection.RemoveItem(ITcMethod pItem) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().RemoveItem(pItem);
+        void ITcMethodCollection.SetItem(int Index, ITcMethod pType) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().SetItem(Index, pType);
+        string ITcMethodCollection.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().ToXmlString();
 
-        ITcMethod ITcMethodCollection.LookupItem(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().LookupItem(Name);
+        ITcMethod ITcMethodCollection.LookupItem(string Name) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().LookupItem(Name);
         /// <summary>
         /// This forwards eleven positional arguments in the exact native order. The two return bit
         /// sizes are distinct longs, so swapping RetBitSizeX86 and RetBitSizeX64 would still
         /// compile while passing wrong data.
         /// </summary>
-        ITcMethod ITcMethodCollection.CreateItem(string Name, TcMethodFlags Flags, ITcTypeRef pRetType, ITcArrayInfoCollection pRetArrayInfo, long RetBitSizeX86, long RetBitSizeX64, ITcMethodParamCollection pParam, ITcMethodParamCollection pLocals, int VTableIndex, ITcPropertyCollection pProps, ITcLangTxt pComment) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().CreateItem(Name, Flags, pRetType, pRetArrayInfo, RetBitSizeX86, RetBitSizeX64, pParam, pLocals, VTableIndex, pProps, pComment);
-        ITcMethod ITcMethodCollection.CreateItemFromXmlString(string pStr) => ((HandleOwner)(object)this).GetQueryInterface<ITcMethodCollection>().CreateItemFromXmlString(pStr);
+        ITcMethod ITcMethodCollection.CreateItem(string Name, TcMethodFlags Flags, ITcTypeRef pRetType, ITcArrayInfoCollection pRetArrayInfo, long RetBitSizeX86, long RetBitSizeX64, ITcMethodParamCollection pParam, ITcMethodParamCollection pLocals, int VTableIndex, ITcPropertyCollection pProps, ITcLangTxt pComment) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().CreateItem(Name, Flags, pRetType, pRetArrayInfo, RetBitSizeX86, RetBitSizeX64, pParam, pLocals, VTableIndex, pProps, pComment);
+        ITcMethod ITcMethodCollection.CreateItemFromXmlString(string pStr) => ((HandleOwner)this).GetQueryInterface<ITcMethodCollection>().CreateItemFromXmlString(pStr);
     }
 }

@@ -14,26 +14,26 @@ namespace Privalix.TwinCAT.TypeSystem
     [DynamicInterfaceCastableImplementation]
     internal interface ITcModuleCollectionDynamicCastImpl : ITcModuleCollection, IEnumerable<ITcModule>, IEnumerable, IDynamicCastable, System.IDisposable
 	{
-		int ITcModuleCollection.Size { get => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().Size; }
+		int ITcModuleCollection.Size { get => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().Size; }
 		/// <summary>
 		/// The index is forwarded without checks. Range handling belongs to the forwarded call.
 		/// </summary>
-		TwinCAT.TypeSystem.ITcModule ITcModuleCollection.this[int Index] { get => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>()[Index]; }
+		TwinCAT.TypeSystem.ITcModule ITcModuleCollection.this[int Index] { get => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>()[Index]; }
 		/// <summary>
 		/// The bounds are passed on as given. Whether uBound is inclusive is decided by the
 		/// forwarded call.
 		/// </summary>
-		TwinCAT.TypeSystem.ITcModuleCollection ITcModuleCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().GetItemRange(lBound,uBound);
+		TwinCAT.TypeSystem.ITcModuleCollection ITcModuleCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().GetItemRange(lBound,uBound);
 		/// <summary>
 		/// The result is an untyped object array. Callers must cast each element themselves.
 		/// </summary>
-		object[] ITcModuleCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().ToArray();
-		void ITcModuleCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().RemoveItemRange(lBound,uBound);
-		void ITcModuleCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().RemoveAll();
-		void ITcModuleCollection.RemoveItem(ITcModule pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().RemoveItem(pItem);
+		object[] ITcModuleCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().ToArray();
+		void ITcModuleCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().RemoveItemRange(lBound,uBound);
+		void ITcModuleCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().RemoveAll();
+		void ITcModuleCollection.RemoveItem(ITcModule pItem) => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().RemoveItem(pItem);
 		bool ITcModuleCollection.IsLocked
 		{
-			get => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleCollection>().IsLocked;
+			get => ((HandleOwner)this).GetQueryInterface<ITcModuleCollection>().IsLocked;
 		}
 	}
 }

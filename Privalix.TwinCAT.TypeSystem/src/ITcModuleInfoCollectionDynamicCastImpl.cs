@@ -15,24 +15,24 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         int ITcModuleInfoCollection.Size
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().Size;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().Size;
         }
         Privalix.TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.this[int Index]
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>()[Index];
+            get=> ((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>()[Index];
         }
         /// <summary>
         /// There are four lookups, by key, name, class id and guid. Each one forwards its argument
         /// unchanged, and what a miss returns is decided by the forwarded call.
         /// </summary>
-        Privalix.TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItem(Guid Key) => ((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItem(Key);
+        Privalix.TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItem(Guid Key) => ((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItem(Key);
         /// <summary>
         /// Keys and Values are untyped object arrays, and each one is fetched on every access.
         /// </summary>
-        object[] ITcModuleInfoCollection.Keys=> ((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().Keys;
-        object[] ITcModuleInfoCollection.Values=> ((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().Values;
-        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByName(string Name)=>((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByName(Name);
-        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByClassId(System.Guid Id)=>((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByClassId(Id);
-        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByGuid(System.Guid Id)=>((HandleOwner)(object)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByGuid(Id);
+        object[] ITcModuleInfoCollection.Keys=> ((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().Keys;
+        object[] ITcModuleInfoCollection.Values=> ((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().Values;
+        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByName(string Name)=>((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByName(Name);
+        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByClassId(System.Guid Id)=>((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByClassId(Id);
+        TwinCAT.TypeSystem.ITcModuleInfo ITcModuleInfoCollection.LookupItemByGuid(System.Guid Id)=>((HandleOwner)this).GetQueryInterface<ITcModuleInfoCollection>().LookupItemByGuid(Id);
     }
 }

@@ -16,37 +16,37 @@ namespace Privalix.TwinCAT.TypeSystem
     [DynamicInterfaceCastableImplementation]
     internal interface ITcNvpCollectionDynamicCastImpl : ITcNvpCollection, IEnumerable<ITcNvp>, IEnumerable, IDynamicCastable, IDisposable
     {
-        int ITcNvpCollection.Size => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Size;
+        int ITcNvpCollection.Size => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().Size;
         /// <summary>
         /// The index goes through unadjusted, so its base and range are whatever the native
         /// collection defines.
         /// </summary>
-        ITcNvp ITcNvpCollection.this[int Index] => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>()[Index];
+        ITcNvp ITcNvpCollection.this[int Index] => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>()[Index];
         /// <summary>
         /// lBound and uBound are forwarded as a pair in this order. Swapping them changes the range
         /// requested from the native side.
         /// </summary>
-        ITcNvpCollection ITcNvpCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().GetItemRange(lBound, uBound);
-        object[] ITcNvpCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().ToArray();
-        void ITcNvpCollection.AddItem(ITcNvp pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().AddItem(pItem);
-        void ITcNvpCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveItemRange(lBound, uBound);
-        void ITcNvpCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveAll();
-        ITcNvpCollection ITcNvpCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Clone();
-        void ITcNvpCollection.RemoveItem(ITcNvp pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().RemoveItem(pItem);
-        void ITcNvpCollection.SetItem(int Index, ITcNvp pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().SetItem(Index, pType);
+        ITcNvpCollection ITcNvpCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().GetItemRange(lBound, uBound);
+        object[] ITcNvpCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().ToArray();
+        void ITcNvpCollection.AddItem(ITcNvp pItem) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().AddItem(pItem);
+        void ITcNvpCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().RemoveItemRange(lBound, uBound);
+        void ITcNvpCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().RemoveAll();
+        ITcNvpCollection ITcNvpCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().Clone();
+        void ITcNvpCollection.RemoveItem(ITcNvp pItem) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().RemoveItem(pItem);
+        void ITcNvpCollection.SetItem(int Index, ITcNvp pType) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().SetItem(Index, pType);
         /// <summary>
         /// The Copy flag is forwarded unchanged. Whether the value is copied is decided by the
         /// native implementation.
         /// </summary>
-        ITcNvp ITcNvpCollection.CreateItem(string Name, object Value, bool Copy) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().CreateItem(Name, Value, Copy);
-        void ITcNvpCollection.AddItemByVal(ITcNvp pNvp) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().AddItemByVal(pNvp);
-        ITcNvp ITcNvpCollection.LookupItemByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupItemByName(Name);
+        ITcNvp ITcNvpCollection.CreateItem(string Name, object Value, bool Copy) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().CreateItem(Name, Value, Copy);
+        void ITcNvpCollection.AddItemByVal(ITcNvp pNvp) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().AddItemByVal(pNvp);
+        ITcNvp ITcNvpCollection.LookupItemByName(string Name) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().LookupItemByName(Name);
         /// <summary>
         /// Override and byValue keep their positions here. Reordering the two bools would silently
         /// swap their meaning, because both have the same type.
         /// </summary>
-        void ITcNvpCollection.Import(ITcNvpCollection pSrc, bool Override, bool byValue) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().Import(pSrc, Override, byValue);
-        object ITcNvpCollection.LookupValueByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupValueByName(Name);
-        string ITcNvpCollection.LookupStrValueByName(string Name) => ((HandleOwner)(object)this).GetQueryInterface<ITcNvpCollection>().LookupStrValueByName(Name);
+        void ITcNvpCollection.Import(ITcNvpCollection pSrc, bool Override, bool byValue) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().Import(pSrc, Override, byValue);
+        object ITcNvpCollection.LookupValueByName(string Name) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().LookupValueByName(Name);
+        string ITcNvpCollection.LookupStrValueByName(string Name) => ((HandleOwner)this).GetQueryInterface<ITcNvpCollection>().LookupStrValueByName(Name);
     }
 }

@@ -16,33 +16,33 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         int ITcTmlLicenceCollection.Size
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().Size;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().Size;
         }
         TwinCAT.TypeSystem.ITcTmlLicence ITcTmlLicenceCollection.this[int Index]
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>()[Index];
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>()[Index];
         }
-        TwinCAT.TypeSystem.ITcTmlLicenceCollection ITcTmlLicenceCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().GetItemRange(lBound,uBound);
-        object[] ITcTmlLicenceCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().ToArray();
-        void ITcTmlLicenceCollection.AddItem(ITcTmlLicence pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().AddItem(pItem);
-        void ITcTmlLicenceCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveItemRange(lBound,uBound);
-        void ITcTmlLicenceCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveAll();
-        TwinCAT.TypeSystem.ITcTmlLicenceCollection ITcTmlLicenceCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().Clone();
+        TwinCAT.TypeSystem.ITcTmlLicenceCollection ITcTmlLicenceCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().GetItemRange(lBound,uBound);
+        object[] ITcTmlLicenceCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().ToArray();
+        void ITcTmlLicenceCollection.AddItem(ITcTmlLicence pItem) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().AddItem(pItem);
+        void ITcTmlLicenceCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveItemRange(lBound,uBound);
+        void ITcTmlLicenceCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveAll();
+        TwinCAT.TypeSystem.ITcTmlLicenceCollection ITcTmlLicenceCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().Clone();
         /// <summary>
         /// Item removal forwards the reference as given. How a missing item is handled is decided
         /// by the forwarded call.
         /// </summary>
-        void ITcTmlLicenceCollection.RemoveItem(ITcTmlLicence pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveItem(pItem);
-        void ITcTmlLicenceCollection.SetItem(int Index, ITcTmlLicence pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().SetItem(Index,pType);
-        TwinCAT.TypeSystem.ITcTmlLicence ITcTmlLicenceCollection.LookupItem(System.Guid Id) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().LookupItem(Id);
+        void ITcTmlLicenceCollection.RemoveItem(ITcTmlLicence pItem) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().RemoveItem(pItem);
+        void ITcTmlLicenceCollection.SetItem(int Index, ITcTmlLicence pType) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().SetItem(Index,pType);
+        TwinCAT.TypeSystem.ITcTmlLicence ITcTmlLicenceCollection.LookupItem(System.Guid Id) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().LookupItem(Id);
         /// <summary>
         /// LicenseId and OemId are both Guids, so passing them in the wrong order still compiles.
         /// Keep the order licence id first, then OEM id.
         /// </summary>
-        TwinCAT.TypeSystem.ITcTmlLicence ITcTmlLicenceCollection.CreateItem(Guid LicenseId, Guid OemId, bool NoTrial, string Comment) => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().CreateItem(LicenseId,OemId,NoTrial,Comment);
+        TwinCAT.TypeSystem.ITcTmlLicence ITcTmlLicenceCollection.CreateItem(Guid LicenseId, Guid OemId, bool NoTrial, string Comment) => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().CreateItem(LicenseId,OemId,NoTrial,Comment);
         /// <summary>
         /// The XML covers the whole collection as the forwarded call renders it.
         /// </summary>
-        string ITcTmlLicenceCollection.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicenceCollection>().ToXmlString();
+        string ITcTmlLicenceCollection.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcTmlLicenceCollection>().ToXmlString();
     }
 }

@@ -17,20 +17,20 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         System.Guid ITcTmlLicence.LicenceId
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().LicenceId;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicence>().LicenceId;
         }
         System.Guid ITcTmlLicence.OemId
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().OemId;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicence>().OemId;
         }
         bool ITcTmlLicence.NoTrialLicense
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().NoTrialLicense;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicence>().NoTrialLicense;
         }
         Privalix.TwinCAT.TypeSystem.ITcLangTxt ITcTmlLicence.Comment
         {
-            get=> ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().Comment;
+            get=> ((HandleOwner)this).GetQueryInterface<ITcTmlLicence>().Comment;
         }
-        string ITcTmlLicence.ToXmlString() => ((HandleOwner)(object)this).GetQueryInterface<ITcTmlLicence>().ToXmlString();
+        string ITcTmlLicence.ToXmlString() => ((HandleOwner)this).GetQueryInterface<ITcTmlLicence>().ToXmlString();
     }
 }

@@ -19,72 +19,72 @@ namespace Privalix.TwinCAT.TypeSystem
             // Every member fetches the native ITcType interface from the handle afresh and
             // forwards to it. No result is cached here, so each read reflects the current native
             // state.
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Name; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Name; }
         }
 
         Guid ITcType.Guid
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Guid; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Guid; }
         }
 
         ITcLangTxt ITcType.DisplayName
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().DisplayName; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().DisplayName; }
         }
 
         ITcLangTxt ITcType.Comment
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Comment; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Comment; }
         }
 
         ITcTypeRef ITcType.BaseTypeRef
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().BaseTypeRef; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().BaseTypeRef; }
         }
 
         ITcArrayInfoCollection ITcType.ArrayInfos
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ArrayInfos; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().ArrayInfos; }
         }
 
         ITcEnumInfoCollection ITcType.EnumInfos
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().EnumInfos; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().EnumInfos; }
         }
 
         ITcLangTxt ITcType.Unit
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Unit; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Unit; }
         }
 
         ITcPropertyItemCollection ITcType.PropertyItems
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().PropertyItems; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().PropertyItems; }
         }
 
         ITcSubItemCollection ITcType.SubItems
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().SubItems; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().SubItems; }
         }
 
         ITcMethodCollection ITcType.Methods
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Methods; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Methods; }
         }
 
         ITcDefault ITcType.Default
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Default; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Default; }
         }
 
         ITcTypeRefCollection ITcType.Implements
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Implements; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Implements; }
         }
 
         ITcTypeRef ITcType.ExtendsType
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ExtendsType; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().ExtendsType; }
         }
 
         /// <summary>
@@ -93,52 +93,52 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         string[] ITcType.Actions
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Actions; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Actions; }
         }
 
         ITcFormatCollection ITcType.Formats
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Formats; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Formats; }
         }
 
         ITcPropertyCollection ITcType.Properties
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Properties; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Properties; }
         }
 
         ITcGuidCollection ITcType.Hides
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Hides; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Hides; }
         }
 
         ITcRelationCollection ITcType.Relations
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Relations; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Relations; }
         }
 
         string ITcType.Xml
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Xml; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().Xml; }
         }
 
         ITcMethod ITcType.FunctionPtr
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().FunctionPtr; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().FunctionPtr; }
         }
 
         ITcEventInfoCollection ITcType.EventIds
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().EventIds; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().EventIds; }
         }
 
         ITcNamedConstantCollection ITcType.NamedConstants
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().NamedConstants; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().NamedConstants; }
         }
 
         string ITcType.NameSpace
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().NameSpace; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().NameSpace; }
         }
 
         /// <summary>
@@ -147,12 +147,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         IUnknown ITcType.LegacyType
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().LegacyType; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().LegacyType; }
         }
 
         bool ITcType.IsRegistered
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().IsRegistered; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().IsRegistered; }
         }
 
         /// <summary>
@@ -161,32 +161,32 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         byte[] ITcType.GetAdsSymbolInfo(TcSymbolHdrVer Version)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetAdsSymbolInfo(Version);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetAdsSymbolInfo(Version);
         }
 
         ITcValue ITcType.DefaultValue
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().DefaultValue; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().DefaultValue; }
         }
 
         string ITcType.ShortName
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ShortName; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().ShortName; }
         }
 
         ITcGuidCollection ITcType.HiddenTypes
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().HiddenTypes; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().HiddenTypes; }
         }
 
         ITcGuidCollection ITcType.HiddenBy
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().HiddenBy; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().HiddenBy; }
         }
 
         TcTypeCategory ITcType.TypeCategory
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().TypeCategory; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().TypeCategory; }
         }
 
         /// <summary>
@@ -195,32 +195,32 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         uint ITcType.RefCount
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().RefCount; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().RefCount; }
         }
 
         TcTypeFlags ITcType.TypeFlags
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().TypeFlags; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().TypeFlags; }
         }
 
         ITcTypeSystemEx ITcType.TypeSystem
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().TypeSystem; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().TypeSystem; }
         }
 
         ITcTypeDesc ITcType.TypeDesc
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().TypeDesc; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().TypeDesc; }
         }
 
         string ITcType.IecFolder
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().IecFolder; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().IecFolder; }
         }
 
         string ITcType.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().ToXmlString();
         }
 
         /// <summary>
@@ -229,17 +229,17 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcProperty ITcType.LookupTmpProperty(string Name)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().LookupTmpProperty(Name);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().LookupTmpProperty(Name);
         }
 
         void ITcType.AddTmpProperty(string Name, string Value, string Description)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcType>().AddTmpProperty(Name, Value, Description);
+            ((HandleOwner)this).GetQueryInterface<ITcType>().AddTmpProperty(Name, Value, Description);
         }
 
         void ITcType.RemoveTmpProperty(string Name)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcType>().RemoveTmpProperty(Name);
+            ((HandleOwner)this).GetQueryInterface<ITcType>().RemoveTmpProperty(Name);
         }
 
         /// <summary>
@@ -249,42 +249,42 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         long ITcType.GetBitSize(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetBitSize(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetBitSize(Target);
         }
 
         long ITcType.GetByteSize(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetByteSize(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetByteSize(Target);
         }
 
         uint ITcType.GetAlignmentReq(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetAlignmentReq(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetAlignmentReq(Target);
         }
 
         string ITcType.GetCName(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetCName(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetCName(Target);
         }
 
         string ITcType.GetIecDeclaration(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().GetIecDeclaration(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().GetIecDeclaration(Target);
         }
 
         ITcGuidCollection ITcType.ReferencedTypes(bool Recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ReferencedTypes(Recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().ReferencedTypes(Recursive);
         }
 
         ITcGuidCollection ITcType.ReferencedBy(bool Recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ReferencedBy(Recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().ReferencedBy(Recursive);
         }
 
         ITcTypeRef ITcType.CreateTypeRef(bool IsReference, int PtrDepth, TcConstFlags Flags, ITcPropertyCollection pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateTypeRef(IsReference, PtrDepth, Flags, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateTypeRef(IsReference, PtrDepth, Flags, pProps);
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcValue ITcType.CreateValue(TcTarget Target, byte[] Data)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateValue(Target, Data);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateValue(Target, Data);
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcValue ITcType.CreateValueWithBuffer(TcTarget Target, long BitOffset, ITcBuffer pBuffer)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateValueWithBuffer(Target, BitOffset, pBuffer);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateValueWithBuffer(Target, BitOffset, pBuffer);
         }
 
         /// <summary>
@@ -311,42 +311,42 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcValueSet ITcType.CreateValueSet(long[] plBound, long[] puBound, TcTarget Target, byte[] Data)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateValueSet(plBound, puBound, Target, Data);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateValueSet(plBound, puBound, Target, Data);
         }
 
         ITcValueSet ITcType.Create1dValueSet(long Elements, TcTarget Target, byte[] Data)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Create1dValueSet(Elements, Target, Data);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().Create1dValueSet(Elements, Target, Data);
         }
 
         ITcValueSet ITcType.Create1dValueSetWithBuffer(long Elements, TcTarget Target, long BitOffset, ITcBuffer pBuffer)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Create1dValueSetWithBuffer(Elements, Target, BitOffset, pBuffer);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().Create1dValueSetWithBuffer(Elements, Target, BitOffset, pBuffer);
         }
 
         ITcValueSet ITcType.CreateValueSetWithBuffer(ITcIndexRange pRange, TcTarget Target, long BitOffset, ITcBuffer pBuffer)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateValueSetWithBuffer(pRange, Target, BitOffset, pBuffer);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateValueSetWithBuffer(pRange, Target, BitOffset, pBuffer);
         }
 
         ITcSymbol ITcType.CreateSymbol(string Name, TcTarget Target, ITcLangTxt pComment, ITcPropertyCollection pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateSymbol(Name, Target, pComment, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateSymbol(Name, Target, pComment, pProps);
         }
 
         string ITcType.ByteArrayToString(object Data, object Format)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ByteArrayToString(Data, Format);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().ByteArrayToString(Data, Format);
         }
 
         object ITcType.StringToByteArray(string valueStr)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().StringToByteArray(valueStr);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().StringToByteArray(valueStr);
         }
 
         void ITcType.Register()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcType>().Register();
+            ((HandleOwner)this).GetQueryInterface<ITcType>().Register();
         }
 
         /// <summary>
@@ -355,57 +355,57 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         byte[] ITcType.MapData(TcTarget SrcPlatform, byte[] pSrcData, ITcType pDstType, TcTarget DstPlatform)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().MapData(SrcPlatform, pSrcData, pDstType, DstPlatform);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().MapData(SrcPlatform, pSrcData, pDstType, DstPlatform);
         }
 
         void ITcType.MapDataToBuffer(TcTarget SrcPlatform, byte[] pSrcData, ITcType pDstType, TcTarget DstPlatform, ITcBuffer pBuffer)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcType>().MapDataToBuffer(SrcPlatform, pSrcData, pDstType, DstPlatform, pBuffer);
+            ((HandleOwner)this).GetQueryInterface<ITcType>().MapDataToBuffer(SrcPlatform, pSrcData, pDstType, DstPlatform, pBuffer);
         }
 
         byte[] ITcType.MapDataFromBuffer(TcTarget SrcPlatform, ITcBuffer pSrcBuffer, ITcType pDstType, TcTarget DstPlatform)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().MapDataFromBuffer(SrcPlatform, pSrcBuffer, pDstType, DstPlatform);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().MapDataFromBuffer(SrcPlatform, pSrcBuffer, pDstType, DstPlatform);
         }
 
         string ITcType.CreateCName(TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateCName(Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateCName(Target);
         }
 
         ITcMethodCollection ITcType.AllMethods
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().AllMethods; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().AllMethods; }
         }
 
         string ITcType.RemovableEnumPrefix
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().RemovableEnumPrefix; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().RemovableEnumPrefix; }
         }
 
         string ITcType.CreateCDeclaration(bool createInclusionGuard)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateCDeclaration(createInclusionGuard);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateCDeclaration(createInclusionGuard);
         }
 
         string ITcType.CreateIecDeclaration(bool bUseNamespaceForMembers)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateIecDeclaration(bUseNamespaceForMembers);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateIecDeclaration(bUseNamespaceForMembers);
         }
 
         string ITcType.CTypeName
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CTypeName; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().CTypeName; }
         }
 
         string ITcType.CDeclarationsOfMethods
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CDeclarationsOfMethods; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().CDeclarationsOfMethods; }
         }
 
         string ITcType.CDeclarationsOfDataFields
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CDeclarationsOfDataFields; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().CDeclarationsOfDataFields; }
         }
 
         /// <summary>
@@ -414,27 +414,27 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         string ITcType.CreateCSignatureOfMethod(uint MethodIdx, bool IgnoreParamNames, string Owner)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateCSignatureOfMethod(MethodIdx, IgnoreParamNames, Owner);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateCSignatureOfMethod(MethodIdx, IgnoreParamNames, Owner);
         }
 
         string ITcType.CreateCDeclarationOfMethod(uint MethodIdx)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateCDeclarationOfMethod(MethodIdx);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateCDeclarationOfMethod(MethodIdx);
         }
 
         string ITcType.CreateCDefinitionOfMethod(uint MethodIdx, string Owner, string CustomImpl)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().CreateCDefinitionOfMethod(MethodIdx, Owner, CustomImpl);
+            return ((HandleOwner)this).GetQueryInterface<ITcType>().CreateCDefinitionOfMethod(MethodIdx, Owner, CustomImpl);
         }
 
         uint ITcType.MethodCount
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().MethodCount; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().MethodCount; }
         }
 
         uint ITcType.ImplementedInterfaceCount
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcType>().ImplementedInterfaceCount; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcType>().ImplementedInterfaceCount; }
         }
     }
 }

@@ -14,22 +14,22 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         ITcTypeSystemEx ITcTypeFactory.TypeSystem
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().TypeSystem; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().TypeSystem; }
         }
 
         ITcType ITcTypeFactory.CreateTypeFromDesc(ITcTypeDesc pTypeDescr)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromDesc(pTypeDescr);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromDesc(pTypeDescr);
         }
 
         ITcType ITcTypeFactory.CreateTypeFromXmlString(string String)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromXmlString(String);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromXmlString(String);
         }
 
         ITcType ITcTypeFactory.CreateTypeFromBinaryBuffer(byte[] pBuffer)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromBinaryBuffer(pBuffer);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeFromBinaryBuffer(pBuffer);
         }
 
         /// <summary>
@@ -38,37 +38,37 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeFactory.CreateOpaqueType(string Name, long BitSizeX86, long BitSizeX64, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateOpaqueType(Name, BitSizeX86, BitSizeX64, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateOpaqueType(Name, BitSizeX86, BitSizeX64, pProps, pHides);
         }
 
         ITcType ITcTypeFactory.CreateAtomicType(string Name, long BitSizeX86, long BitSizeX64, TcTypeFlags Flags, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateAtomicType(Name, BitSizeX86, BitSizeX64, Flags, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateAtomicType(Name, BitSizeX86, BitSizeX64, Flags, pProps, pHides);
         }
 
         ITcType ITcTypeFactory.CreateEnumType(string Name, long BitSizeX86, long BitSizeX64, TcTypeFlags Flags, ITcTypeRef pBaseType, ITcEnumInfoCollection? pEnumInfos, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateEnumType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pEnumInfos, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateEnumType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pEnumInfos, pProps, pHides);
         }
 
         ITcType ITcTypeFactory.CreateAliasType(string Name, long BitSizeX86, long BitSizeX64, TcTypeFlags Flags, ITcTypeRef pBaseType, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateAliasType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateAliasType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pProps, pHides);
         }
 
         ITcType ITcTypeFactory.CreateArrayType(ITcTypeRef pBaseType, ITcArrayInfoCollection pArrayInfos)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateArrayType(pBaseType, pArrayInfos);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateArrayType(pBaseType, pArrayInfos);
         }
 
         ITcType ITcTypeFactory.CreateCustomArrayType(string Name, long BitSizeX86, long BitSizeX64, TcTypeFlags Flags, ITcTypeRef pBaseType, ITcArrayInfoCollection pArrayInfos, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateCustomArrayType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pArrayInfos, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateCustomArrayType(Name, BitSizeX86, BitSizeX64, Flags, pBaseType, pArrayInfos, pProps, pHides);
         }
 
         ITcType ITcTypeFactory.CreateStructType(string Name, long BitSizeX86, long BitSizeX64, TcTypeFlags Flags, ITcSubItemCollection pSubItemInfos, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateStructType(Name, BitSizeX86, BitSizeX64, Flags, pSubItemInfos, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateStructType(Name, BitSizeX86, BitSizeX64, Flags, pSubItemInfos, pProps, pHides);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeFactory.CreateAlignedStructType(string Name, TcTypeFlags Flags, ITcSubItemCollection pSubItemInfos, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateAlignedStructType(Name, Flags, pSubItemInfos, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateAlignedStructType(Name, Flags, pSubItemInfos, pProps, pHides);
         }
 
         /// <summary>
@@ -85,12 +85,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeFactory.CreatePackedStructType(string Name, uint PackMode, TcTypeFlags Flags, ITcSubItemCollection pSubItemInfos, ITcPropertyCollection? pProps, ITcGuidCollection? pHides)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreatePackedStructType(Name, PackMode, Flags, pSubItemInfos, pProps, pHides);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreatePackedStructType(Name, PackMode, Flags, pSubItemInfos, pProps, pHides);
         }
 
         ITcTypeDesc ITcTypeFactory.CreateTypeDesc(TcTypeCategory Cat)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeDesc(Cat);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeDesc(Cat);
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcTypeCollection ITcTypeFactory.CreateTypesFromAdsSymbolInfo(byte[] pStream, TcSymbolHdrVer Version)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypesFromAdsSymbolInfo(pStream, Version);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypesFromAdsSymbolInfo(pStream, Version);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeFactory.CreateStringType(long nCharacters, long CharByteSize)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateStringType(nCharacters, CharByteSize);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateStringType(nCharacters, CharByteSize);
         }
 
         /// <summary>
@@ -115,12 +115,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeFactory.CreatePointerType(int Lvl, TcConstFlags Flags, ITcTypeRef pRefType)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreatePointerType(Lvl, Flags, pRefType);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreatePointerType(Lvl, Flags, pRefType);
         }
 
         ITcType ITcTypeFactory.CreateReferenceType(bool IsConst, ITcTypeRef pRefType)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateReferenceType(IsConst, pRefType);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateReferenceType(IsConst, pRefType);
         }
 
         /// <summary>
@@ -129,12 +129,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcTypeRef ITcTypeFactory.CreateTypeRefByName(string name, bool IsReference, int PtrDepth, TcConstFlags Flags, ITcPropertyCollection? pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeRefByName(name, IsReference, PtrDepth, Flags, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeRefByName(name, IsReference, PtrDepth, Flags, pProps);
         }
 
         ITcTypeRef ITcTypeFactory.CreateTypeRefByGuid(Guid guid, bool IsReference, int PointerDepth, TcConstFlags Flags, ITcPropertyCollection? pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeFactory>().CreateTypeRefByGuid(guid, IsReference, PointerDepth, Flags, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeFactory>().CreateTypeRefByGuid(guid, IsReference, PointerDepth, Flags, pProps);
         }
     }
 }

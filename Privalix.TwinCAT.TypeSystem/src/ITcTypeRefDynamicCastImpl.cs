@@ -14,57 +14,57 @@ namespace Privalix.TwinCAT.TypeSystem
     {
         Guid ITcTypeRef.TypeGuid
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().TypeGuid; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().TypeGuid; }
         }
 
         string ITcTypeRef.TypeName
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().TypeName; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().TypeName; }
         }
 
         string ITcTypeRef.TypeNameSpace
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().TypeNameSpace; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().TypeNameSpace; }
         }
 
         bool ITcTypeRef.IsReference
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsReference; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsReference; }
         }
 
         bool ITcTypeRef.IsPointer
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsPointer; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsPointer; }
         }
 
         bool ITcTypeRef.IsConst
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsConst; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsConst; }
         }
 
         bool ITcTypeRef.IsReferenceToConst
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsReferenceToConst; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsReferenceToConst; }
         }
 
         int ITcTypeRef.PointerDepth
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().PointerDepth; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().PointerDepth; }
         }
 
         TcConstFlags ITcTypeRef.ConstFlags
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().ConstFlags; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().ConstFlags; }
         }
 
         ITcPropertyCollection ITcTypeRef.Properties
         {
-            get { return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().Properties; }
+            get { return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().Properties; }
         }
 
         ITcProperty? ITcTypeRef.LookupProperty(string Name)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().LookupProperty(Name);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().LookupProperty(Name);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcType ITcTypeRef.ResolveType(ITcTypeSystemEx pTypeSys, bool ResolveAlias, bool ResolvePtrRef)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().ResolveType(pTypeSys, ResolveAlias, ResolvePtrRef);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().ResolveType(pTypeSys, ResolveAlias, ResolvePtrRef);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         long ITcTypeRef.GetBitSize(ITcTypeSystemEx pTypeSys, TcTarget Target)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().GetBitSize(pTypeSys, Target);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().GetBitSize(pTypeSys, Target);
         }
 
         /// <summary>
@@ -90,12 +90,12 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         bool ITcTypeRef.IsConstPointer(int Lvl)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsConstPointer(Lvl);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsConstPointer(Lvl);
         }
 
         bool ITcTypeRef.IsPointerToConst(int Lvl)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeRef>().IsPointerToConst(Lvl);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeRef>().IsPointerToConst(Lvl);
         }
     }
 }

@@ -18,22 +18,22 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         ITcMethodCollection ITcTypeSuppl.GetMethods(bool recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeSuppl>().GetMethods(recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeSuppl>().GetMethods(recursive);
         }
 
         ITcSubItemCollection ITcTypeSuppl.GetSubItems(bool recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeSuppl>().GetSubItems(recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeSuppl>().GetSubItems(recursive);
         }
 
         ITcTypeRefCollection ITcTypeSuppl.GetImplements(bool recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeSuppl>().GetImplements(recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeSuppl>().GetImplements(recursive);
         }
 
         ITcPropertyItemCollection ITcTypeSuppl.GetPropertyItems(bool recursive)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcTypeSuppl>().GetPropertyItems(recursive);
+            return ((HandleOwner)this).GetQueryInterface<ITcTypeSuppl>().GetPropertyItems(recursive);
         }
     }
 }

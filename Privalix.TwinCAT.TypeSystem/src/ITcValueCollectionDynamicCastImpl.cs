@@ -14,21 +14,21 @@ namespace Privalix.TwinCAT.TypeSystem
     [DynamicInterfaceCastableImplementation]
     internal interface ITcValueCollectionDynamicCastImpl : ITcValueCollection, IEnumerable<ITcValue>, IEnumerable, IDynamicCastable, IDisposable
     {
-        int ITcValueCollection.Size => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().Size;
-        ITcValue ITcValueCollection.this[int Index] => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>()[Index];
-        ITcValueCollection ITcValueCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().GetItemRange(lBound, uBound);
-        object[] ITcValueCollection.ToArray() => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().ToArray();
-        void ITcValueCollection.AddItem(ITcValue pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().AddItem(pItem);
-        void ITcValueCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().RemoveItemRange(lBound, uBound);
-        void ITcValueCollection.RemoveAll() => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().RemoveAll();
-        ITcValueCollection ITcValueCollection.Clone() => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().Clone();
-        void ITcValueCollection.RemoveItem(ITcValue pItem) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().RemoveItem(pItem);
-        void ITcValueCollection.SetItem(int Index, ITcValue pType) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().SetItem(Index, pType);
+        int ITcValueCollection.Size => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().Size;
+        ITcValue ITcValueCollection.this[int Index] => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>()[Index];
+        ITcValueCollection ITcValueCollection.GetItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().GetItemRange(lBound, uBound);
+        object[] ITcValueCollection.ToArray() => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().ToArray();
+        void ITcValueCollection.AddItem(ITcValue pItem) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().AddItem(pItem);
+        void ITcValueCollection.RemoveItemRange(int lBound, int uBound) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().RemoveItemRange(lBound, uBound);
+        void ITcValueCollection.RemoveAll() => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().RemoveAll();
+        ITcValueCollection ITcValueCollection.Clone() => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().Clone();
+        void ITcValueCollection.RemoveItem(ITcValue pItem) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().RemoveItem(pItem);
+        void ITcValueCollection.SetItem(int Index, ITcValue pType) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().SetItem(Index, pType);
 
         /// <summary>
         /// The raw byte buffer is marshalled alongside the type and target. Whether its length
         /// matches the type's size is not checked in this adapter.
         /// </summary>
-        ITcValue ITcValueCollection.CreateItem(ITcType pType, TcTarget Target, byte[] pData) => ((HandleOwner)(object)this).GetQueryInterface<ITcValueCollection>().CreateItem(pType, Target, pData);
+        ITcValue ITcValueCollection.CreateItem(ITcType pType, TcTarget Target, byte[] pData) => ((HandleOwner)this).GetQueryInterface<ITcValueCollection>().CreateItem(pType, Target, pData);
     }
 }

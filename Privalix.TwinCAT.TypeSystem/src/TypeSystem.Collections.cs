@@ -20,7 +20,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 // HandleOwner, or an InvalidCastException is thrown. The query is repeated on
                 // every call and nothing is cached here, so each read reflects the native
                 // collection's current state.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().Size;
             }
         }
         
@@ -30,7 +30,7 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 // No bounds check is done here. Range and null handling for Index are left
                 // entirely to the native collection.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>()[Index];
             }
         }
         
@@ -40,7 +40,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The result is typed as object[], so callers must cast each element to ITcModuleProperty
@@ -48,7 +48,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().ToArray();
         }
         /// <summary>
         /// No check against IsLocked is made before removing. Any refusal on a locked collection
@@ -56,25 +56,25 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         void Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveAll();
         }
         /// <summary>
         /// pItem is passed as is, including null. The wrapper adds no identity or membership test.
         /// </summary>
         void Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcModuleProperty pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().IsLocked;
             }
         }
 
@@ -84,7 +84,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         string Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().ToXmlString();
         }
         /// <summary>
         /// Name is not checked for duplicates here. Any uniqueness rule belongs to the native
@@ -92,11 +92,11 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcModuleProperty Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.CreateItem(string Name, string Value, Privalix.TwinCAT.TypeSystem.ITcLangTxt pDescription)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().CreateItem(Name, Value, pDescription);
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().CreateItem(Name, Value, pDescription);
         }
         Privalix.TwinCAT.TypeSystem.ITcModuleProperty Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.CreateItemFromXmlString(string pStr)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().CreateItemFromXmlString(pStr);
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().CreateItemFromXmlString(pStr);
         }
         /// <summary>
         /// IgnoreCase is forwarded unchanged. Only this collection's lookup takes a case flag; the
@@ -104,7 +104,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcModuleProperty Privalix.TwinCAT.TypeSystem.ITcModulePropertyCollection.LookupItemByName(string name, bool IgnoreCase)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcModulePropertyCollection>().LookupItemByName(name, IgnoreCase);
+            return ((HandleOwner)this).GetQueryInterface<ITcModulePropertyCollection>().LookupItemByName(name, IgnoreCase);
         }
     }
 
@@ -122,7 +122,7 @@ namespace Privalix.TwinCAT.TypeSystem
             {
                 // This fails with InvalidCastException if the instance behind the cast is not a
                 // HandleOwner.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().Size;
             }
         }
         
@@ -130,45 +130,45 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcInterfacePointer by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcInterfacePointer pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().IsLocked;
             }
         }
 
         Privalix.TwinCAT.TypeSystem.ITcInterfacePointer Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.LookupItemByName(string Name)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().LookupItemByName(Name);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().LookupItemByName(Name);
         }
         /// <summary>
         /// Pid is forwarded verbatim. No lookup table is kept on the managed side, so repeated
@@ -176,7 +176,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcInterfacePointer Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.LookupItemByPid(uint Pid)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().LookupItemByPid(Pid);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().LookupItemByPid(Pid);
         }
         /// <summary>
         /// All identifiers are passed through unvalidated, and pTypeRef may be null as far as this
@@ -184,7 +184,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcInterfacePointer Privalix.TwinCAT.TypeSystem.ITcInterfacePtrCollection.CreateItem(string Name, Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint Ptcid, uint CtxId, uint Otcid)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfacePtrCollection>().CreateItem(Name, pTypeRef, Ptcid, CtxId, Otcid);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfacePtrCollection>().CreateItem(Name, pTypeRef, Ptcid, CtxId, Otcid);
         }
     }
 
@@ -200,7 +200,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().Size;
             }
         }
         
@@ -208,49 +208,49 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcDataPointer by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcDataPointer pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().IsLocked;
             }
         }
 
         Privalix.TwinCAT.TypeSystem.ITcDataPointer Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.LookupItemByName(string Name)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().LookupItemByName(Name);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().LookupItemByName(Name);
         }
         Privalix.TwinCAT.TypeSystem.ITcDataPointer Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.LookupItemByPid(uint Pid)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().LookupItemByPid(Pid);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().LookupItemByPid(Pid);
         }
         /// <summary>
         /// Default is a value passed along with the reference arguments pTypeRef and pInfo. None of
@@ -258,7 +258,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcDataPointer Privalix.TwinCAT.TypeSystem.ITcDataPtrCollection.CreateItem(string Name, Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint Ptcid, Privalix.TwinCAT.TypeSystem.ITcArrayInfo pInfo, uint CtxId, Privalix.TwinCAT.TypeSystem.TcDataPtrData Default)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataPtrCollection>().CreateItem(Name, pTypeRef, Ptcid, pInfo, CtxId, Default);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataPtrCollection>().CreateItem(Name, pTypeRef, Ptcid, pInfo, CtxId, Default);
         }
     }
 
@@ -274,7 +274,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().Size;
             }
         }
         
@@ -282,45 +282,45 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcInterface by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcInterface pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().IsLocked;
             }
         }
 
         string Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().ToXmlString();
         }
         /// <summary>
         /// pCtxIds is handed over as the same array reference. An empty or null array is neither
@@ -328,7 +328,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcInterface Privalix.TwinCAT.TypeSystem.ITcInterfaceCollection.CreateItem(Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint[] pCtxIds)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcInterfaceCollection>().CreateItem(pTypeRef, pCtxIds);
+            return ((HandleOwner)this).GetQueryInterface<ITcInterfaceCollection>().CreateItem(pTypeRef, pCtxIds);
         }
     }
 
@@ -344,7 +344,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().Size;
             }
         }
         
@@ -352,49 +352,49 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcParameterCollection Privalix.TwinCAT.TypeSystem.ITcParameterCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcParameter by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcParameterCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcParameterCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcParameterCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcParameterCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcParameter pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcParameterCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().IsLocked;
             }
         }
 
         Privalix.TwinCAT.TypeSystem.ITcParameter Privalix.TwinCAT.TypeSystem.ITcParameterCollection.LookupItemByName(string Name)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().LookupItemByName(Name);
+            return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().LookupItemByName(Name);
         }
         Privalix.TwinCAT.TypeSystem.ITcParameter Privalix.TwinCAT.TypeSystem.ITcParameterCollection.LookupItemByPid(uint Pid)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().LookupItemByPid(Pid);
+            return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().LookupItemByPid(Pid);
         }
         /// <summary>
         /// Flags and pProps are forwarded as given. Flag combinations are not checked on the
@@ -402,7 +402,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcParameter Privalix.TwinCAT.TypeSystem.ITcParameterCollection.CreateItem(string Name, Privalix.TwinCAT.TypeSystem.ITcTypeRef pTypeRef, uint Ptcid, uint CtxId, Privalix.TwinCAT.TypeSystem.TcParamFlags Flags, Privalix.TwinCAT.TypeSystem.ITcPropertyCollection pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcParameterCollection>().CreateItem(Name, pTypeRef, Ptcid, CtxId, Flags, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcParameterCollection>().CreateItem(Name, pTypeRef, Ptcid, CtxId, Flags, pProps);
         }
     }
 
@@ -418,7 +418,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().Size;
             }
         }
         
@@ -426,39 +426,39 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcDataArea by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcDataArea pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().IsLocked;
             }
         }
 
@@ -468,7 +468,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcDataArea Privalix.TwinCAT.TypeSystem.ITcDataAreaCollection.CreateItem(string Name, uint No, uint CtxId, Privalix.TwinCAT.TypeSystem.ITcPropertyCollection pProps, Privalix.TwinCAT.TypeSystem.ITcType pType)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaCollection>().CreateItem(Name, No, CtxId, pProps, pType);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaCollection>().CreateItem(Name, No, CtxId, pProps, pType);
         }
     }
 
@@ -484,7 +484,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().Size;
             }
         }
         
@@ -492,39 +492,39 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcDataAreaSymbol by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbol pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().IsLocked;
             }
         }
 
@@ -534,7 +534,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbol Privalix.TwinCAT.TypeSystem.ITcDataAreaSymbolCollection.CreateItem(string Name, Privalix.TwinCAT.TypeSystem.ITcTypeRef pRef, uint Ptcid, Privalix.TwinCAT.TypeSystem.TcDataAreaSymbolFlags Flags, long BitOffsX86, long BitOffsX64, Privalix.TwinCAT.TypeSystem.ITcPropertyCollection pProps)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDataAreaSymbolCollection>().CreateItem(Name, pRef, Ptcid, Flags, BitOffsX86, BitOffsX64, pProps);
+            return ((HandleOwner)this).GetQueryInterface<ITcDataAreaSymbolCollection>().CreateItem(Name, pRef, Ptcid, Flags, BitOffsX86, BitOffsX64, pProps);
         }
     }
 
@@ -550,7 +550,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().Size;
             }
         }
         
@@ -558,45 +558,45 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcContextCollection Privalix.TwinCAT.TypeSystem.ITcContextCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcContext by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcContextCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcContextCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcContextCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcContextCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcContext pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcContextCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().IsLocked;
             }
         }
 
         string Privalix.TwinCAT.TypeSystem.ITcContextCollection.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().ToXmlString();
         }
         /// <summary>
         /// CtxId is forwarded as is. What an unknown id yields, null or an exception, is decided
@@ -604,7 +604,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcContext Privalix.TwinCAT.TypeSystem.ITcContextCollection.LookupItemById(uint CtxId)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().LookupItemById(CtxId);
+            return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().LookupItemById(CtxId);
         }
         /// <summary>
         /// CtxId, AdsPort, Priority, CycleTime and SortOrder reach the native call without range or
@@ -612,7 +612,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcContext Privalix.TwinCAT.TypeSystem.ITcContextCollection.CreateItem(uint CtxId, string Name, ushort AdsPort, Privalix.TwinCAT.TypeSystem.TcCtxManualConfig Config, uint Priority, uint CycleTime, uint SortOrder)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcContextCollection>().CreateItem(CtxId, Name, AdsPort, Config, Priority, CycleTime, SortOrder);
+            return ((HandleOwner)this).GetQueryInterface<ITcContextCollection>().CreateItem(CtxId, Name, AdsPort, Config, Priority, CycleTime, SortOrder);
         }
     }
 
@@ -628,7 +628,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().Size;
             }
         }
         
@@ -636,39 +636,39 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcEventMessage by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcEventMessage pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().IsLocked;
             }
         }
 
@@ -678,7 +678,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcEventMessage Privalix.TwinCAT.TypeSystem.ITcEventMessageCollection.CreateItem(uint Id, Privalix.TwinCAT.TypeSystem.ITcLangTxt pMsg, string[] pFormats)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventMessageCollection>().CreateItem(Id, pMsg, pFormats);
+            return ((HandleOwner)this).GetQueryInterface<ITcEventMessageCollection>().CreateItem(Id, pMsg, pFormats);
         }
     }
 
@@ -694,7 +694,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().Size;
             }
         }
         
@@ -702,45 +702,45 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcEventClassInfo by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcEventClassInfo pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().IsLocked;
             }
         }
 
         Privalix.TwinCAT.TypeSystem.ITcEventClassInfo Privalix.TwinCAT.TypeSystem.ITcEventClassInfoCollection.CreateItem(Privalix.TwinCAT.TypeSystem.ITcTypeRef pType, Privalix.TwinCAT.TypeSystem.ITcLangTxt pComment)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcEventClassInfoCollection>().CreateItem(pType, pComment);
+            return ((HandleOwner)this).GetQueryInterface<ITcEventClassInfoCollection>().CreateItem(pType, pComment);
         }
     }
 
@@ -756,7 +756,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().Size;
             }
         }
         
@@ -764,52 +764,52 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcFileEntry by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcFileEntry pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().IsLocked;
             }
         }
 
         string Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().ToXmlString();
         }
         /// <summary>
         /// Type and Flags are enum values forwarded without checking that they are defined members.
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcFileEntry Privalix.TwinCAT.TypeSystem.ITcFileEntryCollection.CreateItem(Privalix.TwinCAT.TypeSystem.TcFileEntryType Type, Privalix.TwinCAT.TypeSystem.TcFileEntryEventFlags Flags)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcFileEntryCollection>().CreateItem(Type, Flags);
+            return ((HandleOwner)this).GetQueryInterface<ITcFileEntryCollection>().CreateItem(Type, Flags);
         }
     }
 
@@ -825,7 +825,7 @@ namespace Privalix.TwinCAT.TypeSystem
             get
             {
                 // The instance must be a HandleOwner, or the cast throws InvalidCastException.
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().Size;
+                return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().Size;
             }
         }
         
@@ -833,45 +833,45 @@ namespace Privalix.TwinCAT.TypeSystem
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>()[Index];
+                return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>()[Index];
             }
         }
         
         Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.GetItemRange(int lBound, int uBound)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().GetItemRange(lBound, uBound);
+            return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().GetItemRange(lBound, uBound);
         }
         /// <summary>
         /// The elements come back as object and must be cast to ITcDependsOn by the caller.
         /// </summary>
         object[] Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.ToArray()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().ToArray();
+            return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().ToArray();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.RemoveItemRange(int lBound, int uBound)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().RemoveItemRange(lBound, uBound);
+            ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().RemoveItemRange(lBound, uBound);
         }
         void Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.RemoveAll()
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().RemoveAll();
+            ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().RemoveAll();
         }
         void Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.RemoveItem(Privalix.TwinCAT.TypeSystem.ITcDependsOn pItem)
         {
-            ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().RemoveItem(pItem);
+            ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().RemoveItem(pItem);
         }
         
         bool Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.IsLocked
         {
             get
             {
-                return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().IsLocked;
+                return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().IsLocked;
             }
         }
 
         string Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.ToXmlString()
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().ToXmlString();
+            return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().ToXmlString();
         }
         /// <summary>
         /// Clsid is a value type, so it is never null. ClassFactory and LibId are strings and are
@@ -879,7 +879,7 @@ namespace Privalix.TwinCAT.TypeSystem
         /// </summary>
         Privalix.TwinCAT.TypeSystem.ITcDependsOn Privalix.TwinCAT.TypeSystem.ITcDependsOnCollection.CreateItem(System.Guid Clsid, string ClassFactory, string LibId, bool RealtimeInstantiable)
         {
-            return ((HandleOwner)(object)this).GetQueryInterface<ITcDependsOnCollection>().CreateItem(Clsid, ClassFactory, LibId, RealtimeInstantiable);
+            return ((HandleOwner)this).GetQueryInterface<ITcDependsOnCollection>().CreateItem(Clsid, ClassFactory, LibId, RealtimeInstantiable);
         }
     }
 }
