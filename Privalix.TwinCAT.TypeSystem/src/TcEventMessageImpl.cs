@@ -78,7 +78,7 @@ namespace Privalix.TwinCAT.TypeSystem
                 {
                     // The native side receives the array and its element count separately. The
                     // count must come from the same collection that produced the pointers.
-                    int hr = Native.ITcEventMessage_put_ParaFormats(GetHandle(), (IntPtr[])x, (int)x.Count);
+                    int hr = Native.ITcEventMessage_put_ParaFormats(GetHandle(), (IntPtr[])x, x.Count);
                     if (hr < 0)
                     {
                         NativeException.Throw(hr);
