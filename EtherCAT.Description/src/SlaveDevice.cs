@@ -717,13 +717,10 @@ namespace EtherCAT.Description
             get { return true; }
         }
 
-        /// <summary>
-        /// Removing by product code drops every device that shares that code from the code index.
-        /// </summary>
         public bool Remove(EcSlaveDevice item)
         {
 
-            this._dictProductCode.Remove(item.Type.ProductCode);
+            this._dictProductCode.Remove(item.Type.ProductCode, item);
             this._dictProductRevision.Remove(item.FullRevisionString);
             this._dictSlaveIdentity.Remove(new TwinCAT.ProductIdentity(item.Type.ProductCode, item.Type.RevisionCode, item.Type.SerialNumber, item.Vendor.ID));
             return this._list.Remove(item);

@@ -23,6 +23,16 @@ namespace TwinCAT
         /// <summary>Removes the key with all its values.</summary>
         public bool Remove(TKey key) => _dict.Remove(key);
 
+        /// <summary>Removes one value under the key, and the key once it holds none.</summary>
+        public bool Remove(TKey key, TValue value)
+        {
+            if (!_dict.TryGetValue(key, out var list) || !list.Remove(value))
+                return false;
+            if (list.Count == 0)
+                _dict.Remove(key);
+            return true;
+        }
+
         public void Clear() => _dict.Clear();
     }
 }

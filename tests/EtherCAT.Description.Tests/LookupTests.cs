@@ -49,5 +49,6 @@ public class LookupTests : IClassFixture<LoadedDescriptions>
         Assert.True(devices.Remove(device));
         Assert.Null(devices.Lookup(Code, 0x00100000, 0, Vendor));
         Assert.Null(devices.Lookup(device.FullRevisionString));
+        Assert.Equal(0x00110000, Assert.Single(devices.Lookup(Code, Vendor)).ProductRevisionNumber);
     }
 }
